@@ -1,0 +1,18 @@
+using ACDSQL;
+using ACDSQL.Enumerations;
+using ACDSQL.Exceptions;
+using ACDSQL.Interfaces;
+using ACDSQL.Attributes;
+
+namespace BRIDATO.DiaClient.Gestion
+{
+    class BRIDATOTableDoc_arbo_adr_Archive : BRIDATO.DiaClient.Gestion.BRIDATOTableDoc_arbo_adr
+    {
+        /// <summary>
+        /// Passes true to the base so the address records come from the archive store.
+        /// </summary>
+        public BRIDATOTableDoc_arbo_adr_Archive(BRIDATO.SQL.BRIDATOBddCnx bddcnx) : base(bddcnx, true)
+        {
+        }
+    }
+}

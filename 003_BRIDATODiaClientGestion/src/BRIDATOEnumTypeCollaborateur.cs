@@ -1,0 +1,11 @@
+namespace BRIDATO.DiaClient.Gestion
+{
+    public enum BRIDATOEnumTypeCollaborateur
+    {
+        /// <summary>
+        /// API takes 1.
+        /// </summary>
+        Standard = 0,
+        API
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRIDATO.DiaClient.Gestion
+{
+    public enum BRIDATOEnumTypeFacture
+    {
+        /// <summary>
+        /// Implicit values: none is 0, the other is 1.
+        /// </summary>
+        _AUCUNE,
+        _FACTUREX
+    }
+}

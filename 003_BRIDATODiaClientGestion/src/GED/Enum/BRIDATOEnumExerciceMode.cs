@@ -1,0 +1,15 @@
+using System;
+using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
+
+namespace BRIDATO.DiaClient.Gestion.GED.Enum
+{
+    /// <summary>
+    /// Implicit values from 0; reordering changes what stored values mean.
+    /// </summary>
+    public enum BRIDATOEnumExerciceMode
+    {
+        ExerciceFacultatif,
+        ExerciceObligatoire,
+        ExerciceAucun
+    }
+}

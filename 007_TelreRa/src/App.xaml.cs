@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace TelreRa
+{
+    public partial class App : Application
+    {
+    }
+}
