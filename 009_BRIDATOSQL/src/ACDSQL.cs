@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using BRIDATO.Log;
+
+namespace BRIDATO.SQL
+{
+    /// <summary>
+    /// Curseur SQL sur la session : Exec lit tout le résultat et libère la connexion aussitôt,
+    /// Suivant parcourt les lignes, Col/ColInt/... lisent la ligne courante (NULL donne "" ou 0).
+    /// </summary>
+    public class ACDSQL : IDisposable
+    {
+        private readonly BRIDATOBddCnx cnx;
+        private List<object[]> lignes = new List<object[]>();
+        private int position = -1;
+
+        public ACDSQL(BRIDATOBddCnx cnx)
+        {
+            this.cnx = cnx;
+        }
+
+        /// <summary>
+        /// Exécute la requête et garde ses lignes ; false en erreur (l'erreur est journalisée)
+        /// </summary>
+        public bool Exec(string sql)
+        {
+            lignes = new List<object[]>();
+            position = -1;
+            try
+            {
+                lignes = cnx.lit(sql, null, out _);
+                return true;
+            }
+            catch (Exception e)
+            {
+                BRIDATOLog.Log(BRIDATOEnumLogMetier.SQL, BRIDATOEnumLogClasse.General, "Erreur SQL : " + e.Message + " : " + sql);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Exécute une requête sans résultat ; une erreur lève une BRIDATOMySQLException
+        /// </summary>
+        public void ExecClose(string sql)
+        {
+            lignes = new List<object[]>();
+            position = -1;
+            try
+            {
+                cnx.execute(sql);
+            }
+            catch (Exception e)
+            {
+                throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Erreur SQL : " + e.Message + " : " + sql);
+            }
+        }
+
+        public bool Suivant()
+        {
+            if (position + 1 >= lignes.Count)
+                return false;
+            position++;
+            return true;
+        }
+
+        public string Col(int index)
+        {
+            return enChaine(lignes[position][index]);
+        }
+
+        public int ColInt(int index)
+        {
+            object valeur = lignes[position][index];
+            return valeur is DBNull ? 0 : Convert.ToInt32(valeur, CultureInfo.InvariantCulture);
+        }
+
+        public long ColLong(int index)
+        {
+            object valeur = lignes[position][index];
+            return valeur is DBNull ? 0 : Convert.ToInt64(valeur, CultureInfo.InvariantCulture);
+        }
+
+        public decimal ColDecimal(int index)
+        {
+            object valeur = lignes[position][index];
+            return valeur is DBNull ? 0 : Convert.ToDecimal(valeur, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Valeur de la base en texte : NULL donne "", une date "aaaa-MM-jj HH:mm:ss", un nombre sa forme invariante
+        /// </summary>
+        internal static string enChaine(object valeur)
+        {
+            if (valeur == null || valeur is DBNull)
+                return "";
+            if (valeur is DateTime date)
+                return date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            if (valeur is byte[] octets)
+                return Encoding.UTF8.GetString(octets);
+            if (valeur is bool b)
+                return b ? "1" : "0";
+            return Convert.ToString(valeur, CultureInfo.InvariantCulture);
+        }
+
+        public void Dispose()
+        {
+            lignes = new List<object[]>();
+            position = -1;
+        }
+    }
+}
