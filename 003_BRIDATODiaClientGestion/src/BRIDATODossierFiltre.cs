@@ -2,20 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using BRIDATO.DiaClient.Gestion.Dossier.Model;
 using BRIDATO.SQL;
 using BRIDATO.Util;
-using BRIDATO.Crypto;
 using BRIDATO.DiaClient.Gestion.Dossier.Enum;
-using BRIDATO.DiaClient.Gestion.Dossier.Rubrique;
-using BRIDATO.PDF;
-using BRIDATO.LF.Corresp;
-using BRIDATO.Outils.Gestion.Corresp.Enum;
 using BRIDATO;
-using Microsoft.Graph;
-using BRIDATO.DiaClient.Gestion.Dossier.Objets;
-using BRIDATO.DiaClient.Gestion.Dossier.Service;
-using BRIDATO.AgendaOL;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRIDATO.SQL;
-using BRIDATO.SQL.SQLPartPack;
 using BRIDATO.DiaClient.Gestion.Securite;
 
 namespace BRIDATO.DiaClient.Gestion

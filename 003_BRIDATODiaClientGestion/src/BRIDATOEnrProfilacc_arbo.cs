@@ -1,10 +1,7 @@
 using System;
 using BRIDATO.SQL;
 using System.Collections.Generic;
-using BRIDATO.Threading;
 using BRIDATO.Util;
-using BRIDATO.Net;
-using BRIDATO.Tools;
 using System.Linq;
 
 namespace BRIDATO.DiaClient.Gestion

@@ -1,4 +1,3 @@
-using BRIDATO.DiaClient.Gestion.Utilitaires;
 using BRIDATO.SQL;
 using System.Collections.Generic;
 using System.Linq;

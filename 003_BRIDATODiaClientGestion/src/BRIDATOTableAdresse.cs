@@ -3,7 +3,6 @@ using BRIDATO.DiaClient.Gestion.Connexion;
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
 using BRIDATO.DiaClient.Gestion.Parametres;
 using BRIDATO.DiaClient.Gestion.Securite;
-using BRIDATO.Enumeration;
 using BRIDATO.SQL;
 using BRIDATO.Util;
 using System;

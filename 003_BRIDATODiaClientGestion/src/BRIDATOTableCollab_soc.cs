@@ -1,5 +1,4 @@
 using BRIDATO.DiaClient.Gestion;
-using BRIDATO.Parametres;
 using BRIDATO.SQL;
 using BRIDATO.Util;
 using System;

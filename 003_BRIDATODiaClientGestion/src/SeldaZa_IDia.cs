@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 
 using BRIDATO;
-using BRIDATO.Bal;
 using BRIDATO.SQL;
 
-using BRIDATO.DiaClient.Gestion.Enum;
 using BRIDATO.DiaClient.Gestion.iSuite.Enum;
 using BRIDATO.DiaClient.Gestion.Attribut;
 using BRIDATO.DiaClient.Gestion.Cache.Enum;
 using BRIDATO.DiaClient.Gestion.Divers.Enum;
-using BRIDATO.DiaClient.Gestion.Collaborateur.Enum;
-using BRIDATO.DiaClient.Gestion.Dossier.Planning.Enum;
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
-using BRIDATO.DiaClient.Gestion.Backup;
 
 
 namespace BRIDATO.DiaClient.Gestion

@@ -437,6 +437,13 @@ namespace BRIDATO.SQL
             return true;
         }
 
+        /// <summary>La rubrique existe-t-elle dans la table physique courante ?</summary>
+        public virtual bool isRubriqueExiste(string rubrique)
+        {
+            return Convert.ToInt64(cnx.litValeur("SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=DATABASE() AND TABLE_NAME=@table AND COLUMN_NAME=@rubrique",
+                new Dictionary<string, object> { { "@table", shema._sNomTable }, { "@rubrique", rubrique } }), CultureInfo.InvariantCulture) > 0;
+        }
+
         /// <summary>Requête sans résultat sur la session</summary>
         public void ExecuteCommandSQL(string sql)
         {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
 
 namespace BRIDATO.DiaClient.Gestion.Securite
 {
