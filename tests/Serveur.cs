@@ -19,13 +19,14 @@ namespace BRIDATO.Tests
         }
 
         /// <summary>
-        /// Base vide nommée, mise à jour depuis le modèle par BRIDATODescriptionModele
+        /// Base vide nommée, mise à jour depuis les modèles donnés par BRIDATODescriptionModele
         /// </summary>
-        public static BRIDATOBddMySQLCnx NouvelleBase(string nom, string ini = "BRIDATOSQL.ini", string sql = null)
+        public static BRIDATOBddMySQLCnx NouvelleBase(string nom, params string[] modeles)
         {
             using (BRIDATOOutilsMySql outils = new BRIDATOOutilsMySql(User, Pass, Hote))
                 outils.SuppressionBase(nom);
-            new BRIDATODescriptionModele(User, Pass, Hote, nom).MiseAJourBDD(Modele(ini), sql == null ? null : Modele(sql));
+            foreach (string ini in modeles.Length == 0 ? new[] { "BRIDATOSQL.ini" } : modeles)
+                new BRIDATODescriptionModele(User, Pass, Hote, nom).MiseAJourBDD(Modele(ini), null);
             BRIDATOBddMySQLCnx cnx = new BRIDATOBddMySQLCnx();
             cnx.Connect(User, Pass, Hote, nom);
             return cnx;

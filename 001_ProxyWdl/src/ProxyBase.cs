@@ -40,7 +40,7 @@ namespace ProxyWdl
             // Reconnection handling is turned on and maintenance handling turned off for every
             // connection opened here.
             cnx.bgereReconnection = true;
-            cnx.desactiveGestionMaintenance();
+            cnx.GestionModeMaintenance = false;
             // Security views are only created when the caller asks for them; the default is false.
             if (!vueSecurite)
                 cnx.desactiveCreationVueSecurité();
@@ -64,7 +64,7 @@ namespace ProxyWdl
             this.errDernierMessageErreur = "";
             cnx = new BRIDATO.DiaClient.Metier.BRIDATOBddDiaClientCnx();
             cnx.bgereReconnection = true;
-            cnx.desactiveGestionMaintenance();
+            cnx.GestionModeMaintenance = false;
             if (!vueSecurite)
                 cnx.desactiveCreationVueSecurité();
 

@@ -8,6 +8,7 @@ namespace BRIDATO.DiaClient.Gestion
 		System = 0,
         Collaborateur,
         Client,
-        Utilisateur
+        Utilisateur,
+        CollaborateurExterieur
     }
 }

@@ -108,7 +108,7 @@ namespace BRIDATO.DiaClient.Gestion
         public BRIDATOLicenceDia(BRIDATOBddCnx cnx)
         {
             _cnx = cnx;
-            IACDConnexionDia connexion = cnx;
+            IACDConnexionDia connexion = (IACDConnexionDia)cnx;
             string nom = connexion.parametres.getParam("LICENCE", "NOM_LICENCE");
             string ville = connexion.parametres.getParam("LICENCE", "VILLE_LICENCE");
             string cle = connexion.parametres.getParam("LICENCE", "LICENCE");
@@ -347,7 +347,7 @@ namespace BRIDATO.DiaClient.Gestion
 
         public void CalculOptionWeb()
         {
-            IACDConnexionDia connexion = _cnx;
+            IACDConnexionDia connexion = (IACDConnexionDia)_cnx;
             OptionsWeb = new HashSet<int>();
             if (!isOptionDisponible(BRIDATOEnumOption._OPTION_SUITEEXPERT))
             {

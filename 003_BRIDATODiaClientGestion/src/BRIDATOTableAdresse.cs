@@ -1,6 +1,7 @@
 using BRIDATO.DiaClient.Gestion.Attribut;
 using BRIDATO.DiaClient.Gestion.Connexion;
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
+using BRIDATO.DiaClient.Gestion.Dossier.Enum;
 using BRIDATO.DiaClient.Gestion.Parametres;
 using BRIDATO.DiaClient.Gestion.Securite;
 using BRIDATO.SQL;
@@ -201,7 +202,7 @@ namespace BRIDATO.DiaClient.Gestion
             List<string> jointures = new List<string>();
             List<string> conditions = new List<string>();
 
-            if (Icnx.Mode != TCnx_Mode.Developpement)
+            if (Icnx.Mode != BRIDATOEnumTypeConnexion.System)
             {
                 char car = 'A';
                 BRIDATOAttributTableBdd infos = BRIDATOTable<BRIDATOEnrAdresse>.getShemaClass(typeof(BRIDATOEnrAdresse), ref car);
@@ -217,7 +218,7 @@ namespace BRIDATO.DiaClient.Gestion
             strSQL.Append("SELECT A.ADR_ID, A.ADR_CODE, adr_cor_unique.COR_ID, A.ADR_DOSSCPTA, corresp.COR_NOM, corresp.COR_PRENOM, societe.SOC_CODE, societe.ADR_ID_PRODUCTION");
             strSQL.Append(", A.ADR_SIRET, A.ADR_NOM, A.ADR_PRENOM, A.ADR_B_ACCDISTANT, A.ADR_DATE_VALIDITEWEB, A.ADR_DATE_SORTIE, A.ADR_B_DESACTIV_EMAILGED_AUTO");
             strSQL.Append(" FROM ADRESSE AS A");
-            strSQL.Append($" LEFT JOIN (SELECT ADR_ID, MIN(COR_ID) AS COR_ID FROM adr_cor WHERE AC_I_TYPE = {(int)BRIDATOEnumAdrCorType.RESPONSABLE} GROUP BY ADR_ID) AS adr_cor_unique ON A.ADR_ID = adr_cor_unique.ADR_ID");
+            strSQL.Append($" LEFT JOIN (SELECT ADR_ID, MIN(COR_ID) AS COR_ID FROM adr_cor WHERE AC_I_TYPE = {(int)BRIDATOEnumTypeCorrespondant.Responsable} GROUP BY ADR_ID) AS adr_cor_unique ON A.ADR_ID = adr_cor_unique.ADR_ID");
             strSQL.Append(" LEFT JOIN corresp ON adr_cor_unique.COR_ID = corresp.COR_ID");
             strSQL.Append(" LEFT JOIN societe ON A.SOC_CODE = societe.SOC_CODE");
             foreach (string i in jointures)
@@ -299,7 +300,7 @@ namespace BRIDATO.DiaClient.Gestion
                         {
                             new BRIDATOEnrAdr_cor()
                             {
-                                iType = (int)BRIDATOEnumAdrCorType.RESPONSABLE,
+                                iType = (int)BRIDATOEnumTypeCorrespondant.Responsable,
                                 oCorresp = new BRIDATOEnrCorresp()
                                 {
                                     idId = (long)colCorId,
@@ -857,7 +858,7 @@ namespace BRIDATO.DiaClient.Gestion
             List<string> jointures = new List<string>();
             List<string> conditions = new List<string>();
 
-            if (icnx.Mode != TCnx_Mode.Developpement)
+            if (icnx.Mode != BRIDATOEnumTypeConnexion.System)
             {
                 char car = 'A';
                 BRIDATOAttributTableBdd infos = BRIDATOTable<BRIDATOEnrAdresse>.getShemaClass(typeof(BRIDATOEnrAdresse), ref car);
@@ -1076,15 +1077,15 @@ namespace BRIDATO.DiaClient.Gestion
                 db.Exec(strSQL.ToString());
                 while (db.Suivant())
                 {
-                    if (db.ColInt(1) == (int)BRIDATOEnumTypeIntegrationFiscale.NonConcerne)
+                    if (db.ColInt(1) == (int)BRIDATOEnumTypeIntegrationFiscale.Aucune)
                     {
                         typeConstitution = "Non concerné";
                     }
-                    else if (db.ColInt(1) == (int)BRIDATOEnumTypeIntegrationFiscale.IF_MERE)
+                    else if (db.ColInt(1) == (int)BRIDATOEnumTypeIntegrationFiscale.Mere)
                     {
                         typeConstitution = "Mère";
                     }
-                    else if (db.ColInt(1) == (int)BRIDATOEnumTypeIntegrationFiscale.IF_FILLE)
+                    else if (db.ColInt(1) == (int)BRIDATOEnumTypeIntegrationFiscale.Fille)
                     {
                         typeConstitution = "Fille";
                     }

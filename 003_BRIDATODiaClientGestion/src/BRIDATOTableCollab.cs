@@ -118,7 +118,7 @@ namespace BRIDATO.DiaClient.Gestion
         {
             // A null or empty code returns null without querying. A code of "root" in any case is
             // looked up as "ADMIN".
-            if (scolCode.IsNullOrEmpty()) return null;
+            if (string.IsNullOrEmpty(scolCode)) return null;
             if (scolCode.ToLower() == "root")
                 scolCode = "ADMIN";
             SelectUnEnregistrement(scolCode, bavecSecurite);

@@ -55,9 +55,9 @@ namespace BRIDATO.DiaClient.Gestion
             StringBuilder where = new StringBuilder("(");
             where.AppendFormat("(LISTE.COL_CODE = {0} AND LST_I_TYPE = {1}) ",
                                 this.outilSQL.Quote(sColCode),
-                                (int)BRIDATOEnumListeType.LISTE);
+                                (int)BRIDATOEnumListeType.Prive);
             where.AppendFormat("OR (LST_I_TYPE ={0})) ",
-                                (int)BRIDATOEnumListeType.SELECTION);
+                                (int)BRIDATOEnumListeType.Publique);
             where.AppendFormat("AND {0}",
                                 this.outilSQL.construitConditionIn(composants.Select(T => (long)T).ToArray(), "LST_I_COMPOSANT"));
             // On récupère toutes les listes du collaborateur en fonction de la où on est        
@@ -80,7 +80,7 @@ namespace BRIDATO.DiaClient.Gestion
             foreach (var liste in enregistrements)
             {
                 bool bGarderListe = false;
-                bool bListeSelection = (liste.iType == (int)BRIDATOEnumListeType.SELECTION);
+                bool bListeSelection = (liste.iType == (int)BRIDATOEnumListeType.Publique);
                 // A staff member with no access profiles sees every list that was read.
                 if (enrProfilAccArbo.Length == 0)
                 {

@@ -1,9 +1,6 @@
 using BRIDATO.DiaClient.Gestion.Cabinet.Exception;
-using BRIDATO.Fichier;
-using BRIDATO.Generique;
 using BRIDATO.SQL;
 using BRIDATO.Util;
-using BRIDATO.Util.Validation;
 using System;
 using System.Collections.Generic;
 using System.IO;

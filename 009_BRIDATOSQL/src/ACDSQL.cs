@@ -14,6 +14,7 @@ namespace BRIDATO.SQL
     {
         private readonly BRIDATOBddCnx cnx;
         private List<object[]> lignes = new List<object[]>();
+        private string[] colonnes = new string[0];
         private int position = -1;
 
         public ACDSQL(BRIDATOBddCnx cnx)
@@ -30,7 +31,7 @@ namespace BRIDATO.SQL
             position = -1;
             try
             {
-                lignes = cnx.lit(sql, null, out _);
+                lignes = cnx.lit(sql, null, out colonnes);
                 return true;
             }
             catch (Exception e)
@@ -68,6 +69,30 @@ namespace BRIDATO.SQL
         public string Col(int index)
         {
             return enChaine(lignes[position][index]);
+        }
+
+        /// <summary>Valeur brute de la colonne de la ligne courante (DBNull pour NULL)</summary>
+        internal object valeur(int index)
+        {
+            return lignes[position][index];
+        }
+
+        /// <summary>Rang d'une colonne du résultat, -1 si elle n'y est pas</summary>
+        public int getIndexColonne(string nom)
+        {
+            return Array.FindIndex(colonnes, c => string.Equals(c, nom, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>Base de données active de la session</summary>
+        public string GetNomBaseActive()
+        {
+            return enChaine(cnx.litValeur("SELECT DATABASE()"));
+        }
+
+        /// <summary>Commande MySQL de la session, qui lit aussi la ligne courante de ce curseur</summary>
+        public BRIDATOBddMySQL bdd
+        {
+            get { return new BRIDATOBddMySQL((BRIDATOBddMySQLCnx)cnx, this); }
         }
 
         public int ColInt(int index)

@@ -63,7 +63,7 @@ namespace BRIDATO.SQL
         /// Schéma d'un type d'enregistrement : ses rubriques (champs de la classe et de ses bases, le plus dérivé
         /// l'emporte à nom égal), puis récursivement les tables liées par clé externe. Un type déjà présent
         /// sur le chemin n'est pas rejoint une seconde fois (cycles), ni au-delà de trois liens. L'alias d'une table liée est son nom,
-        /// ou le nom de la relation si ce nom est déjà pris ; avec un alias lettre ('A'...), chaque table prend
+        /// ou le nom de la relation si ce nom est déjà pris (suivi de son rang si lui aussi l'est) ; avec un alias lettre ('A'...), chaque table prend
         /// la lettre suivante.
         /// </summary>
         internal static BRIDATOAttributTableBdd construire(Type typeEnr, bool bArchive, ref char alias, bool bAliasLettre)
@@ -95,7 +95,7 @@ namespace BRIDATO.SQL
                     if (bAliasLettre)
                         lie.sNomAlias = (alias++).ToString();
                     else if (alias_pris.Contains(lie.sNomTableBase))
-                        lie.sNomAlias = cle.sNomRelation;
+                        lie.sNomAlias = alias_pris.Contains(cle.sNomRelation) ? cle.sNomRelation + (toutes.Count + 1) : cle.sNomRelation;
                     alias_pris.Add(lie.sNomAlias);
                     t.enfants.Add(lie);
                     toutes.Add(lie);

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Linq;
+using System.Text.RegularExpressions;
+using BRIDATO.Log;
 
 namespace BRIDATO.SQL
 {
@@ -10,7 +13,66 @@ namespace BRIDATO.SQL
     /// </summary>
     public abstract class BRIDATOBddCnx
     {
+        /// <summary>
+        /// Trace des requêtes de la session : chaque requête passe au log des DLL quand bLogRequetes est vrai
+        /// et que la trace n'est pas suspendue (BRIDATOTable.desactiveLogRequete)
+        /// </summary>
+        public class BRIDATOEvenementsSQL
+        {
+            public bool bLogRequetes;
+            internal bool bSuspendu;
+        }
+
         internal DbConnection connexion;
+
+        public BRIDATOEvenementsSQL evenementsSQL { get; } = new BRIDATOEvenementsSQL();
+
+        /// <summary>
+        /// Identifiant du serveur et de la base, utilisable dans un nom de dossier
+        /// </summary>
+        public string GenererIdentifiantBase()
+        {
+            return Regex.Replace((connexion?.DataSource ?? "") + "_" + (connexion?.Database ?? ""), "[^A-Za-z0-9_.-]", "_");
+        }
+
+        public string IdentifiantBase
+        {
+            get { return GenererIdentifiantBase(); }
+        }
+
+        /// <summary>
+        /// Valeur d'une variable du serveur (SHOW VARIABLES), "" si elle n'existe pas
+        /// </summary>
+        public string getVariable(string nom)
+        {
+            List<object[]> lignes = lit("SHOW VARIABLES LIKE @nom", new Dictionary<string, object> { { "@nom", nom } }, out _);
+            return lignes.Count == 0 ? "" : ACDSQL.enChaine(lignes[0][1]);
+        }
+
+        /// <summary>Date et heure du serveur</summary>
+        public DateTime getDateHeureServer()
+        {
+            return Convert.ToDateTime(litValeur("SELECT NOW()"));
+        }
+
+        /// <summary>
+        /// "UPDATE table SET rubrique=valeur WHERE condition" sur la table physique du schéma ; la valeur est une
+        /// expression SQL déjà formée
+        /// </summary>
+        public string construitRequeteUpdate(string rubrique, string valeurSql, string sWhere, BRIDATOAttributTableBdd shema)
+        {
+            return "UPDATE `" + shema._sNomTable + "` SET " + rubrique + "=" + valeurSql + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere);
+        }
+
+        /// <summary>
+        /// Remplace dans la requête "TABLE." par "alias." pour la table du schéma et ses tables liées
+        /// </summary>
+        public static string transformeNomTableEnAlias(BRIDATOAttributTableBdd shema, string sql)
+        {
+            foreach (BRIDATOAttributTableBdd t in new[] { shema }.Concat(shema.tabTables))
+                sql = Regex.Replace(sql, @"\b" + Regex.Escape(t.sNomTableBase) + @"\.", t.sNomAlias + ".", RegexOptions.IgnoreCase);
+            return sql;
+        }
 
         /// <summary>
         /// Base de données courante
@@ -32,6 +94,8 @@ namespace BRIDATO.SQL
         {
             if (!isConnecte())
                 throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Pas de connexion à la base de données.");
+            if (evenementsSQL.bLogRequetes && !evenementsSQL.bSuspendu)
+                BRIDATOLog.Log(BRIDATOEnumLogMetier.SQL, BRIDATOEnumLogClasse.TRC, sql);
             DbCommand commande = connexion.CreateCommand();
             commande.CommandText = sql;
             commande.CommandTimeout = 0;

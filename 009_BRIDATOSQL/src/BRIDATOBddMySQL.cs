@@ -9,12 +9,30 @@ namespace BRIDATO.SQL
     public class BRIDATOBddMySQL : IDisposable
     {
         private readonly BRIDATOBddMySQLCnx cnx;
+        private readonly ACDSQL curseur;
         private DbCommand commande;
         public DbDataReader dataReader;
 
         public BRIDATOBddMySQL(BRIDATOBddMySQLCnx cnx)
         {
             this.cnx = cnx;
+        }
+
+        internal BRIDATOBddMySQL(BRIDATOBddMySQLCnx cnx, ACDSQL curseur) : this(cnx)
+        {
+            this.curseur = curseur;
+        }
+
+        /// <summary>Dernier identifiant AUTO_INCREMENT (ou LAST_INSERT_ID(x)) de la session</summary>
+        public long getLastInsertId()
+        {
+            return Convert.ToInt64(cnx.litValeur("SELECT LAST_INSERT_ID()"));
+        }
+
+        /// <summary>Valeur brute de la colonne de la ligne courante (du lecteur, ou du curseur ACDSQL d'origine)</summary>
+        public object readDataReader(int index)
+        {
+            return curseur != null ? curseur.valeur(index) : dataReader.GetValue(index);
         }
 
         /// <summary>

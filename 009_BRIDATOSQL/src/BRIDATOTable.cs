@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -199,21 +200,47 @@ namespace BRIDATO.SQL
         }
 
         /// <summary>
-        /// SELECT avec une jointure supplémentaire donnée telle quelle ; renvoie les enregistrements
+        /// Jointures et conditions des attributs de sécurité (IACDAttributSecurite) de la classe de table
+        /// </summary>
+        private void securite(ref string sWhere, ref string sJoin)
+        {
+            foreach (IACDAttributSecurite attribut in GetType().GetCustomAttributes(typeof(IACDAttributSecurite), true))
+            {
+                sJoin = (sJoin ?? "") + " " + attribut.getJointureSecurite(cnx, shema);
+                sWhere = outilSQL.OperationEt(sWhere, attribut.getWhereSecurite(cnx, shema));
+            }
+        }
+
+        /// <summary>
+        /// SELECT restreint par les attributs de sécurité de la table
+        /// </summary>
+        public int SQLSelectEnregistrementsAvecSecurite(string sWhere = "", string sOrderBy = "", string sLimit = "")
+        {
+            string sJoin = "";
+            securite(ref sWhere, ref sJoin);
+            return selectionne(sWhere, sOrderBy, sLimit, null, sJoin);
+        }
+
+        /// <summary>
+        /// SELECT avec une jointure supplémentaire donnée telle quelle (et la sécurité) ; renvoie les enregistrements
         /// </summary>
         public T[] SelectEnregistrements(string sWhere = "", string sJoin = "", string sOrderBy = "", string sLimit = "", bool bAvecSecurite = false)
         {
+            if (bAvecSecurite)
+                securite(ref sWhere, ref sJoin);
             selectionne(sWhere, sOrderBy, sLimit, null, sJoin);
             return enregistrements;
         }
 
         /// <summary>
-        /// Enregistrement de clé primaire donnée, ou null
+        /// Enregistrement de clé primaire donnée (avec la sécurité si demandée), ou null
         /// </summary>
         public virtual T SelectUnEnregistrement(object clePrimaire, bool? bavecsecurite = null)
         {
-            BRIDATOAttributRubriqueBdd cle = clePrincipale();
-            selectionne(colonne(shema, cle) + "=@cle", "", "LIMIT 1", new Dictionary<string, object> { { "@cle", clePrimaire } });
+            string sWhere = colonne(shema, clePrincipale()) + "=@cle", sJoin = "";
+            if (bavecsecurite == true)
+                securite(ref sWhere, ref sJoin);
+            selectionne(sWhere, "", "LIMIT 1", new Dictionary<string, object> { { "@cle", clePrimaire } }, sJoin);
             return PremierEnregistrementOuNull();
         }
 
@@ -304,6 +331,112 @@ namespace BRIDATO.SQL
         public Dictionary<string[], decimal> SQLCompte(string[] groupBy, string sWhere = "")
         {
             return agregeParGroupe("COUNT(*)", groupBy, sWhere);
+        }
+
+        /// <summary>Somme d'une rubrique (0 sans ligne)</summary>
+        public decimal SQLSomme(string rubrique, string sWhere = "")
+        {
+            object total = agrege("SUM(" + rubrique + ")", sWhere);
+            return total == null ? 0 : Convert.ToDecimal(total, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Somme d'une rubrique par groupe</summary>
+        public Dictionary<string[], decimal> SQLSomme(string rubrique, string[] groupBy, string sWhere = "")
+        {
+            return agregeParGroupe("SUM(" + rubrique + ")", groupBy, sWhere);
+        }
+
+        /// <summary>Maximum d'une rubrique (0 sans ligne)</summary>
+        public decimal SQLMaximum(string rubrique, string sWhere = "")
+        {
+            object max = agrege("MAX(" + rubrique + ")", sWhere);
+            return max == null ? 0 : Convert.ToDecimal(max, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Minimum d'une rubrique (0 sans ligne)</summary>
+        public decimal SQLMinimum(string rubrique, string sWhere = "")
+        {
+            object min = agrege("MIN(" + rubrique + ")", sWhere);
+            return min == null ? 0 : Convert.ToDecimal(min, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Valeurs distinctes des rubriques (une ligne par combinaison) ; bTablesLiees rejoint les tables liées
+        /// </summary>
+        public object[][] SQLDistinct(string[] rubriques, string sWhere = "", string sOrderBy = "", bool bTablesLiees = false)
+        {
+            string sql = "SELECT DISTINCT " + string.Join(", ", rubriques) + clauseFrom(bTablesLiees) + suite(sWhere, sOrderBy, "");
+            try
+            {
+                return cnx.lit(sql, null, out _).Select(l => l.Select(v => v is DBNull ? null : v).ToArray()).ToArray();
+            }
+            catch (Exception e)
+            {
+                throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Erreur SQL : " + e.Message + " : " + sql);
+            }
+        }
+
+        /// <summary>
+        /// SELECT fonction(arguments) : arguments passés en paramètres, un tableau donne un argument par élément
+        /// </summary>
+        public object[][] ExecuteFunctionSQL(string fonction, params object[] arguments)
+        {
+            if (arguments.Length == 1 && arguments[0] is Array tableau && !(arguments[0] is byte[]))
+                arguments = tableau.Cast<object>().ToArray();
+            Dictionary<string, object> parametres = new Dictionary<string, object>();
+            foreach (object a in arguments)
+                parametres["@p" + parametres.Count] = a;
+            string sql = "SELECT " + fonction + "(" + string.Join(", ", parametres.Keys) + ")";
+            try
+            {
+                return cnx.lit(sql, parametres, out _).Select(l => l.Select(v => v is DBNull ? null : v).ToArray()).ToArray();
+            }
+            catch (Exception e)
+            {
+                throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Erreur SQL : " + e.Message + " : " + sql);
+            }
+        }
+
+        /// <summary>
+        /// Prochain identifiant d'une séquence nommée (par défaut celle de la table) ; une séquence neuve part de
+        /// la plus grande clé de sa table
+        /// </summary>
+        public long getAzUUID(string sSequence = null, int n = 1)
+        {
+            sSequence = string.IsNullOrEmpty(sSequence) ? shema.sNomTableBase : sSequence;
+            object depart = 0;
+            BRIDATOAttributRubriqueBdd cle = shema.cle;
+            if (cle != null && string.Equals(sSequence, shema._sNomTable, StringComparison.OrdinalIgnoreCase) && (cle.champ.FieldType == typeof(long) || cle.champ.FieldType == typeof(int)))
+                depart = cnx.litValeur("SELECT IFNULL(MAX(" + cle.sNomRubrique + "), 0) FROM " + nomSql(shema._sNomTable)) ?? 0;
+            cnx.execute("INSERT INTO AZ_SEQUENCE (SEQ_NOM, SEQ_VALEUR) VALUES (@nom, LAST_INSERT_ID(@depart + @n)) ON DUPLICATE KEY UPDATE SEQ_VALEUR = LAST_INSERT_ID(SEQ_VALEUR + @n)",
+                new Dictionary<string, object> { { "@nom", sSequence.ToUpperInvariant() }, { "@depart", depart }, { "@n", n } });
+            return Convert.ToInt64(cnx.litValeur("SELECT LAST_INSERT_ID()"), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>La table physique courante existe-t-elle ?</summary>
+        public bool Exists()
+        {
+            return Convert.ToInt64(cnx.litValeur("SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA=DATABASE() AND TABLE_NAME=@table",
+                new Dictionary<string, object> { { "@table", shema._sNomTable } }), CultureInfo.InvariantCulture) > 0;
+        }
+
+        /// <summary>Somme de contrôle du contenu de la table (CHECKSUM TABLE)</summary>
+        public string getChecksum()
+        {
+            List<object[]> lignes = cnx.lit("CHECKSUM TABLE " + nomSql(shema._sNomTable), null, out _);
+            return lignes.Count == 0 ? "" : ACDSQL.enChaine(lignes[0][1]);
+        }
+
+        /// <summary>Reprend la trace des requêtes de la session (voir desactiveLogRequete)</summary>
+        public void activeLogRequete()
+        {
+            cnx.evenementsSQL.bSuspendu = false;
+        }
+
+        /// <summary>Suspend la trace des requêtes de la session</summary>
+        public void desactiveLogRequete()
+        {
+            cnx.evenementsSQL.bSuspendu = true;
         }
 
         #endregion
@@ -449,6 +582,188 @@ namespace BRIDATO.SQL
         {
             new ACDSQL(cnx).ExecClose(sql);
         }
+
+        #endregion
+
+        #region Blobs
+
+        /// <summary>
+        /// Pointe le schéma sur une table physique de blobs (ex. docblob_12), créée comme la table du modèle si absente
+        /// </summary>
+        public void prepareblob(string sNomTable)
+        {
+            string modele = shema.sNomTableBase;
+            shema._sNomTable = sNomTable;
+            if (!string.Equals(sNomTable, modele, StringComparison.OrdinalIgnoreCase))
+                cnx.execute("CREATE TABLE IF NOT EXISTS " + nomSql(sNomTable) + " LIKE " + nomSql(modele));
+        }
+
+        /// <summary>
+        /// Valeur de clé en paramètre : une chaîne déjà entre quotes (BRIDATOChaineSQL.Quote) est reprise telle quelle
+        /// </summary>
+        private static object valeurCle(object cle)
+        {
+            if (cle is string s && s.Length >= 2 && s[0] == '\'' && s[s.Length - 1] == '\'')
+                return s.Substring(1, s.Length - 2).Replace("\\'", "'").Replace("\\\\", "\\");
+            return cle;
+        }
+
+        private bool ecritBlob(string sql, object cle, object contenu)
+        {
+            if (contenu is Stream flux)
+            {
+                using (MemoryStream copie = new MemoryStream())
+                {
+                    flux.CopyTo(copie);
+                    contenu = copie.ToArray();
+                }
+            }
+            try
+            {
+                return cnx.execute(sql, new Dictionary<string, object> { { "@cle", valeurCle(cle) }, { "@blob", contenu } }) > 0;
+            }
+            catch (Exception e)
+            {
+                throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Erreur SQL : " + e.Message + " : " + sql);
+            }
+        }
+
+        /// <summary>Ajoute une ligne (clé, blob) à la table courante</summary>
+        public bool addBlob(object cle, string rubrique, Stream contenu)
+        {
+            return ecritBlob("INSERT INTO " + nomSql(shema._sNomTable) + " (" + clePrincipale().sNomRubrique + ", " + rubrique + ") VALUES (@cle, @blob)", cle, contenu);
+        }
+
+        /// <summary>Remplace le blob de la ligne de clé donnée</summary>
+        public bool setBlob(object cle, string rubrique, Stream contenu)
+        {
+            return ecritBlob("UPDATE " + nomSql(shema._sNomTable) + " SET " + rubrique + "=@blob WHERE " + clePrincipale().sNomRubrique + "=@cle", cle, contenu);
+        }
+
+        public bool setBlob(object cle, string rubrique, byte[] contenu)
+        {
+            return ecritBlob("UPDATE " + nomSql(shema._sNomTable) + " SET " + rubrique + "=@blob WHERE " + clePrincipale().sNomRubrique + "=@cle", cle, contenu);
+        }
+
+        /// <summary>Contenu du blob de la ligne de clé donnée (null si la ligne ou le blob manque)</summary>
+        public byte[] getBlob(object cle, string rubrique)
+        {
+            object valeur = cnx.litValeur("SELECT " + rubrique + " FROM " + nomSql(shema._sNomTable) + " WHERE " + clePrincipale().sNomRubrique + "=@cle",
+                new Dictionary<string, object> { { "@cle", valeurCle(cle) } });
+            return valeur as byte[] ?? (valeur is string texte ? System.Text.Encoding.UTF8.GetBytes(texte) : null);
+        }
+
+        /// <summary>
+        /// Sans rubrique : supprime la ligne de la table de blobs ; avec une rubrique : vide ce blob (la ligne reste)
+        /// </summary>
+        public bool delBlob(object cle, string rubrique = null)
+        {
+            string sql = rubrique == null
+                ? "DELETE FROM " + nomSql(shema._sNomTable) + " WHERE " + clePrincipale().sNomRubrique + "=@cle"
+                : "UPDATE " + nomSql(shema._sNomTable) + " SET " + rubrique + "=NULL WHERE " + clePrincipale().sNomRubrique + "=@cle";
+            return cnx.execute(sql, new Dictionary<string, object> { { "@cle", valeurCle(cle) } }) > 0;
+        }
+
+        /// <summary>Ecrit le blob dans le fichier ; faux s'il n'y a pas de blob</summary>
+        public bool getBlobToFile(object cle, string rubrique, FileInfo fichier)
+        {
+            byte[] contenu = getBlob(cle, rubrique);
+            if (contenu == null)
+                return false;
+            File.WriteAllBytes(fichier.FullName, contenu);
+            fichier.Refresh();
+            return true;
+        }
+
+        /// <summary>
+        /// Le blob en mémoire s'il fait moins de tailleMax octets, sinon dans un fichier temporaire ; faux sans blob
+        /// </summary>
+        public bool getBlobToMemoryOrFile(object cle, string rubrique, out Stream flux, out FileInfo fichier, int tailleMax)
+        {
+            flux = null;
+            fichier = null;
+            byte[] contenu = getBlob(cle, rubrique);
+            if (contenu == null)
+                return false;
+            if (contenu.Length < tailleMax)
+                flux = new MemoryStream(contenu);
+            else
+            {
+                fichier = BRIDATOFile.getFichierTemporaire();
+                File.WriteAllBytes(fichier.FullName, contenu);
+                fichier.Refresh();
+            }
+            return true;
+        }
+
+        /// <summary>Compresse et crypte le flux (BRIDATOCryptographie) puis remplace le blob de la ligne</summary>
+        public bool setFilecrypziptoblob(object cle, string rubrique, Stream contenu)
+        {
+            return setBlob(cle, rubrique, crypteZippe(contenu));
+        }
+
+        public bool setFilecrypziptoblob(object cle, string rubrique, FileInfo fichier)
+        {
+            using (FileStream contenu = fichier.OpenRead())
+                return setFilecrypziptoblob(cle, rubrique, contenu);
+        }
+
+        /// <summary>Compresse et crypte le flux puis ajoute la ligne (clé, blob)</summary>
+        public bool addFilecrypziptoblob(object cle, string rubrique, Stream contenu)
+        {
+            return addBlob(cle, rubrique, new MemoryStream(crypteZippe(contenu)));
+        }
+
+        private static byte[] crypteZippe(Stream contenu)
+        {
+            using (MemoryStream crypte = new MemoryStream())
+            {
+                BRIDATOCryptographie.BRIDATOCompressCrypteDocument(contenu, crypte);
+                return crypte.ToArray();
+            }
+        }
+
+        /// <summary>Décrypte et décompresse le blob dans le fichier ; faux s'il n'y a pas de blob</summary>
+        public bool getBlobToFileDecrypDezip(object cle, string rubrique, FileInfo fichier)
+        {
+            byte[] contenu = getBlob(cle, rubrique);
+            if (contenu == null)
+                return false;
+            using (MemoryStream crypte = new MemoryStream(contenu))
+            using (FileStream destination = new FileStream(fichier.FullName, FileMode.Create, FileAccess.Write))
+                BRIDATOCryptographie.BRIDATODecompressDecrypteDocument(crypte, destination);
+            fichier.Refresh();
+            return true;
+        }
+
+        /// <summary>
+        /// Ecrit dans chaque fichier le blob de la ligne de clé correspondante (décrypté et décompressé avec bDecrypt)
+        /// </summary>
+        public void RecupererBlobsVersFichiers(Dictionary<object, FileInfo> clesFichiers, string rubrique, bool bDecrypt)
+        {
+            foreach (KeyValuePair<object, FileInfo> cleFichier in clesFichiers)
+            {
+                if (bDecrypt)
+                    getBlobToFileDecrypDezip(cleFichier.Key, rubrique, cleFichier.Value);
+                else
+                    getBlobToFile(cleFichier.Key, rubrique, cleFichier.Value);
+            }
+        }
+
+        /// <summary>
+        /// Code de délocalisation : quand le contenu est stocké ailleurs, le blob ne contient que le code (court, en
+        /// majuscules) de la localisation ; sinon ""
+        /// </summary>
+        public string getCodeDeloc(object cle, string rubrique)
+        {
+            byte[] contenu = getBlob(cle, rubrique);
+            if (contenu == null || contenu.Length == 0 || contenu.Length > LONGUEUR_CODE_DELOC || !contenu.All(o => (o >= 'A' && o <= 'Z') || (o >= '0' && o <= '9') || o == '_' || o == '-'))
+                return "";
+            return System.Text.Encoding.ASCII.GetString(contenu);
+        }
+
+        /// <summary>Longueur maximale d'un code de localisation (LOCALIS_CODE)</summary>
+        private const int LONGUEUR_CODE_DELOC = 10;
 
         #endregion
 

@@ -35,11 +35,11 @@ namespace BRIDATO.Util
         }
 
         /// <summary>
-        /// Noms des sections, dans l'ordre du fichier
+        /// Noms des sections (une fois chacun), dans l'ordre du fichier
         /// </summary>
         public string[] getSections()
         {
-            return sections.Select(s => s.Key).ToArray();
+            return sections.Select(s => s.Key).Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
         }
 
         /// <summary>

@@ -20,6 +20,25 @@ namespace BRIDATO.Util
         }
 
         /// <summary>
+        /// Dossier temporaire propre à une base (et à un sous-dossier), créé s'il est absent et que bCreer est vrai
+        /// </summary>
+        public static DirectoryInfo RecupererRepertoireTemporaire(string identifiantBase, string sousDossier, bool bCreer)
+        {
+            DirectoryInfo dossier = new DirectoryInfo(Path.Combine(RecupererRepertoireTemporaire().FullName, identifiantBase ?? "", sousDossier ?? ""));
+            if (bCreer && !dossier.Exists)
+                dossier.Create();
+            return dossier;
+        }
+
+        /// <summary>
+        /// Le code s'exécute-t-il dans une application web (requête HTTP en cours) ?
+        /// </summary>
+        public static bool EstContexteWeb
+        {
+            get { return System.Web.HttpContext.Current != null; }
+        }
+
+        /// <summary>
         /// Nouveau fichier temporaire vide, d'extension donnée (".bat", ".pdf"...) ou ".tmp"
         /// </summary>
         public static FileInfo getFichierTemporaire(string extension = ".tmp")

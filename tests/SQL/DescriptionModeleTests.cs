@@ -32,8 +32,8 @@ namespace BRIDATO.Tests.SQL
             modele.progressionInitialisation += n => total = n;
             modele.progressionIncrementer += (n, libelle) => etapes.Add(libelle);
             modele.MiseAJourBDD(Serveur.Modele("BRIDATOSQL.ini"), script);
-            Assert.Equal(4, total);
-            Assert.Equal(new[] { "Table LOG", "Table LOG_CLES", "Table PARAM_REPLIQUE", "Script modele_test.sql" }, etapes);
+            Assert.Equal(5, total);
+            Assert.Equal(new[] { "Table LOG", "Table LOG_CLES", "Table PARAM_REPLIQUE", "Table AZ_SEQUENCE", "Script modele_test.sql" }, etapes);
             Assert.Equal("Table LOG : rubrique LOG_TABLE modifiée\r\nTable LOG : rubrique LOG_HEURE ajoutée\r\nTable PARAM_REPLIQUE : créée\r\nScript modele_test.sql : 2 requête(s) exécutée(s)".Replace("\r\n", System.Environment.NewLine), modele.RetournerCompterenduMajBdd());
             using (BRIDATOOutilsMySql outils = new BRIDATOOutilsMySql(Serveur.User, Serveur.Pass, Serveur.Hote))
                 Assert.Empty(outils.verifStructure(ini, "bridato_test_modele"));

@@ -421,7 +421,7 @@ public class BRIDATOCacheParametres: BRIDATOCache
     protected void NotifierAPIEvenementParametre(IACDEnrParametre parametre, bool suppression, bool web)
     {
         // URL de base de l'API depuis l'en-tête de la connexion BDD (en dehors du try pour les logs finally)
-        string urlAPI = BRIDATOCache.ConstruireUrlNotificationAPI(cnxDia);
+        string urlAPI = BRIDATOCache.ConstruireUrlNotificationAPI((BRIDATOBddCnx)cnxDia);
         // Without a configured API address, notifications are silently skipped.
         if (string.IsNullOrEmpty(urlAPI))
         {

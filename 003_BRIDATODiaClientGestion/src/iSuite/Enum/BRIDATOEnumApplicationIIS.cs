@@ -41,6 +41,9 @@ namespace BRIDATO.DiaClient.Gestion.iSuite.Enum
         /// Endpoint Comptabilite.
         /// </summary>
         [Description("/Comptabilite")]
-        COMPTABILITE
+        COMPTABILITE,
+
+        [Description("")]
+        Transitique
     }
 }
