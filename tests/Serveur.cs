@@ -13,6 +13,26 @@ namespace BRIDATO.Tests
         public static readonly string Pass = Environment.GetEnvironmentVariable("BRIDATO_DB_PASS") ?? "bridato";
         public static readonly string Hote = Environment.GetEnvironmentVariable("BRIDATO_DB_SERVER") ?? "127.0.0.1";
 
+        /// <summary>
+        /// Base de gestion DiaClient neuve : modèles du journal et de gestion, puis les lignes de référence
+        /// </summary>
+        public static string NouvelleBaseClient(string nom)
+        {
+            NouvelleBase(nom, "BRIDATOSQL.ini").Deconnect();
+            new BRIDATODescriptionModele(User, Pass, Hote, nom).MiseAJourBDD(Modele("BRIDATODiaClient.ini"), Modele("BRIDATODiaClient.sql"));
+            return nom;
+        }
+
+        /// <summary>Exécute des requêtes de préparation sur une base</summary>
+        public static void Executer(string nom, params string[] requetes)
+        {
+            BRIDATOBddMySQLCnx cnx = new BRIDATOBddMySQLCnx();
+            cnx.Connect(User, Pass, Hote, nom);
+            foreach (string requete in requetes)
+                new ACDSQL(cnx).ExecClose(requete);
+            cnx.Deconnect();
+        }
+
         public static string Modele(string nom)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "modele", nom);
