@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using BRIDATO.SQL;
 
+// Le callback de log des DLL est unique (le dernier proxy construit le prend) : les tests ne tournent pas en parallèle
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BRIDATO.Tests
 {
     /// <summary>

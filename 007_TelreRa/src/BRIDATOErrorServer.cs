@@ -113,9 +113,9 @@ namespace TelreRa
             NouveauMessageDispoHandler abonnes = service.NouveauMessageDispo;
             if (abonnes != null)
             {
-                // Pas d'attente du thread de la fenêtre : il peut être dans Stop
+                // La réponse part une fois le message pris par les abonnés (Stop n'attend pas ce thread)
                 if (_contexte != null)
-                    _contexte.Post(_ => abonnes(message), null);
+                    _contexte.Send(_ => abonnes(message), null);
                 else
                     abonnes(message);
             }
