@@ -1,11 +1,6 @@
 using System;
 using System.Linq;
 
-using ACDSQL;
-using ACDSQL.Enumerations;
-using ACDSQL.Exceptions;
-using ACDSQL.Interfaces;
-using ACDSQL.Attributes;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -1,8 +1,3 @@
-using ACDSQL;
-using ACDSQL.Enumerations;
-using ACDSQL.Exceptions;
-using ACDSQL.Interfaces;
-using ACDSQL.Attributes;
 
 namespace BRIDATO.DiaClient.Gestion
 {

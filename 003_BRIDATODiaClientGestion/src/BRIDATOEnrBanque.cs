@@ -1,5 +1,4 @@
 using System;
-using BRIDATO.SECU;
 using BRIDATO.SQL;
 
 namespace BRIDATO.DiaClient.Gestion

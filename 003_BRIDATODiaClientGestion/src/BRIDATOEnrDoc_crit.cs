@@ -1,5 +1,4 @@
 using BRIDATO.SQL;
-using BRIDATO.SQL.SQLPartPack;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -1,6 +1,5 @@
 using BRIDATO;
 using BRIDATO.SQL;
-using DiaClient.Commun;
 using System;
 
 namespace BRIDATO.DiaClient.Gestion

@@ -1,6 +1,5 @@
 using System;
 using BRIDATO;
-using DiaClient.Commun;
 using BRIDATO.SQL;
 
 namespace BRIDATO.DiaClient.Gestion

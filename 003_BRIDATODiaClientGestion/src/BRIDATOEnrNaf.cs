@@ -1,7 +1,6 @@
 namespace BRIDATO.DiaClient.Gestion
 {
     using System;
-    using BRIDATO.DiaClient.Gestion.Properties;
     using BRIDATO.SQL;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using BRIDATO;
 using BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite;
-using BRIDATO.Globales;
 using BRIDATO.SQL;
 using BRIDATO.Util;
 

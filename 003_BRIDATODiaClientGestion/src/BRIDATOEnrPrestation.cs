@@ -1,9 +1,6 @@
 using System;
 using BRIDATO.SQL;
-using BRIDATO.Threading;
 using BRIDATO.Util;
-using BRIDATO.Net;
-using BRIDATO.Tools;
 
 namespace BRIDATO.DiaClient.Gestion
 {

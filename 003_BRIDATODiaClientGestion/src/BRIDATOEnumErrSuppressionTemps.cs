@@ -1,4 +1,3 @@
-using BRIDATO.Local;
 using System.ComponentModel;
 
 namespace BRIDATO.DiaClient.Gestion

@@ -1,4 +1,3 @@
-using BRIDATO.Local;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.IO;
-using BRIDATO.DiaClient.Gestion.GED.Modeles;
-using BRIDATO.Secu.Windev;
 using Newtonsoft.Json;
 
 namespace BRIDATO.DiaClient.Gestion

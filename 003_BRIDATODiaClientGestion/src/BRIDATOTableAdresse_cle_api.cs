@@ -5,7 +5,6 @@ using BRIDATO.Util;
 using BRIDATO.Secu;
 using System;
 using System.Linq;
-using BRIDATO.DiaClient.Gestion.Enum;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -1,10 +1,7 @@
 using BRIDATO.DiaClient.Gestion.GED;
 using BRIDATO.DiaClient.Gestion.GED.Filtre;
 using BRIDATO.DiaClient.Gestion.GED.Modele;
-using BRIDATO.DiaClient.Gestion.GED.Par;
-using BRIDATO.DiaClient.Gestion.GED.Ret;
 using BRIDATO.DiaClient.Gestion.Securite;
-using BRIDATO.DiaClient.Gestion.Tools;
 using BRIDATO.SQL;
 using BRIDATO.Util;
 using System;

@@ -2,7 +2,6 @@ using BRIDATO.DiaClient.Gestion.Avancement_production;
 using BRIDATO.DiaClient.Gestion.Avancement_production.Objets;
 using BRIDATO.SQL;
 using BRIDATO.Util;
-using BRIDATO.Util.Log;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,7 +3,6 @@ using System.Linq;
 using Disque = BRIDATO.SQL.BRIDATODisqueComposant;
 
 using BRIDATO.SQL;
-using BRIDATO.Outils;
 using BRIDATO.Util;
 
 

@@ -1,5 +1,4 @@
 using BRIDATO.DiaClient.Gestion.Attribut;
-using BRIDATO.DiaClient.Gestion.Enum;
 using BRIDATO.SQL;
 using System;
 using BRIDATO.DiaClient.Gestion;

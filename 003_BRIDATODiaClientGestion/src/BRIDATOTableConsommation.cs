@@ -1,4 +1,3 @@
-using BRIDATO.Db;
 using BRIDATO.SQL;
 using BRIDATO.Util;
 using System;

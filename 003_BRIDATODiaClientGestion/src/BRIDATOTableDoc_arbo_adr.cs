@@ -8,41 +8,16 @@ using System.Text;
 using BRIDATO.DiaClient.Gestion.Attribut;
 using BRIDATO.SQL;
 using BRIDATO.Util;
-using BRIDATO.Util.Chaine;
 
 using System.Reflection;
-using BRIDATO.DiaClient.Gestion.Main;
-using BRIDATO.DiaClient.Gestion.Flux;
-using BRIDATO.DiaClient.Gestion.IGedClient.Modele;
-using BRIDATO.DiaClient.Gestion.IGedClient;
-using BRIDATO.DiaClient.Gestion.Catalogue.Interpreteur;
-using BRIDATO.DiaClient.Gestion.IGedClient.Flux;
-using BRIDATO.DiaClient.Gestion.IGedClient.API_Externe.DossierCollaboratif.Flux;
-using BRIDATO.DiaClient.Gestion.IGedClient.API_Externe;
-using BRIDATO.DiaClient.Gestion.IGedClient.SignatureNumerique;
 using BRIDATO.DiaClient.Gestion.GED.Modele;
-using BRIDATO.DiaClient.Gestion.Catalogue;
-using BRIDATO.DiaClient.Gestion.SagesseDocumentaire;
-using BRIDATO.DiaClient.Gestion.SagesseDocumentaire.ModuleLien.Enum;
-using BRIDATO.DiaClient.Gestion.Attribut.Enums;
 using BRIDATO.Log;
-using BRIDATO.DiaClient.Gestion.SagesseDocumentaire.Referentiel;
 using BRIDATO.DiaClient.Gestion.GED.Filtre;
 using BRIDATO.DiaClient.Gestion.GED.Enum;
 
-using BRIDATO.Pdf;
-using BRIDATO.DiaClient.Gestion.Collab;
-using BRIDATO.DiaClient.Gestion.Doc;
-using BRIDATO.DiaClient.Gestion.EvenementCollaboratif.Enum;
-using BRIDATO.DiaClient.Gestion.EvenementCollaboratif;
-using BRIDATO.DiaClient.Gestion.Evenement;
 using BRIDATO.DiaClient.Gestion.Dossier;
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
-using BRIDATO.DiaClient.Gestion.Adresse;
 using BRIDATO.DiaClient.Gestion.Dossier.Filtre;
-using BRIDATO.DiaClient.Gestion.DocumentBlob;
-using BRIDATO.DiaClient.Gestion.Temps.Session;
-using BRIDATO.Util.IO;
 
 namespace BRIDATO.DiaClient.Gestion
 {

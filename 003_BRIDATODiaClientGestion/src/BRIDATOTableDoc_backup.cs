@@ -2,7 +2,6 @@ using BRIDATO.Util;
 using System.Collections.Generic;
 using System;
 using BRIDATO.DiaClient.Gestion.Attribut;
-using BRIDATO.DiaClient.Gestion.PopupEvents;
 using System.Windows.Forms;
 using System.Linq;
 using System.IO;

@@ -8,7 +8,6 @@ namespace BRIDATO.DiaClient.Gestion
     using BRIDATO.SQL;
     using BRIDATO.Util;
     using BRIDATO.DiaClient.Gestion.GED.Enum;
-    using static BRIDATO.Util.BRIDATODate;
 
     #endregion
     /// --------------------------------------------------------------------------

@@ -1,6 +1,5 @@
 using System;
 using BRIDATO.SQL;
-using BRIDATO.SQL.SQLPartPack;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -1,6 +1,4 @@
-using BRIDATO.DiaClient.Gestion.Outils.Mail.TableauDiagnostique;
 using BRIDATO.DiaClient.Metier.AccueilCollaborateur.Enum.Seuil;
-using BRIDATO.QM;
 using BRIDATO.Util;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using BRIDATO.Util;
 using System;
 using System.Data.SqlTypes;
 using System.Linq;
-using static BRIDATO.SQL.BRIDATOEnr;
 
 namespace BRIDATO.DiaClient.Gestion
 {

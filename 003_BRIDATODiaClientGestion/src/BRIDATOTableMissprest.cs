@@ -3,7 +3,6 @@ using BRIDATO.SQL;
 using BRIDATO.Util;
 using System;
 using System.Linq;
-using static BRIDATO.SQL.BRIDATOEnr;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -4,7 +4,6 @@ using BRIDATO.Log;
 using BRIDATO.PdfTools;
 using BRIDATO.SQL;
 using BRIDATO.Util;
-using DiaClient.API;
 using System;
 using System.Collections.Generic;
 using System.IO;

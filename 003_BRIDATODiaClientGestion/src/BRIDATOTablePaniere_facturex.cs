@@ -1,11 +1,9 @@
 using BRIDATO.DiaClient.Gestion.Attribut;
-using BRIDATO.DiaClient.Gestion.Enum;
 using BRIDATO.SQL;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using BRIDATO.DiaClient.Gestion.Facturation.Filtre;
 using BRIDATO.Secu;
 
 namespace BRIDATO.DiaClient.Gestion

@@ -1,9 +1,7 @@
 using BRIDATO.DiaClient.Gestion.Attribut;
-using BRIDATO.DiaClient.Gestion.Enum;
 using BRIDATO.SQL;
 using System;
 using BRIDATO.DiaClient.Gestion;
-using BRIDATO.DiaClient.Gestion.Devis.Filtre;
 using BRIDATO.Secu;
 
 namespace BRIDATO.DiaClient.Gestion

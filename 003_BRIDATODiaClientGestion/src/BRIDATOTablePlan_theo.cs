@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using BRIDATO.SQL;
 using BRIDATO.Util;
-using static BRIDATO.DiaClient.Gestion.BRIDATOTableHoraire_jour;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -1,5 +1,4 @@
 using BRIDATO.SQL;
-using BRIDATO.DiaClient.Gestion.Outils;
 using BRIDATO.DiaClient.Gestion.Planning.Liste;
 using BRIDATO.DiaClient.Gestion.Planning.Filtre;
 using BRIDATO.DiaClient.Gestion.Planning.Modele;

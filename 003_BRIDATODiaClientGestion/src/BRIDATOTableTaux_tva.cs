@@ -1,9 +1,6 @@
 using System;
 using BRIDATO.SQL;
-using BRIDATO.Db;
 using BRIDATO.DiaClient.Gestion.Attribut;
-using BRIDATO.DiaClient.Gestion.Enum;
-using BRIDATO.DiaClient.Gestion.Facture.Filtre;
 using BRIDATO.Secu;
 
 namespace BRIDATO.DiaClient.Gestion

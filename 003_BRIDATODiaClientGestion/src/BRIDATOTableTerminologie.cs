@@ -1,4 +1,3 @@
-using BRIDATO.DiaClient.Gestion.TemplatesExcel.Donnees;
 using BRIDATO.SQL;
 using System;
 using System.Linq;

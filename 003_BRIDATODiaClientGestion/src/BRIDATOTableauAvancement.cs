@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using BRIDATO.SQL;
 using BRIDATO.DiaClient.Gestion.Attribut;
-using BRIDATO.DiaClient.Gestion.Enum;
 using BRIDATO.DiaClient.Gestion.Planning.Filtre;
 using BRIDATO.Secu;
 using BRIDATO.Util;
-using BRIDATO.DiaClient.Gestion.Event_args;
 
 namespace BRIDATO.DiaClient.Gestion
 {

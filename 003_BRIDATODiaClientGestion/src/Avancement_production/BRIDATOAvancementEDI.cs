@@ -1,4 +1,3 @@
-using BRIDATO.DiaClient.Gestion.TableClient;
 using BRIDATO.SQL;
 using BRIDATO.Util;
 using System;

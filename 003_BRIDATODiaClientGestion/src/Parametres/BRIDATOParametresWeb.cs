@@ -1,8 +1,6 @@
 using System.Collections.Concurrent;
 using BRIDATO.SQL;
 using BRIDATO.Util.Parametres;
-using BRIDATO.Util.Tables;
-using ACDSECU;
 using Newtonsoft.Json;
 
 namespace BRIDATO.DiaClient.Gestion.Parametres

@@ -1,7 +1,6 @@
 using BRIDATO.DiaClient.Gestion.Planning.Attribut;
 using System;
 using System.Collections.Generic;
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
 
 namespace BRIDATO.DiaClient.Gestion.Planning
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text.Json.Serialization;
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
 
 namespace BRIDATO.DiaClient.Gestion.Dossier.Enum
 {

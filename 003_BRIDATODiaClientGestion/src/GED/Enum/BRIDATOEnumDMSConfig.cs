@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
 
 namespace BRIDATO.DiaClient.Gestion.GED.Enum
 {

@@ -1,5 +1,4 @@
 using System;
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
 
 namespace BRIDATO.DiaClient.Gestion.GED.Enum
 {

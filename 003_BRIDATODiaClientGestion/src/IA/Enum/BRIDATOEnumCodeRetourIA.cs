@@ -1,4 +1,3 @@
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
 
 namespace BRIDATO.DiaClient.Gestion.IA.Enum
 {

@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
-using static BRIDATOPdf.PribeVia;
 
 namespace BRIDATO.DiaClient.Gestion.PA.Enum
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Security.AccessControl;
-using static BRIDATO.DiaClient.Gestion.Systeme.BRIDATOSystemeExtensions.ObjectExtensions;
 
 namespace BRIDATO.DiaClient.Gestion.PA.Enum
 {

@@ -1,4 +1,3 @@
-using static BRIDATO.DiaClient.Gestion.Connexion.BRIDATOEnumeratedOptionWeb;
 using System;
 using BRIDATO.DiaClient.Gestion.Securite;
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
