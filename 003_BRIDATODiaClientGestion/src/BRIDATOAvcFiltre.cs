@@ -160,7 +160,7 @@ namespace BRIDATO.DiaClient.Gestion
                 sb.Append(@" AND " + sql.construitConditionIn(this.tabadrid, "ADR_ID"));
 
             // TOUS adds no type condition; other values are compared by their integer value.
-            if (this._type != BRIDATOEnumAvcTypeProduction.TOUS)
+            if (this._type != BRIDATOEnumAvcTypeProduction.Null)
             {
                 sb.Append(@" AND " + sql.construitConditionEgal((int)this._type, "AVCPRODFAM_I_TYPE"));
             }

@@ -1,6 +1,5 @@
 using BRIDATO.SQL;
 using BRIDATO.Util;
-using Ical.Net.DataTypes;
 using System;
 using System.Windows.Forms;
 

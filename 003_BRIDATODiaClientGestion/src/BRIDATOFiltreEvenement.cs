@@ -24,7 +24,7 @@ namespace BRIDATO.DiaClient.Gestion
         /// <returns></returns>
         public string ToSqlQuery(BRIDATO.SQL.BRIDATOBddCnx cnx)
         {
-            BRIDATO.Util.BRIDATOChaineSQL outilSQL = new BRIDATO.Util.BRIDATOChaineSQL(cnx);
+            BRIDATO.SQL.BRIDATOChaineSQL outilSQL = new BRIDATO.SQL.BRIDATOChaineSQL(cnx);
             // The condition starts with "1", always true, so every later clause can be added as "
             // AND ...".
             string req = "1";

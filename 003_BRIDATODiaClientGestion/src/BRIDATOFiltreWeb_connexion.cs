@@ -1,6 +1,7 @@
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
 using BRIDATO.SQL;
 using BRIDATO.Util;
+using BRIDATO.DiaClient.Gestion.Statistiques.Utilitaires;
 using System;
 using System.Linq;
 

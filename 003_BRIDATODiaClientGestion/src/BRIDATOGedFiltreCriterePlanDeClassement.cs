@@ -65,7 +65,7 @@ namespace BRIDATO.DiaClient.Gestion
         /// Prunes the root's direct children in place, keeping those whose subtree matches enough
         /// criteria. With no criteria the root is returned unchanged.
         /// </summary>
-        internal GED.Modele.BRIDATOGedRacine filtreArborescence(GED.Modele.BRIDATOGedRacine racine)
+        internal BRIDATOGedRacine filtreArborescence(BRIDATOGedRacine racine)
         {
             if (criteres != null && criteres.Length > 0)
             {

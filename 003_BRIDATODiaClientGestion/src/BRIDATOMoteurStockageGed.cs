@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.IO;
+using BRIDATO.Secu.Windev;
 using Newtonsoft.Json;
 
 namespace BRIDATO.DiaClient.Gestion

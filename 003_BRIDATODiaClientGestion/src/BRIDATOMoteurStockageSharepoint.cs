@@ -204,8 +204,8 @@ namespace BRIDATO.DiaClient.Gestion
             // Passer par l'édition ou la vue en ligne
             switch (action)
             {
-                case BRIDATOEnumSharepointUrlAction.Editer:
-                    url = CreerLienDocument(identifiant, BRIDATOChaine.getEnumDescription(BRIDATOEnumSharepointUrlAction.Editer)).LienPartage;
+                case BRIDATOEnumSharepointUrlAction.Edition:
+                    url = CreerLienDocument(identifiant, BRIDATOChaine.getEnumDescription(BRIDATOEnumSharepointUrlAction.Edition)).LienPartage;
                     break;
                 case BRIDATOEnumSharepointUrlAction.LectureSeule:
                     url = CreerLienDocument(identifiant, BRIDATOChaine.getEnumDescription(BRIDATOEnumSharepointUrlAction.LectureSeule)).LienPartage;
@@ -252,7 +252,7 @@ namespace BRIDATO.DiaClient.Gestion
             // for that protocol, a web sharing link is returned instead of an application launch
             // link.
             if (string.IsNullOrEmpty(protocole) || string.IsNullOrEmpty(BRIDATOFile.RecupererAssociation(BRIDATOFile.AssocStr.Executable, protocole)))
-                return RecupererUrlDocument(identifiant, edition ? BRIDATOEnumSharepointUrlAction.Editer : BRIDATOEnumSharepointUrlAction.LectureSeule);
+                return RecupererUrlDocument(identifiant, edition ? BRIDATOEnumSharepointUrlAction.Edition : BRIDATOEnumSharepointUrlAction.LectureSeule);
             sbLien.AppendFormat("{0}:", protocole);
             // These are the Office URI command names: "ofe" opens the document for editing, "ofv"
             // opens it read-only. The link takes the form protocol:command|u|full URL.

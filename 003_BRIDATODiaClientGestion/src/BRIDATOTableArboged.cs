@@ -87,8 +87,8 @@ namespace BRIDATO.DiaClient.Gestion
                             return;
                         }
                         break;
-                    case BRIDATOEnumTypeConnexion.WebClient:
-                    case BRIDATOEnumTypeConnexion.WebOffice:
+                    case BRIDATOEnumTypeConnexion.Client:
+                    case BRIDATOEnumTypeConnexion.Utilisateur:
                         // Web users have their rights derived from the folder list itself, so the
                         // folder caches are filled here if they are empty. ModeClient then
                         // switches on client labels and shareable-only filtering.
@@ -703,14 +703,14 @@ namespace BRIDATO.DiaClient.Gestion
                 // The deposit documents are read using adresseEnCours, so the tree has to have
                 // been built for that same file.
                 BRIDATOGedRacine racine = (BRIDATOGedRacine)planDeClassement;
-                if (racine.dossieridepot != null && racine.dossieridepot.NombreDocuments > 0)
+                if (racine.dossieridepot != null && racine.dossieridepot.iNbDoc > 0)
                 {
                     BRIDATOFiltrePaniere_doc filtre = new BRIDATOFiltrePaniere_doc();
                     filtre.adrId = adresseEnCours.idId;
                     filtre.bAvecPrisEnCompte = true;
 
                     BRIDATOTablePaniere_doc table = new BRIDATOTablePaniere_doc(cnx);
-                    racine.dossieridepot.Documents = table.recupDocuments(filtre);
+                    racine.dossieridepot.documents = table.recupDocuments(filtre);
                 }
             }
         }
@@ -1252,10 +1252,10 @@ namespace BRIDATO.DiaClient.Gestion
 
                 foreach (var enr in nbemails)
                 {
-                    var acdracemail = racine.dossiersEmails.FirstOrDefault(t => t.BoiteEmail == enr.Key);
+                    var acdracemail = racine.dossiersEmails.FirstOrDefault(t => (int)t.boiteEmail == (int)enr.Key);
 
                     if (acdracemail != null)
-                        acdracemail.NombreMails = enr.Value;
+                        acdracemail.iNbMails = enr.Value;
                 }
             }
 
@@ -1263,7 +1263,7 @@ namespace BRIDATO.DiaClient.Gestion
             {
                 racine.ajouteRacineIDepot();
                 var tblDepot = new BRIDATOTablePaniere_doc(cnx);
-                racine.dossieridepot.NombreDocuments = tblDepot.countDoc(adrId);
+                racine.dossieridepot.iNbDoc = tblDepot.countDoc(adrId);
             }
 
             return racine;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Disque = BRIDATO.SQL.BRIDATODisqueComposant;
 
 using BRIDATO.SQL;
 using BRIDATO.Util;

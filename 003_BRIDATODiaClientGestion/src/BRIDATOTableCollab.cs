@@ -110,6 +110,21 @@ namespace BRIDATO.DiaClient.Gestion
         }
 
         /// <summary>
+        /// Collaborateurs d'une sélection dynamique d'une liste planning (XML) : son service, sa
+        /// fonction, sa société et sa présence, chacun quand il est renseigné
+        /// </summary>
+        public BRIDATOEnrCollab[] getCollabs(Planning.BRIDATOListePlanningCollab.ListeDynamique liste)
+        {
+            return RecupererCollaborateurs(new BRIDATOFiltreCollaborateur()
+            {
+                CodeService = liste.sCodeService,
+                CodeFonction = liste.sCodeFonction,
+                CodeSociete = liste.sCodeSociété,
+                Presence = liste.iTypePrésence
+            });
+        }
+
+        /// <summary>
         /// Retourne le collaborateur associe au code
         /// </summary>
         /// <param name="scolCode"></param>

@@ -1165,7 +1165,7 @@ namespace BRIDATO.DiaClient.Gestion
                 if ( (daa?.idArboged == arbogedLettreEnMission))
                 {
                     var TechAdr = new BRIDATOTableAdresse(cnx);
-                    BRIDATO.DiaClient.Gestion.Dossier.Filtre.BRIDATODossierFiltre ldossierfiltrecourant = new BRIDATO.DiaClient.Gestion.Dossier.Filtre.BRIDATODossierFiltre() ;
+                    BRIDATODossierFiltre ldossierfiltrecourant = new BRIDATODossierFiltre() ;
                     ldossierfiltrecourant.DaaidLettredeMission = daa.idId;
 
                     // Every folder whose main engagement letter is this entry gets
@@ -1306,8 +1306,8 @@ namespace BRIDATO.DiaClient.Gestion
                 var userLogs = logUsers.Where( T => T.idDoc == doc.oDocument.idId ).ToArray();
 
                 dArboARecent.Cree = userLogs.Where( T => T.iType == (byte)BRIDATOEnumTypeLog.EVE_CREATION ).FirstOrDefault();
-                dArboARecent.Modifie = userLogs.Where( T => T.iType == (byte)BRIDATOEnumTypeLog._DOCLOG_MODIF ).OrderByDescending(T=> T.dDate).FirstOrDefault();
-                dArboARecent.Vu = userLogs.Where(T => T.iType == (byte)BRIDATOEnumTypeLog._DOCLOG_CONSULTATION).OrderByDescending(T => T.dDate).FirstOrDefault();
+                dArboARecent.Modifie = userLogs.Where( T => T.iType == (byte)BRIDATOEnumTypeLog.EVE_MODIF ).OrderByDescending(T=> T.dDate).FirstOrDefault();
+                dArboARecent.Vu = userLogs.Where(T => T.iType == (byte)BRIDATOEnumTypeLog.EVE_IGED).OrderByDescending(T => T.dDate).FirstOrDefault();
 
                 ret.Add( dArboARecent );
 

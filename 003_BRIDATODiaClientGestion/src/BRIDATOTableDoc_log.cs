@@ -126,7 +126,7 @@ namespace BRIDATO.DiaClient.Gestion
                             BRIDATOEnrDoc_log dernierLog = new BRIDATOEnrDoc_log();
                             dernierLog.gestionEnr.bFromBDD = true;
                             dernierLog.idDoc = Convert.ToInt64(sql.Col(0));
-                            dernierLog.iType = (int)BRIDATOEnumTypeLog.EVE_RECHERCHE;
+                            dernierLog.iType = (int)BRIDATOEnumTypeLog.EVE_IGED;
                             dernierLog.dateheure = Convert.ToDateTime(sql.Col(1));
 
                             switch (connexIsuiteDia.Mode)

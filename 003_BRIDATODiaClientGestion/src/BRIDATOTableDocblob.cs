@@ -880,7 +880,7 @@ namespace BRIDATO.DiaClient.Gestion
                 {
                     BRIDATOTableDocblob tblDocBlob = new BRIDATOTableDocblob(this.cnx);
                     tblDocBlob.shema._sNomTable = string.Format("docblob_{0}", idAdr);
-                    strPartage = tblDocBlob.RecupererCodePartageSharepoint(idDocBlob);
+                    strPartage = System.Text.Encoding.UTF8.GetString(tblDocBlob.getBlob(idDocBlob, "DOCBLOB_BLOB") ?? new byte[0]);
                     this.shema._sNomTable = "docblob";
                     // An empty value means the row has no share identifier and is treated as
                     // corrupt.

@@ -159,7 +159,7 @@ namespace BRIDATO.DiaClient.Gestion
             {
                 // Zero means no status was given; Critique is chosen so the event shows up among
                 // the unresolved ones.
-                evenement.iEtat = (int)BRIDATOEnumTypeEvenementEtat.Critique;
+                evenement.iEtat = (int)BRIDATOEnumTypeEvenementEtat._NON_REGLE;
             }
 
             //Si le collaborateur de l'evenement n'est pas chargé ou n'a pas ete choisi on prend nous même
@@ -245,13 +245,13 @@ namespace BRIDATO.DiaClient.Gestion
             //Si adrIds n'est pas vide on met la condition
             if (adrIds.Length > 0)
             {
-                BRIDATO.Util.BRIDATOChaineSQL outilSQL = new BRIDATO.Util.BRIDATOChaineSQL(cnx);
+                BRIDATO.SQL.BRIDATOChaineSQL outilSQL = new BRIDATO.SQL.BRIDATOChaineSQL(cnx);
                 requete.AppendLine(" AND " + outilSQL.construitConditionIn(adrIds, "ADR_ID"));
             }
 
             if (etat != null)
             {
-                requete.AppendLine(String.Format(" AND EVE_ETAT={0}", (int)etat));
+                requete.AppendLine(String.Format(" AND EVE_I_ETAT={0}", (int)etat));
             }
 
             // Rows are grouped by the level-one id while the label is read per row; groups with no
@@ -363,13 +363,13 @@ namespace BRIDATO.DiaClient.Gestion
             // An event qualifies when it is Critique and older than ecartEnJours by its event
             // date, or Attente and older by its seen date; the dates are compared as yyyyMMdd
             // text.
-            req.AppendLine($"WHERE (EVE_I_ETAT = {(int)BRIDATOEnumTypeEvenementEtat.Critique} AND EVE_DATE < DATE_FORMAT(NOW() - INTERVAL '{ecartEnJours}' DAY, '%Y%m%d')");
-            req.AppendLine($"OR (EVE_I_ETAT = {(int)BRIDATOEnumTypeEvenementEtat.Attente} AND EVE_DATE_VU < DATE_FORMAT(NOW() - INTERVAL '{ecartEnJours}' DAY, '%Y%m%d')))");
+            req.AppendLine($"WHERE (EVE_I_ETAT = {(int)BRIDATOEnumTypeEvenementEtat._NON_REGLE} AND EVE_DATE < DATE_FORMAT(NOW() - INTERVAL '{ecartEnJours}' DAY, '%Y%m%d')");
+            req.AppendLine($"OR (EVE_I_ETAT = {(int)BRIDATOEnumTypeEvenementEtat._VU} AND EVE_DATE_VU < DATE_FORMAT(NOW() - INTERVAL '{ecartEnJours}' DAY, '%Y%m%d')))");
 
             // An empty array drops the file filter, so every file with overdue events is returned.
             if (adrIds.Length != 0)
             {
-                req.AppendLine("AND " + new BRIDATOChaineSQL(cnx).construitConditionIn(adrIds, "EVENEMENT.ADR_ID"));
+                req.AppendLine("AND " + new BRIDATO.SQL.BRIDATOChaineSQL(cnx).construitConditionIn(adrIds, "EVENEMENT.ADR_ID"));
             }
             req.AppendLine("GROUP BY ADR_ID");
 
@@ -420,7 +420,7 @@ namespace BRIDATO.DiaClient.Gestion
             //Si adrIds n'est pas vide on met la condition
             if (adrIds.Length > 0)
             {
-                BRIDATO.Util.BRIDATOChaineSQL outilSQL = new BRIDATO.Util.BRIDATOChaineSQL(cnx);
+                BRIDATO.SQL.BRIDATOChaineSQL outilSQL = new BRIDATO.SQL.BRIDATOChaineSQL(cnx);
                 requete.AppendLine(" AND " + outilSQL.construitConditionIn(adrIds, "ADR_ID"));
             }
 

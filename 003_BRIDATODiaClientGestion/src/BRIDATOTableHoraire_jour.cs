@@ -5,7 +5,6 @@ using BRIDATO.SQL;
 using BRIDATO.DiaClient.Gestion.Planning.Modele;
 using BRIDATO.Util;
 using System.Text;
-using Ical.Net.CalendarComponents;
 
 namespace BRIDATO.DiaClient.Gestion
 {

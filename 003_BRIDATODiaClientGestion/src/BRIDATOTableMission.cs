@@ -193,17 +193,17 @@ namespace BRIDATO.DiaClient.Gestion
             // An unknown state value is reset to normal instead of being rejected.
             if (!Enum.IsDefined(typeof(BRIDATOEnumMissionEtat), enregistrement.iEtat))
             {
-                enregistrement.iEtat = (int)BRIDATOEnumMissionEtat.normal;
+                enregistrement.iEtat = (int)BRIDATOEnumMissionEtat._ENCOURS;
             }
 
             // A finished mission must carry its completion date.
-            if ((BRIDATOEnumMissionEtat)enregistrement.iEtat == BRIDATOEnumMissionEtat.termine && string.IsNullOrEmpty(enregistrement.dDateTermine))
+            if ((BRIDATOEnumMissionEtat)enregistrement.iEtat == BRIDATOEnumMissionEtat._TERMINE && string.IsNullOrEmpty(enregistrement.dDateTermine))
             {
                 throw new BRIDATO.Util.BRIDATOException("Pas de date de clôture pour une mission termminée.");
             }
             // For every other state the completion date is cleared, so a stale value is not
             // stored.
-            if ((BRIDATOEnumMissionEtat)enregistrement.iEtat != BRIDATOEnumMissionEtat.termine)
+            if ((BRIDATOEnumMissionEtat)enregistrement.iEtat != BRIDATOEnumMissionEtat._TERMINE)
             {
                 enregistrement.dDateTermine = "";
             }
@@ -211,7 +211,7 @@ namespace BRIDATO.DiaClient.Gestion
             // An unknown type value falls back to normal, in the same way as the state.
             if (!Enum.IsDefined(typeof(BRIDATOEnumMissionType), enregistrement.iType))
             {
-                enregistrement.iType = (int)BRIDATOEnumMissionType.normal;
+                enregistrement.iType = (int)BRIDATOEnumMissionType._RECONDUCTIBLE;
             }
 
             // The staff member and the billing service are optional; each is checked only when a

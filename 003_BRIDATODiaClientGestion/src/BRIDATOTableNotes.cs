@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using BRIDATO.SQL;
+using BRIDATO.Util;
 
 namespace BRIDATO.DiaClient.Gestion
 {
@@ -282,7 +283,7 @@ namespace BRIDATO.DiaClient.Gestion
     /// <summary>
     /// Root of the document model, tied to one read-only tree node.
     /// </summary>
-    public class ACDiGedRacine : GED.Modele.BRIDATOGedRacine
+    public class ACDiGedRacine : BRIDATOGedRacine
     {
         public BRIDATOArboiGed arboiged;
         public ACDiGedRacine(BRIDATOArboiGed arboiged)

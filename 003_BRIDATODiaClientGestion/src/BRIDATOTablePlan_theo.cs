@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BRIDATO.SQL;
 using BRIDATO.Util;
+using static BRIDATO.DiaClient.Gestion.BRIDATOTableHoraire_jour;
 
 namespace BRIDATO.DiaClient.Gestion
 {

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Net.Security;
 using System.Windows.Forms;
-using Ical.Net.DataTypes;
 
 namespace BRIDATO.DiaClient.Gestion {
     /// <summary>

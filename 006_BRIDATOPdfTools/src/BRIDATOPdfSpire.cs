@@ -3,10 +3,6 @@ using System.IO;
 using Spire.Pdf;
 using Spire.Pdf.Attachments;
 using Spire.Pdf.Exporting.Text;
-using Spire.Pdf.General;
-using Spire.Pdf.Annotations;
-using Spire.Pdf.Annotations.Appearance;
-using Spire.Pdf.Annotations.Widget;
 using System.Text;
 
 namespace BRIDATO.PdfTools

@@ -90,22 +90,113 @@ namespace BRIDATO.PdfTools
             // verification si le fichier est bien un pdf 
             if (fichier.Extension.ToUpper() != ".PDF") { return false; }
 
+            using (var _inStream = new FileStream(fichier.FullName, FileMode.Open, FileAccess.Read))
+            {
+                return EstFactureX(_inStream, password);
+            }
+        }
+
+        /// <summary>
+        /// verifier si un pdf donné en flux est une facture X (le flux est relu depuis son début)
+        /// </summary>
+        /// <param name="flux"></param>
+        /// <param name="password"></param>
+        /// <returns></returns>
+        public bool EstFactureX(Stream flux, String password = "")
+        {
+            if (flux == null) { throw new BRIDATOException("Aucun document à analyser."); }
+
+            // le flux a pu être lu avant (stockage, sauvegarde) : l'analyse porte sur tout le document
+            if (flux.CanSeek) { flux.Seek(0, SeekOrigin.Begin); }
+
             using (var _pdf2Pdf = new Pdf2Pdf())
             {
                 _pdf2Pdf.AnalyzeOnly = true; // convertion false verif true
 
-                using (var _inStream = new FileStream(fichier.FullName, FileMode.Open, FileAccess.Read))
+                using (var _PODstr = new MemoryStream())
                 {
-                    using (var _PODstr = new MemoryStream())
+                    using (var _analystr = new MemoryStream())
                     {
-                        using (var _analystr = new MemoryStream())
-                        {
-                            _pdf2Pdf.ConvertStream(_inStream, password, _PODstr, _analystr); // convertion avec mot de passe
-                            return Encoding.Default.GetString(_analystr.ToArray()).ToLower().Contains("processing embedded file factur-x.xml");
-                        }
-
+                        _pdf2Pdf.ConvertStream(flux, password, _PODstr, _analystr); // convertion avec mot de passe
+                        return Encoding.Default.GetString(_analystr.ToArray()).ToLower().Contains("processing embedded file factur-x.xml");
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// recuperer le contenu du fichier factur-x.xml joint à un pdf donné en flux (le flux est relu depuis son début)
+        /// </summary>
+        /// <param name="flux"></param>
+        /// <returns>le XML de la facture</returns>
+        public string RecupererFactureX(Stream flux)
+        {
+            if (flux == null) { throw new BRIDATOException("Aucun document à analyser."); }
+            if (flux.CanSeek) { flux.Seek(0, SeekOrigin.Begin); }
+
+            FileInfo _fileTemp = BRIDATOFile.getFichierTemporaire(".pdf");
+            try
+            {
+                using (var _out = new FileStream(_fileTemp.FullName, FileMode.Create, FileAccess.Write))
+                {
+                    flux.CopyTo(_out);
+                }
+                _fileTemp.Refresh();
+
+                byte[] _xml = new BRIDATOPdfSpire().RecupererFactureX(_fileTemp);
+                if (_xml == null) { throw new BRIDATOException("Le document ne contient pas de facture X (factur-x.xml)."); }
+
+                // le XML Factur-X est en UTF-8 ; une marque d'ordre d'octets éventuelle est respectée
+                using (var _reader = new StreamReader(new MemoryStream(_xml), Encoding.UTF8, true))
+                {
+                    return _reader.ReadToEnd();
+                }
+            }
+            finally
+            {
+                _fileTemp.Refresh();
+                if (_fileTemp.Exists) { _fileTemp.Delete(); }
+            }
+        }
+
+        /// <summary>
+        /// convertir une image (JPEG, PNG, BMP) donnée en flux en un pdf d'une page à la taille de l'image
+        /// </summary>
+        /// <param name="fluxImage">image, relue depuis son début</param>
+        /// <param name="fluxPdf">reçoit le pdf, laissé ouvert</param>
+        /// <returns>faux si l'image n'a pas pu être lue (rien n'est écrit)</returns>
+        public bool ConvertirImageEnPdf(Stream fluxImage, Stream fluxPdf)
+        {
+            if (fluxImage == null || fluxPdf == null) { return false; }
+            if (fluxImage.CanSeek) { fluxImage.Seek(0, SeekOrigin.Begin); }
+
+            try
+            {
+                var _image = new MemoryStream();
+                fluxImage.CopyTo(_image);
+                _image.Seek(0, SeekOrigin.Begin);
+
+                using (var _doc = new PdfSharp.Pdf.PdfDocument())
+                using (var _xImage = PdfSharp.Drawing.XImage.FromStream(_image))
+                {
+                    var _page = _doc.AddPage();
+                    _page.Width = PdfSharp.Drawing.XUnit.FromPoint(_xImage.PointWidth);
+                    _page.Height = PdfSharp.Drawing.XUnit.FromPoint(_xImage.PointHeight);
+                    using (var _gfx = PdfSharp.Drawing.XGraphics.FromPdfPage(_page))
+                    {
+                        _gfx.DrawImage(_xImage, 0, 0, _xImage.PointWidth, _xImage.PointHeight);
+                    }
+
+                    var _pdf = new MemoryStream();
+                    _doc.Save(_pdf, false);
+                    _pdf.WriteTo(fluxPdf);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                BRIDATO.Log.BRIDATOLog.Log(BRIDATO.Log.BRIDATOEnumLogMetier.PDF, BRIDATO.Log.BRIDATOEnumLogClasse.TRC, "Conversion de l'image en pdf impossible : " + ex.Message);
+                return false;
             }
         }
 

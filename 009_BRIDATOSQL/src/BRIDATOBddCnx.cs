@@ -49,6 +49,22 @@ namespace BRIDATO.SQL
             return lignes.Count == 0 ? "" : ACDSQL.enChaine(lignes[0][1]);
         }
 
+        /// <summary>
+        /// Identifiant de la réplique de cette base (REP_ID de REP_UID), 0 pour une base non répliquée
+        /// </summary>
+        public long getRepId()
+        {
+            return Convert.ToInt64(litValeur("SELECT IFNULL(MAX(REP_ID), 0) FROM REP_UID"));
+        }
+
+        /// <summary>
+        /// Identifiant de la session web en cours ; "" hors application web
+        /// </summary>
+        public virtual string getIdentifiantSessionWeb()
+        {
+            return "";
+        }
+
         /// <summary>Date et heure du serveur</summary>
         public DateTime getDateHeureServer()
         {

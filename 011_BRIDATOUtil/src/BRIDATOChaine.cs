@@ -122,5 +122,55 @@ namespace BRIDATO.Util
             return new string(decompose.Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark).ToArray())
                 .Normalize(NormalizationForm.FormC);
         }
+
+        /// <summary>
+        /// Couleur WinDev (entier 0xBBGGRR, comme RGB(r, g, b) = r + 256 g + 65536 b) vers "#RRGGBB" ;
+        /// null si la chaîne est vide, non numérique ou négative (couleur transparente ou non définie)
+        /// </summary>
+        public static string ConvertirCouleurWindevVersHexadecimal(this string couleur)
+        {
+            if (!long.TryParse((couleur ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out long valeur) || valeur < 0)
+                return null;
+            long r = valeur & 0xFF, g = (valeur >> 8) & 0xFF, b = (valeur >> 16) & 0xFF;
+            return string.Format(CultureInfo.InvariantCulture, "#{0:X2}{1:X2}{2:X2}", r, g, b);
+        }
+
+        /// <summary>
+        /// Chaîne dont la première lettre est mise en majuscule, le reste inchangé ; null et "" rendus tels quels
+        /// </summary>
+        public static string FirstLetterToUpper(this string texte)
+        {
+            if (string.IsNullOrEmpty(texte))
+                return texte;
+            return char.ToUpperInvariant(texte[0]) + texte.Substring(1);
+        }
+
+        /// <summary>
+        /// Vrai si l'adresse IP (ou "localhost") désigne ce poste : boucle locale (127.x.x.x, ::1) ou adresse d'une de ses
+        /// interfaces réseau ; faux pour toute autre adresse et pour un texte qui n'est pas une adresse IP
+        /// </summary>
+        public static bool IsLocalIpAddress(this string adresse)
+        {
+            string texte = (adresse ?? "").Trim();
+            if (string.Equals(texte, "localhost", StringComparison.OrdinalIgnoreCase))
+                return true;
+            if (!System.Net.IPAddress.TryParse(texte, out System.Net.IPAddress ip))
+                return false;
+            if (ip.IsIPv4MappedToIPv6)
+                ip = ip.MapToIPv4();
+            if (System.Net.IPAddress.IsLoopback(ip))
+                return true;
+            try
+            {
+                return System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
+                    .SelectMany(i => i.GetIPProperties().UnicastAddresses)
+                    .Any(u => u.Address.Equals(ip));
+            }
+            catch (Exception)
+            {
+                // Interfaces illisibles : l'adresse n'est pas reconnue comme locale
+                return false;
+            }
+        }
     }
 }

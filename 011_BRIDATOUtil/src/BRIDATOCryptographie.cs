@@ -83,6 +83,16 @@ namespace BRIDATO.Util
         }
 
         /// <summary>
+        /// Chiffre une chaîne en AES-128 avec la clé (phrase) de l'appelant, pour DecryptageAES128ChaineAvecCle ; "" pour une chaîne vide
+        /// </summary>
+        internal static string CryptageAES128ChaineAvecCle(string texte, string cle)
+        {
+            if (string.IsNullOrEmpty(texte))
+                return "";
+            return Convert.ToBase64String(Chiffrer(Encoding.UTF8.GetBytes(texte), DeriverCle(cle, 16), 16));
+        }
+
+        /// <summary>
         /// Déchiffre une chaîne chiffrée en AES-128 avec la clé (phrase) de l'appelant ; exception si la clé ne convient pas
         /// </summary>
         public static string DecryptageAES128ChaineAvecCle(string texteCrypte, string cle)

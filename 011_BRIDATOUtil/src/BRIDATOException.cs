@@ -7,8 +7,16 @@ namespace BRIDATO.Util
     /// </summary>
     public class BRIDATOException : Exception
     {
+        /// <summary>Détail technique de l'erreur (ex. la requête en cause), hors du message</summary>
+        public string detail { get; }
+
         public BRIDATOException(string message) : base(message)
         {
+        }
+
+        public BRIDATOException(string message, string detail) : base(message)
+        {
+            this.detail = detail;
         }
     }
 }

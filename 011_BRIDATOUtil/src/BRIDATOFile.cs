@@ -6,7 +6,7 @@ namespace BRIDATO.Util
     /// <summary>
     /// Outils de fichiers : fichiers et dossier temporaires
     /// </summary>
-    public static class BRIDATOFile
+    public static partial class BRIDATOFile
     {
         /// <summary>
         /// Dossier temporaire des DLL BRIDATO (créé au besoin)

@@ -65,6 +65,20 @@ namespace BRIDATO.Util
         }
 
         /// <summary>
+        /// Durée HHMM (heures puis deux chiffres de minutes, sans limite de 24 h : "0830" = 8 h 30)
+        /// vers TimeSpan ; chaîne vide = durée nulle ; FormatException si non numérique
+        /// </summary>
+        public static TimeSpan DureeToTimeSpan(this string h)
+        {
+            string s = (h ?? "").Trim();
+            if (s.Length == 0)
+                return TimeSpan.Zero;
+            if (!int.TryParse(s, NumberStyles.None, CultureInfo.InvariantCulture, out int valeur))
+                throw new FormatException(string.Format("Durée invalide : \"{0}\" (format attendu HHMM)", h));
+            return new TimeSpan(valeur / 100, valeur % 100, 0);
+        }
+
+        /// <summary>
         /// Heure d'un DateTime en chaîne HHMM
         /// </summary>
         public static string DateTimeToHeure(DateTime date, Format format)

@@ -85,6 +85,10 @@ namespace BRIDATO.DiaClient.Gestion.Securite
         [Description("Accès au module relation")]
         BTN_RELATION,
         [Description("Accès au module saisie d'écriture")]
-        BTN_ECRITURE
+        BTN_ECRITURE,
+        /// <summary>
+        /// No button (a tile without one, BRIDATOAttributTuile); -1 so no stored value moves.
+        /// </summary>
+        AUCUN = -1
     }
 }

@@ -483,6 +483,10 @@ namespace BRIDATO.DiaClient.Gestion.Securite
         [System.ComponentModel.Description("Création d'annulation de <COMMANDE>")] FCT_COMMANDE_ANNULATION,
         [System.ComponentModel.Description("Accès au menu GedExpert-Configuration")] MNU_GEDEXP_CONFIG_GEDAVANCEE,
         [System.ComponentModel.Description("Accès au module i-Salarié")] ISUITE_BTN_ISALARIE,
-        [System.ComponentModel.Description("Accès à la modification de la date de fin de validité du partage public d'un document")] FCT_GED_MODIF_DELAI_PARTAGE
+        [System.ComponentModel.Description("Accès à la modification de la date de fin de validité du partage public d'un document")] FCT_GED_MODIF_DELAI_PARTAGE,
+        /// <summary>
+        /// No security function (a tile without one, BRIDATOAttributTuile); -1 so no stored value moves.
+        /// </summary>
+        AUCUN = -1
     }
 }

@@ -14,79 +14,79 @@ namespace BRIDATO.DiaClient.Gestion.Avancement_production.Objets
         /// Built on every read from the current ChiffreAffaires, so it throws if ChiffreAffaires
         /// has been set to null.
         /// </summary>
-        public Utilitaires.Securite.Ecart ChiffreAffairesEcart
+        public Ecart ChiffreAffairesEcart
         {
             get
             {
                 // Current year goes first and prior year second; the same order is used for every
                 // gap in this class.
-                return new Utilitaires.Securite.Ecart(this.ChiffreAffaires.ChiffreAffairesN, this.ChiffreAffaires.ChiffreAffairesNM1);
+                return new Ecart(this.ChiffreAffaires.ChiffreAffairesN, this.ChiffreAffaires.ChiffreAffairesNM1);
             }
         }
 
         public float MargeBruteN { get; set; }
 
         public float MargeBruteNM1 { get; set; }
-        public Utilitaires.Securite.Ecart MargeBruteEcart
+        public Ecart MargeBruteEcart
         {
             get
             {
-                return new Utilitaires.Securite.Ecart(this.MargeBruteN, this.MargeBruteNM1);
+                return new Ecart(this.MargeBruteN, this.MargeBruteNM1);
             }
         }
 
         public float ValeurAjouteeN { get; set; }
 
         public float ValeurAjouteeNM1 { get; set; }
-        public Utilitaires.Securite.Ecart ValeurAjouteeEcart
+        public Ecart ValeurAjouteeEcart
         {
             get
             {
-                return new Utilitaires.Securite.Ecart(this.ValeurAjouteeN, this.ValeurAjouteeNM1);
+                return new Ecart(this.ValeurAjouteeN, this.ValeurAjouteeNM1);
             }
         }
 
         public float ExcedentBrutN { get; set; }
 
         public float ExcedentBrutNM1 { get; set; }
-        public Utilitaires.Securite.Ecart ExcedentBrutEcart
+        public Ecart ExcedentBrutEcart
         {
             get
             {
-                return new Utilitaires.Securite.Ecart(this.ExcedentBrutN, this.ExcedentBrutNM1);
+                return new Ecart(this.ExcedentBrutN, this.ExcedentBrutNM1);
             }
         }
 
         public float ResultatNetN { get; set; }
 
         public float ResultatNetNM1 { get; set; }
-        public Utilitaires.Securite.Ecart ResultatNetEcart
+        public Ecart ResultatNetEcart
         {
             get
             {
-                return new Utilitaires.Securite.Ecart(this.ResultatNetN, this.ResultatNetNM1);
+                return new Ecart(this.ResultatNetN, this.ResultatNetNM1);
             }
         }
 
         public float CapaciteAutoFinancementN { get; set; }
 
         public float CapaciteAutoFinancementNM1 { get; set; }
-        public Utilitaires.Securite.Ecart CapaciteAutoFinancementEcart
+        public Ecart CapaciteAutoFinancementEcart
         {
             get
             {
-                return new Utilitaires.Securite.Ecart(this.CapaciteAutoFinancementN, this.CapaciteAutoFinancementNM1);
+                return new Ecart(this.CapaciteAutoFinancementN, this.CapaciteAutoFinancementNM1);
             }
         }
 
         public float BesoinFondRoulementN { get; set; }
 
         public float BesoinFondRoulementNM1 { get; set; }
-        public Utilitaires.Securite.Ecart BesoinFondRoulementEcart
+        public Ecart BesoinFondRoulementEcart
         {
             get
             {
-                return new Utilitaires.Securite.Ecart(this.BesoinFondRoulementN, this.BesoinFondRoulementNM1);
+                return new Ecart(this.BesoinFondRoulementN, this.BesoinFondRoulementNM1);
             }
         }
         #endregion

@@ -637,6 +637,15 @@ namespace BRIDATO.DiaClient.Gestion.Connexion.Enum
         [BRIDATOAttributOptionWebCoutJeton(700)]
         [BRIDATOAttributPalierFacture(9001, Int32.MaxValue)]
         _OPTION_IFACTURE_PALIER_22 = 3622,
+
+        /// <summary>
+        /// Collaborator tiles (i-Planning, i-Temps, agenda) named by BRIDATOEnumTuile. They are not
+        /// sold options: like _OPTION_IADMIN they take negative values, above the custom tile range
+        /// (below -2000). The values are this project's choice.
+        /// </summary>
+        OPTION_IPLANNING = -2,
+        OPTION_ITEMPS = -3,
+        OPTION_IAGENDA = -4,
     }
 
     /// <summary>

@@ -7,9 +7,9 @@ using BRIDATO.DiaClient.Gestion.Tuiles.Attribut;
 namespace BRIDATO.DiaClient.Gestion.Tuiles.Attribut
 {
 	/// <summary>
-	/// Placed only on classes, once per class, and not inherited.
+	/// Placed only on the members of BRIDATOEnumTuile, once per member, and not inherited.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Class, Inherited = false, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Field, Inherited = false, AllowMultiple = false)]
 	public sealed class BRIDATOAttributTuile : Attribute
 	{
 

@@ -143,16 +143,16 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
         {
             switch (Periode)
             {
-                case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodicitePeriode.Quotidienne:
+                case BRIDATOEnumPeriodicitePeriode.Quotidienne:
                     return Quotidienne;
 
-                case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodicitePeriode.Hebdomadaire:
+                case BRIDATOEnumPeriodicitePeriode.Hebdomadaire:
                     return Hebdomadaire;
 
-                case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodicitePeriode.Mensuelle:
+                case BRIDATOEnumPeriodicitePeriode.Mensuelle:
                     return Mensuelle;
 
-                case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodicitePeriode.Annuelle:
+                case BRIDATOEnumPeriodicitePeriode.Annuelle:
                     return Annuelle;
 
                 default:

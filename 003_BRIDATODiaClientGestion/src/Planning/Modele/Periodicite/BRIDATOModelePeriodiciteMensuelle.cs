@@ -265,13 +265,13 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
 
             Dictionary<BRIDATOEnumPeriodiciteJour, DayOfWeek> dictionnaireDayOfWeak = new Dictionary<BRIDATOEnumPeriodiciteJour, DayOfWeek>()
             {
-                {BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteJour.Lundi, System.DayOfWeek.Monday },
-                {BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteJour.Mardi, System.DayOfWeek.Tuesday },
-                {BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteJour.Mercredi, System.DayOfWeek.Wednesday },
-                {BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteJour.Jeudi, System.DayOfWeek.Thursday },
-                {BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteJour.Vendredi, System.DayOfWeek.Friday },
-                {BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteJour.Samedi, System.DayOfWeek.Saturday },
-                {BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteJour.Dimanche, System.DayOfWeek.Sunday },
+                {BRIDATOEnumPeriodiciteJour.Lundi, System.DayOfWeek.Monday },
+                {BRIDATOEnumPeriodiciteJour.Mardi, System.DayOfWeek.Tuesday },
+                {BRIDATOEnumPeriodiciteJour.Mercredi, System.DayOfWeek.Wednesday },
+                {BRIDATOEnumPeriodiciteJour.Jeudi, System.DayOfWeek.Thursday },
+                {BRIDATOEnumPeriodiciteJour.Vendredi, System.DayOfWeek.Friday },
+                {BRIDATOEnumPeriodiciteJour.Samedi, System.DayOfWeek.Saturday },
+                {BRIDATOEnumPeriodiciteJour.Dimanche, System.DayOfWeek.Sunday },
             };
 
             var dateDebut = BRIDATO.Util.BRIDATODate.DateChaineVersDateTime(enrPlanning.dDateDeb, BRIDATO.Util.BRIDATODate.Format.YYYYMMJJ);
@@ -298,27 +298,27 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
 
                         switch (recurrence)
                         {
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Premier:
+                            case BRIDATOEnumPeriodiciteRecurrence.Premier:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek premierJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, premierJour, 1);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Deuxieme:
+                            case BRIDATOEnumPeriodiciteRecurrence.Deuxieme:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek deuxiemeJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, deuxiemeJour, 2);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Troisieme:
+                            case BRIDATOEnumPeriodiciteRecurrence.Troisieme:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek troisiemeJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, troisiemeJour, 3);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Quatrieme:
+                            case BRIDATOEnumPeriodiciteRecurrence.Quatrieme:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek quatriemeJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, quatriemeJour, 4);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Dernier:
+                            case BRIDATOEnumPeriodiciteRecurrence.Dernier:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek dernierJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererDerniereOccurenceJourDansLeMois(resultatDate, dernierJour);
                                 break;
@@ -364,27 +364,27 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
 
                         switch (recurrence)
                         {
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Premier:
+                            case BRIDATOEnumPeriodiciteRecurrence.Premier:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek premierJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, premierJour, 1);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Deuxieme:
+                            case BRIDATOEnumPeriodiciteRecurrence.Deuxieme:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek deuxiemeJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, deuxiemeJour, 2);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Troisieme:
+                            case BRIDATOEnumPeriodiciteRecurrence.Troisieme:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek troisiemeJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, troisiemeJour, 3);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Quatrieme:
+                            case BRIDATOEnumPeriodiciteRecurrence.Quatrieme:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek quatriemeJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererNthOccurenceJourDansLeMois(resultatDate, quatriemeJour, 4);
                                 break;
 
-                            case BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite.BRIDATOEnumPeriodiciteRecurrence.Dernier:
+                            case BRIDATOEnumPeriodiciteRecurrence.Dernier:
                                 dictionnaireDayOfWeak.TryGetValue(jourChoisie.Value, out DayOfWeek dernierJour);
                                 date = BRIDATO.Util.BRIDATODate.RecupererDerniereOccurenceJourDansLeMois(resultatDate, dernierJour);
                                 break;
