@@ -1,5 +1,4 @@
 using BRIDATO.DiaClient.Metier;
-using BRIDATO.DiaClient.Outils;
 using System;
 
 namespace ProxyWdl
@@ -8,8 +7,6 @@ namespace ProxyWdl
     using System;
   
     using BRIDATO.DiaClient.Metier;
-    using BRIDATO.DiaClient.Metier.Entite;
-    using BRIDATO.DiaClient.Outils;
 
     /// <summary>
     /// Reports the unread alarm count for the current collaborator. Errors go to

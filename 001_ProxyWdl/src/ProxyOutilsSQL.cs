@@ -115,9 +115,9 @@ namespace ProxyWdl
                 }
 
                 FileInfo loFichier = new FileInfo(sFichGZ);
-                // Names are split on commas with no trimming, so "a, b" gives " b". A null list
+                // Names are split on commas and trimmed, so "a, b" gives "a" and "b". A null list
                 // throws and is reported through the catch.
-                string[] tableList = listeTables.Split(',');
+                string[] tableList = listeTables.Split(',').Select(t => t.Trim()).ToArray();
                 oOutilsSQL.RestaurationPartielle(loFichier, tableList, sBase);
             }
             catch (Exception loEx)
@@ -145,9 +145,7 @@ namespace ProxyWdl
             {
                 if (!File.Exists(sFichierIni))
                 {
-                    // This text says "restauration partielle" even though the operation is a
-                    // structure check.
-                    this._errmsg = "Erreur Lors de la restauration partielle: Fichier inxistant : " + sFichierIni;
+                    this._errmsg = "Erreur Lors de la vérification de la structure: Fichier inxistant : " + sFichierIni;
                     this._errmsgcomplet = this._errmsg;
                     return null;
                 }

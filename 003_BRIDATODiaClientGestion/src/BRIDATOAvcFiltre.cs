@@ -120,7 +120,7 @@ namespace BRIDATO.DiaClient.Gestion
             var sb = new StringBuilder("1");
 
             if (!string.IsNullOrEmpty(this.codeFamille))
-                sb.Append(@" AND " + sql.construitConditionEgal(this.codeFamille, @"C.AVCPRODFAM_CODE"));
+                sb.Append(@" AND " + sql.construitConditionEgal(this.codeFamille, @"AVCPRODUCTIONFAMILLE.AVCPRODFAM_CODE"));
 
             if (!string.IsNullOrEmpty(this.codeProd))
                 sb.Append(@" AND " + sql.construitConditionEgal(this.codeProd, @"AVCPROD_CODE"));

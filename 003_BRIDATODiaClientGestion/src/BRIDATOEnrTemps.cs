@@ -7,7 +7,7 @@ namespace BRIDATO.DiaClient.Gestion
     /// Saisie de temps (table TEMPS) ; les rubriques sont celles que filtre BRIDATOFiltreTemps.
     /// </summary>
     [BRIDATOAttributTableBdd("TEMPS", false, false)]
-    public class BRIDATOEnrTemps : BRIDATOEnr
+    public partial class BRIDATOEnrTemps : BRIDATOEnr
     {
         [BRIDATOAttributRubriqueBdd("TEMPS_ID", true, BRIDATOAttributRubriqueBdd.ACDSQLConst.NONE, true, false, 0, 0)]
         private long private_idId;

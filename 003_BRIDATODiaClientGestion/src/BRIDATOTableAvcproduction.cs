@@ -45,7 +45,7 @@ namespace BRIDATO.DiaClient.Gestion
 
         public BRIDATOEnrAvcproduction[] RecupererCodesFamille(string codeFamille)
         {
-            SQLSelectEnregistrements("B.AVCPRODFAM_CODE = " + outilSQL.Quote(codeFamille), "", "");
+            SQLSelectEnregistrements("AVCPRODUCTIONFAMILLE.AVCPRODFAM_CODE = " + outilSQL.Quote(codeFamille), "", "");
             return enregistrements;
         }
 

@@ -70,7 +70,7 @@ namespace BRIDATO.DiaClient.Gestion
             using (ACDSQL sql = new ACDSQL(cnx))
             {
                 // On vérouille pour éviter que 2 utilisateurs écrivent simultanément et obtiennent le même masque
-                sql.ExecClose("LOCK TABLES compteur_masque WRITE, compteur WRITE");
+                sql.ExecClose("LOCK TABLES compteur_masque WRITE, AZ_SEQUENCE WRITE");
                 try
                 {
                     if (sql.Exec($"SELECT CPTMSK_I_VALEUR FROM compteur_masque WHERE MSK_ID={masqueId} AND CPTMSK_CLE={outilSQL.Quote(cle)}")&&sql.Suivant())

@@ -1034,6 +1034,7 @@ namespace BRIDATO.DiaClient.Gestion
 
                     var lstDaaCritere = new List<BRIDATOEnrDoc_crit>();
                     BRIDATOTableCritged tcritged = new BRIDATOTableCritged(cnx);
+                    tcritged.SQLSelectEnregistrements();
                     var dicoCritged = tcritged.enregistrements.ToDictionary(c => c.sCode);
                     foreach (BRIDATOEnrDoc_crit critere in daa.criteres)
                     {

@@ -75,7 +75,7 @@ namespace BRIDATO.DiaClient.Gestion
                 }
                 // Rows whose day index is not a parsable string are skipped, leaving that day null
                 // in Journees.
-                if (int.TryParse(ligne[2] as string, out int iJour))
+                if (int.TryParse(Convert.ToString(ligne[2]), out int iJour))
                 {
                     // HJOU_I_JOUR is 1-based in the table, so day 1 goes to slot 0; a day outside
                     // 1..7 would throw on the Journees array.

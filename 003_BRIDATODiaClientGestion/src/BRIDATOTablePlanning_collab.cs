@@ -51,7 +51,7 @@ namespace BRIDATO.DiaClient.Gestion
 				var sDateFinAcomparer = planningCollab.oPlanning.dDateFin + planningCollab.oPlanning.hHeureFin;
 				// Entries that merely start when this one ends, or end when it starts, are
 				// back-to-back rather than overlapping.
-				if (sDateDebAAcomparer != sDateFin && sDateFinAcomparer != sDateDeb)
+				if (sDateDebAAcomparer != planning.dDateFin + planning.hHeureFin && sDateFinAcomparer != planning.dDateDeb + planning.hHeureDeb)
 				{
 					// The header line is written only once, before the first clash.
 					if (sbLienVersPlanning.Length <= 0)

@@ -398,16 +398,15 @@ namespace BRIDATO.SQL
         }
 
         /// <summary>
-        /// Prochain identifiant d'une séquence nommée (par défaut celle de la table) ; une séquence neuve part de
-        /// la plus grande clé de sa table
+        /// Prochain identifiant d'une séquence nommée (par défaut celle de la table) ; une séquence neuve qui porte le
+        /// nom d'une table à clé numérique part de la plus grande clé de cette table
         /// </summary>
         public long getAzUUID(string sSequence = null, int n = 1)
         {
             sSequence = string.IsNullOrEmpty(sSequence) ? shema.sNomTableBase : sSequence;
-            object depart = 0;
-            BRIDATOAttributRubriqueBdd cle = shema.cle;
-            if (cle != null && string.Equals(sSequence, shema._sNomTable, StringComparison.OrdinalIgnoreCase) && (cle.champ.FieldType == typeof(long) || cle.champ.FieldType == typeof(int)))
-                depart = cnx.litValeur("SELECT IFNULL(MAX(" + cle.sNomRubrique + "), 0) FROM " + nomSql(shema._sNomTable)) ?? 0;
+            List<object[]> cles = cnx.lit("SELECT COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=DATABASE() AND TABLE_NAME=@table AND COLUMN_KEY='PRI' AND DATA_TYPE IN ('bigint','int')",
+                new Dictionary<string, object> { { "@table", sSequence } }, out _);
+            object depart = cles.Count == 1 ? cnx.litValeur("SELECT IFNULL(MAX(" + nomSql(ACDSQL.enChaine(cles[0][0])) + "), 0) FROM " + nomSql(sSequence)) ?? 0 : 0;
             cnx.execute("INSERT INTO AZ_SEQUENCE (SEQ_NOM, SEQ_VALEUR) VALUES (@nom, LAST_INSERT_ID(@depart + @n)) ON DUPLICATE KEY UPDATE SEQ_VALEUR = LAST_INSERT_ID(SEQ_VALEUR + @n)",
                 new Dictionary<string, object> { { "@nom", sSequence.ToUpperInvariant() }, { "@depart", depart }, { "@n", n } });
             return Convert.ToInt64(cnx.litValeur("SELECT LAST_INSERT_ID()"), CultureInfo.InvariantCulture);
@@ -474,6 +473,14 @@ namespace BRIDATO.SQL
         /// </summary>
         public virtual T SauvegardeEnregistrement(T e)
         {
+            return sauvegarde(e);
+        }
+
+        /// <summary>
+        /// Sauvegarde sans les règles des tables dérivées : la sauvegarde d'un lot ne les applique pas une seconde fois
+        /// </summary>
+        private T sauvegarde(T e)
+        {
             BRIDATOAttributRubriqueBdd cle = clePrincipale();
             Dictionary<string, object> parametres = new Dictionary<string, object>();
             string sql;
@@ -525,7 +532,7 @@ namespace BRIDATO.SQL
         public virtual T[] SauvegardeEnregistrements(T[] e)
         {
             foreach (T enr in e)
-                SauvegardeEnregistrement(enr);
+                sauvegarde(enr);
             return e;
         }
 

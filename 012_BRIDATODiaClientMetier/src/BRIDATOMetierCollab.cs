@@ -1,5 +1,4 @@
 using BRIDATO.DiaClient.Gestion;
-using BRIDATO.Util;
 
 namespace BRIDATO.DiaClient.Metier
 {
@@ -12,7 +11,7 @@ namespace BRIDATO.DiaClient.Metier
 
         public BRIDATOMetierCollab(BRIDATOBddDiaClientCnx cnx)
         {
-            this.cnx = cnx ?? throw new BRIDATOException("La connexion n'est pas ouverte");
+            this.cnx = cnx;
         }
 
         /// <summary>
