@@ -564,9 +564,11 @@ namespace BRIDATO.SQL
         /// <summary>Supprime les enregistrements donnés ; vrai si tous existaient</summary>
         public virtual bool DeleteEnregistrements(T[] e)
         {
+            // par la clé, sans les règles des tables dérivées (qui suppriment elles-mêmes par lot)
+            BRIDATOAttributRubriqueBdd cle = clePrincipale();
             bool tous = true;
             foreach (T enr in e)
-                tous &= DeleteEnregistrement(enr);
+                tous &= supprime(cle.sNomRubrique + "=@cle", new Dictionary<string, object> { { "@cle", cle.champ.GetValue(enr) } }) > 0;
             return tous;
         }
 
