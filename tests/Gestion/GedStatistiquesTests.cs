@@ -142,6 +142,8 @@ namespace BRIDATO.Tests.Gestion
             FileInfo relu = new FileInfo(Path.GetTempFileName());
             new BRIDATOTableDocblob(p.Cnx).RecupererDocumentGed(daa, relu);
             Assert.Equal(contenu, File.ReadAllBytes(relu.FullName));
+            // nom de sortie donné par la fonction de la base : nom du document et extension de son type
+            Assert.Equal(lu.oDocument.sNom + ".pdf", table.recupaznommage(lu));
             // un plan diffusable rend le document diffusable
             BRIDATOEnrDoc_arbo_adr diffusable = NouveauDocument(1);
             table.AjouterDocument(diffusable, new MemoryStream(contenu));
