@@ -2,7 +2,6 @@ using BRIDATO;
 using BRIDATO.DiaClient;
 using BRIDATO.DiaClient.Gestion;
 using BRIDATO.DiaClient.Metier;
-using ProxyWdl.DiaClient.Metier;
 using ProxyWdl.Outil;
 using System;
 using System.Collections.Generic;
@@ -160,7 +159,7 @@ namespace ProxyWdl
                         return string.Empty;
                     }
                     break;
-                case BRIDATOEnumTypeConnexion.Adresse:
+                case BRIDATOEnumTypeConnexion.Client:
                     try
                     {
                         BRIDATOMetierDossier adrMetier = new BRIDATOMetierDossier(this.cnx);
@@ -178,7 +177,7 @@ namespace ProxyWdl
                         return string.Empty;
                     }
                     break;
-                case BRIDATOEnumTypeConnexion.WebUser:
+                case BRIDATOEnumTypeConnexion.Utilisateur:
                     try
                     {
                         BRIDATOMetierIAdmin metierIAdmin = new BRIDATOMetierIAdmin(this.cnx);
@@ -703,7 +702,7 @@ namespace ProxyWdl
                     // administrator, or a plain user who must be changed in i-Admin.
                     if (webuser != null)
                     {
-                        if (webuser.HasRole(BRIDATOEnrWebuser_adresse.EnumWuserType.Webuser_administrator))
+                        if (webuser.HasRole(BRIDATOEnrWebuser_adresse.EnumWuserType.Administrateur))
                         {
                             errmsg = "Affectation impossible : Ce correspondant est déjà défini comme « administrateur » sur ce dossier.";
                         }
@@ -720,7 +719,7 @@ namespace ProxyWdl
                 {
                     // Removal is idempotent: if the contact is not an administrator, it still
                     // returns true.
-                    if (webuser != null && webuser.HasRole(BRIDATOEnrWebuser_adresse.EnumWuserType.Webuser_administrator))
+                    if (webuser != null && webuser.HasRole(BRIDATOEnrWebuser_adresse.EnumWuserType.Administrateur))
                     {
                         correspondantMetier.SupprimerRoleAdministrateurDunCorrespondant(corid, adresse.idId);
                     }

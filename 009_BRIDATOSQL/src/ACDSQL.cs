@@ -129,6 +129,88 @@ namespace BRIDATO.SQL
             return Convert.ToString(valeur, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// Exécute une requête d'écriture de blob : les paramètres passent comme paramètres SQL,
+        /// un FileInfo (ou un Stream) y est remplacé par le contenu du fichier. false si aucune
+        /// ligne n'est touchée ; une erreur SQL lève une BRIDATOMySQLException.
+        /// </summary>
+        public bool ExecModifierBlob(string sql, Dictionary<string, object> parametres)
+        {
+            lignes = new List<object[]>();
+            position = -1;
+            Dictionary<string, object> valeurs = new Dictionary<string, object>();
+            if (parametres != null)
+            {
+                foreach (KeyValuePair<string, object> p in parametres)
+                {
+                    object valeur = p.Value;
+                    if (valeur is System.IO.FileInfo fichier)
+                    {
+                        if (!fichier.Exists)
+                            throw new System.IO.FileNotFoundException("Fichier inexistant", fichier.FullName);
+                        valeur = System.IO.File.ReadAllBytes(fichier.FullName);
+                    }
+                    else if (valeur is System.IO.Stream flux)
+                    {
+                        using (System.IO.MemoryStream copie = new System.IO.MemoryStream())
+                        {
+                            flux.CopyTo(copie);
+                            valeur = copie.ToArray();
+                        }
+                    }
+                    valeurs[p.Key] = valeur;
+                }
+            }
+            try
+            {
+                return cnx.execute(sql, valeurs) > 0;
+            }
+            catch (Exception e)
+            {
+                throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Erreur SQL : " + e.Message + " : " + sql);
+            }
+        }
+
+        /// <summary>Taille des morceaux lus par ExecRecupererBlob</summary>
+        public const int TailleMorceauBlob = 1024 * 1024;
+
+        /// <summary>
+        /// Lit un blob par morceaux et l'écrit dans le flux : la requête porte @begin (position, à
+        /// partir de 1) et @size (longueur), fournis ici à chaque tour, en plus des paramètres donnés.
+        /// false si aucune ligne ou un blob NULL ; une erreur SQL lève une BRIDATOMySQLException.
+        /// </summary>
+        public bool ExecRecupererBlob(string sql, Dictionary<string, object> parametres, ref System.IO.Stream flux)
+        {
+            lignes = new List<object[]>();
+            position = -1;
+            Dictionary<string, object> valeurs = parametres == null ? new Dictionary<string, object>() : new Dictionary<string, object>(parametres);
+            long debut = 1;
+            bool trouve = false;
+            try
+            {
+                while (true)
+                {
+                    valeurs["@begin"] = debut;
+                    valeurs["@size"] = TailleMorceauBlob;
+                    object valeur = cnx.litValeur(sql, valeurs);
+                    if (valeur == null)
+                        break;
+                    byte[] morceau = valeur as byte[] ?? System.Text.Encoding.UTF8.GetBytes(enChaine(valeur));
+                    trouve = true;
+                    flux.Write(morceau, 0, morceau.Length);
+                    if (morceau.Length < TailleMorceauBlob)
+                        break;
+                    debut += morceau.Length;
+                }
+            }
+            catch (Exception e)
+            {
+                throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Erreur SQL : " + e.Message + " : " + sql);
+            }
+            flux.Flush();
+            return trouve;
+        }
+
         public void Dispose()
         {
             lignes = new List<object[]>();
