@@ -104,18 +104,12 @@ namespace ProxyWdl
             MemoryStream memoryStream = new MemoryStream();
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf1 = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             bf1.Serialize(memoryStream, filtreGed);
-            memoryStream.Position = 0;
-            string s2 = string.Empty;
-            using (StreamReader sr = new StreamReader(memoryStream))
-            {
-                s2 = sr.ReadToEnd();
-            }
-            return s2;
+            return Convert.ToBase64String(memoryStream.ToArray());
         }
 
         public static BRIDATOGedFiltre DeSerialize(string myStr)
         {
-            byte[] bytArray = Encoding.Default.GetBytes(myStr);
+            byte[] bytArray = Convert.FromBase64String(myStr);
             BRIDATOGedFiltre filtreGed;
             using (MemoryStream destream = new MemoryStream(bytArray))
             {

@@ -14,6 +14,7 @@ namespace BRIDATO.DiaClient.Gestion
     [Serializable]
     public class BRIDATOGedFiltre
     {
+        [NonSerialized]
         private BRIDATOBddCnx _cnx;
         /// <summary>
         /// 0 means no LIMIT clause.
