@@ -89,7 +89,7 @@ namespace ProxyWdl
             {
                 errDernierMessageErreur = e.ToString();
                 // e.ToString() puts the stack trace into the user message as well.
-                errmsg = $"Erreur lors de la création ou de la mise à jour de la base paie_{cnx.adresseEnCours.sCode} : "+e.ToString();
+                errmsg = $"Erreur lors de la création ou de la mise à jour de la base paie_{cnx.adresseEnCours?.sCode} : "+e.ToString();
                 
 
             }
@@ -113,6 +113,7 @@ namespace ProxyWdl
                 if (outilMysql == null)
                 {
                     errmsg = "une connexion maintenance est necessaire pour cette action";
+                    return false;
                 }
 
                 // The databases are only dropped when a payroll connection exists for the current
@@ -172,6 +173,7 @@ namespace ProxyWdl
                 if (outilMysql == null)
                 {
                     errmsg = "une connexion maintenance est necessaire pour cette action";
+                    return false;
                 }
 
                 // Checks for the database named "paie_" plus the file code, while deletion takes

@@ -1,0 +1,22 @@
+-- Base de paie paie_<code dossier>, appliqué après le modèle BRIDATOPaie.ini : procédures stockées
+
+-- Totaux de l'historique d'un mois, par code historique (codes sans valeur compris, à 0)
+DROP PROCEDURE IF EXISTS PS_TOTAUX_HISTORIQUE;
+DELIMITER $$
+CREATE PROCEDURE PS_TOTAUX_HISTORIQUE(IN pAaaamm VARCHAR(6))
+BEGIN
+  SELECT c.CH_CODE, c.CH_LIBELLE, IFNULL(SUM(h.HIST_M_VALEUR), 0) AS TOTAL
+    FROM CODE_HISTORIQUE c LEFT JOIN HISTORIQUE h ON h.CH_CODE = c.CH_CODE AND h.HIST_AAAAMM = pAaaamm
+    GROUP BY c.CH_CODE, c.CH_LIBELLE, c.CH_I_ORDRE ORDER BY c.CH_I_ORDRE, c.CH_CODE;
+END$$
+
+-- Salariés présents au cours d'un mois (entrés avant sa fin, pas sortis avant son début)
+DROP PROCEDURE IF EXISTS PS_SALARIES_PRESENTS$$
+CREATE PROCEDURE PS_SALARIES_PRESENTS(IN pAaaamm VARCHAR(6))
+BEGIN
+  DECLARE vDebut DATE DEFAULT STR_TO_DATE(CONCAT(pAaaamm, '01'), '%Y%m%d');
+  SELECT SAL_ID, SAL_MATRICULE, SAL_NOM, SAL_PRENOM FROM SALARIE
+    WHERE (SAL_DATE_ENTREE IS NULL OR SAL_DATE_ENTREE <= LAST_DAY(vDebut))
+      AND (SAL_DATE_SORTIE IS NULL OR SAL_DATE_SORTIE >= vDebut)
+    ORDER BY SAL_MATRICULE;
+END$$
