@@ -1,7 +1,6 @@
 using System;
 using BRIDATO.DiaClient.Metier;
 using BRIDATO.DiaClient.Gestion;
-using BRIDATO.DiaClient.Outils;
 using BRIDATO.DiaClient.Metier.Entite;
 
 namespace ProxyWdl

@@ -8,7 +8,7 @@ using BRIDATO.SQL;
 using BRIDATO.Util;
 using BRIDATO.Log;
 using BRIDATO.Sign;
-using BRIDATO.Pdf;
+using BRIDATO.Sign.Enum;
 using System.IO;
 using static BRIDATO.Sign.ZalraLinParam;
 

@@ -4,7 +4,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using BRIDATO.Sign.Enum;
 using BRIDATO.Util;
-using ACDSQL.V3.Common.Helper;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
 using Net.Pkcs11Interop.HighLevelAPI41;

@@ -8,7 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Windows;
 using System.Windows.Forms;
 using BRIDATO.Log;
-using GalraVex.Feuille.Parametrage;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
 using Net.Pkcs11Interop.HighLevelAPI41;

@@ -8,8 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using BRIDATO.Sign.Enum;
 using BRIDATO.Util;
-using ACDSQL.V3.Common.Helper;
-using GalraVex.Feuille.Parametrage;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
 using Net.Pkcs11Interop.HighLevelAPI41;
@@ -18,7 +16,6 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.X509;
 using Pdftools.Pdf;
-using Pdftools.Pdf.Interactive;
 using Pdftools.PdfSecure;
 using static BRIDATO.Util.BRIDATOCryptographie;
 

@@ -120,6 +120,12 @@ namespace BRIDATO.DiaClient.Metier
             return base.creeCommande(sql, parametres);
         }
 
+        /// <summary>Envoie les informations de l'installation (licence, compteurs) à l'espace client</summary>
+        public void majInfoDiaEspaceClient()
+        {
+            new BRIDATOMetierEspaceClient(this).MettreAJourInstallation();
+        }
+
         /// <summary>Vide les connexions du pool en attente de réutilisation</summary>
         public void SupprimerConnexionEnAttente()
         {

@@ -5,7 +5,7 @@ namespace BRIDATO.DiaClient.Metier
     /// <summary>
     /// Objet métier des dossiers clients
     /// </summary>
-    public class BRIDATOMetierDossier
+    public partial class BRIDATOMetierDossier
     {
         private readonly BRIDATOBddDiaClientCnx cnx;
 

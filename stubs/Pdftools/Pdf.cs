@@ -37,7 +37,9 @@ namespace Pdftools.Pdf
     public enum PDFPermission
     {
         ALL,
-        DEFAULT
+        DEFAULT,
+        /// <summary>Enregistrement d'un document signé : droits d'un document non chiffré (tous)</summary>
+        ePermNoEncryption
     }
 
     /// <summary>Code de la dernière erreur d'un objet du SDK (ErrorCode)</summary>
@@ -59,7 +61,13 @@ namespace Pdftools.Pdf
         PDF_E_STR_PAGES,
         PDF_E_STR_KIDS,
         PDF_E_DICT_NODE,
-        PDF_E_STR_SPEC
+        PDF_E_STR_SPEC,
+        /// <summary>Signature : le certificat désigné (empreinte) est introuvable ou sans clé privée utilisable</summary>
+        SIG_E_CERT_NOT_FOUND,
+        /// <summary>Signature : la bibliothèque PKCS#11 ne se charge pas ou n'a pas de token</summary>
+        SIG_E_PROVIDER,
+        /// <summary>Signature : le code PIN du token est refusé (valeur testée par le code appelant)</summary>
+        SIG_E_PIN_INCORRECT = unchecked((int)0x8A130102)
     }
 
     /// <summary>

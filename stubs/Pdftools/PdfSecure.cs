@@ -14,7 +14,7 @@ using PdfSharp.Pdf.Advanced;
 namespace Pdftools.PdfSecure
 {
     /// <summary>Une signature du document</summary>
-    public class Signature : IDisposable
+    public partial class Signature : IDisposable
     {
         internal PdfDictionary Champ;
         internal PdfDictionary Valeur;
@@ -55,7 +55,7 @@ namespace Pdftools.PdfSecure
         }
     }
 
-    public class Secure : IDisposable
+    public partial class Secure : IDisposable
     {
         private static string _cleLicence;
         private PdfDocument _document;
@@ -170,6 +170,9 @@ namespace Pdftools.PdfSecure
         /// </summary>
         public bool SaveAs(string chemin, string utilisateur, string proprietaire, PDFPermission permission, int longueurCle, string filtreChaines, string filtreFlux)
         {
+            // signature posée par AddSignature / AddDocMDPSignature (PdfSecureSignature.cs)
+            if (SignatureEnAttente)
+                return EnregistrerSigne(chemin, utilisateur, proprietaire, longueurCle, filtreFlux);
             try
             {
                 if (_document == null)
