@@ -424,7 +424,7 @@ namespace BRIDATO.DiaClient.Gestion
                     req.Method = "MKD";
 
                     rep = (FtpWebResponse)req.GetResponse();
-                    if (rep.StatusCode != FtpStatusCode.CommandOK)
+                    if (rep.StatusCode != FtpStatusCode.CommandOK && rep.StatusCode != FtpStatusCode.PathnameCreated)
                         throw new Util.BRIDATOException("Erreur de la création du repertoire " + adrid + " sur la delocalisation " + this.sLibelle + ".\r\n" + rep.StatusDescription);
 
                 }
@@ -599,10 +599,11 @@ namespace BRIDATO.DiaClient.Gestion
                 req.Credentials = new NetworkCredential(this.sUser, this.sPass);
 
                 var rep = (FtpWebResponse)req.GetResponse();
+                rep.Close();
 
                 // FTP DELE returns 250 (FileActionOK), not CommandOK, so this comparison depends
                 // on how FtpWebResponse reports the status.
-                if (rep.StatusCode != FtpStatusCode.CommandOK)
+                if (rep.StatusCode != FtpStatusCode.CommandOK && rep.StatusCode != FtpStatusCode.FileActionOK)
                     throw new Util.BRIDATOException("Erreur de la supression du fichier " + idDocblob.ToString() + " sur la delocalisation " + this.sLibelle + ".\r\n" + rep.StatusDescription);
 
                 return true;
@@ -862,7 +863,7 @@ namespace BRIDATO.DiaClient.Gestion
                     String nomrep = this.sNomPartage + "\\";
                     // Only folders whose name converts to a number are kept; any folder whose name
                     // does not convert is mapped to -1 and then dropped.
-                    return Directory.GetDirectories(nomrep).Select(T => { T = T.Replace(nomrep, ""); try { return Convert.ToInt64(T); } catch { return -1; } }).Where(T => T != -1).ToArray();
+                    return Directory.GetDirectories(nomrep).Select(T => { T = Path.GetFileName(T); try { return Convert.ToInt64(T); } catch { return -1; } }).Where(T => T != -1).ToArray();
                 }
             }
 
@@ -873,7 +874,7 @@ namespace BRIDATO.DiaClient.Gestion
                     String nomrep = this.sNomPartage + "\\" + adrid.ToString() + "\\";
                     // Files whose name is not a number map to 0 and are dropped, so a blob with id
                     // 0 is never listed.
-                    return Directory.GetFiles(nomrep).Select(T => { T = T.Replace(nomrep, ""); try { return Convert.ToInt64(T); } catch { return 0L; } }).Where(T => T != 0).ToArray();
+                    return Directory.GetFiles(nomrep).Select(T => { T = Path.GetFileName(T); try { return Convert.ToInt64(T); } catch { return 0L; } }).Where(T => T != 0).ToArray();
                 }
 
             }

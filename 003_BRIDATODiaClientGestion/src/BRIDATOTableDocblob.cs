@@ -679,7 +679,7 @@ namespace BRIDATO.DiaClient.Gestion
                     if (moteurGed == null)
                         resultat = this.SupprimerBlob(idDocblob, idAdr);
                     else
-                        resultat = moteurGed.SupprimerBlobGed(idDocblob, idAdr);
+                        resultat = moteurGed.SupprimerBlobGed(idAdr, idDocblob);
                 }
                 return resultat;
             }

@@ -64,6 +64,12 @@ namespace BRIDATO.DiaClient.Metier
             Serveur = serveur;
             Base = database;
             motDePasse = pass;
+            // sans compte système donné, les connexions annexes (serveur de blobs...) prennent celui de la session
+            if (string.IsNullOrEmpty(UserSystem))
+            {
+                UserSystem = user;
+                PassSystem = pass;
+            }
             return OuvrirSession(BRIDATOEnumTypeConnexion.Collaborateur, user, bSansException);
         }
 

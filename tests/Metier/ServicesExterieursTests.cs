@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
+using BRIDATO.DiaClient.Gestion;
 using BRIDATO.DiaClient.Metier;
 using BRIDATO.Stubs.Cecurity;
 using BRIDATO.Stubs.EspaceClient;
@@ -398,6 +399,29 @@ namespace BRIDATO.Tests.Metier
                 // identifiant inconnu
                 Assert.Equal("", cecurity.recupereDocument("inconnu", 0));
                 Assert.Contains("archive inconnue", cecurity.errmsgComplet);
+                p.Quit();
+            }
+        }
+
+        [Fact]
+        public void CE2_document_de_la_ged_mis_en_file_puis_archive()
+        {
+            using (ServeurCecurity service = new ServeurCecurity(PortLibre()))
+            {
+                ProxyCnx p = ConnecterCecurity("bridato_test_ce2ged", service);
+                Serveur.Executer("bridato_test_ce2ged", "INSERT INTO GENRE (GENRE_CODE, GENRE_LIBELLE) VALUES ('CLI', 'Client')", "UPDATE ADRESSE SET GENRE_CODE='CLI' WHERE ADR_ID=7",
+                    "INSERT INTO ARBOGED (ARBOGED_ID, ARBOGED_ID_PARENT, ADR_ID, ARBOGED_LIBELLE) VALUES (1, 0, 0, 'Comptabilité')");
+                ProxyCecurity cecurity = new ProxyCecurity(p);
+                Assert.True(cecurity.enregistreCompteCecurity("cab", "pw", "CAB"));
+                p.SetAdrId(7);
+                // un document ajouté à la GED du dossier (blob crypté dans docblob_7)
+                BRIDATOEnrDoc_arbo_adr daa = new BRIDATOEnrDoc_arbo_adr { idAdr = 7, idArboged = 1, oDocument = new BRIDATOEnrDocument { sNom = "bilan", sType = "txt" } };
+                new BRIDATOTableDoc_arbo_adr(p.Cnx).AjouterDocument(daa, new MemoryStream(System.Text.Encoding.UTF8.GetBytes("Bilan GED")));
+
+                Assert.True(cecurity.ajouteDocumentCecurity(daa.idId), cecurity.errmsg + " " + cecurity.errmsgComplet);
+                var retours = cecurity.archiverDocuments();
+                Assert.True(retours.Single().bArchive, retours.Single().message);
+                Assert.Equal("Bilan GED", File.ReadAllText(cecurity.recupereDocument(retours.Single().idCecurity, 0)));
                 p.Quit();
             }
         }
