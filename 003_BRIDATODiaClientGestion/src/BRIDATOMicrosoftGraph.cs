@@ -227,7 +227,11 @@ namespace BRIDATO.DiaClient.Gestion
             IList<DelegatingHandler> handlers = GraphClientFactory.CreateDefaultHandlers();
             handlers.Add(new LoggingHandler());
 
-            return new GraphServiceClient(GraphClientFactory.Create(handlers), authenticationProvider);
+            // OAUTH/MICROSOFT_GRAPH_URL : adresse de Microsoft Graph, par défaut le service réel
+            string urlGraph = cnxDia?.parametresWeb?.getParam("OAUTH", "MICROSOFT_GRAPH_URL");
+            if (string.IsNullOrWhiteSpace(urlGraph))
+                urlGraph = "https://graph.microsoft.com/v1.0";
+            return new GraphServiceClient(GraphClientFactory.Create(handlers, finalHandler: new HttpClientHandler()), authenticationProvider, urlGraph.TrimEnd('/'));
         }
 
         #region TokenProvider

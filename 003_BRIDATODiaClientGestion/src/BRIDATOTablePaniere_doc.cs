@@ -579,11 +579,12 @@ namespace BRIDATO.DiaClient.Gestion
         {
             return recupDocuments(filtre)
                    // On groupe les documents par type d'idépot
-                   .GroupBy(T => T.oType_idepot)
-                   // On restraigne ce groupe aux seuls où le type n'est pas void
-                   .Where(T => T.Key != null)
+                   // On restraigne aux seuls où le type n'est pas void
+                   .Where(T => T.oType_idepot != null)
+                   // (chaque document porte sa propre instance du type : le regroupement se fait sur son identifiant)
+                   .GroupBy(T => T.oType_idepot.idId)
                    // On renvoie dans un dictionnaire lisible par item <TypeIdepot, NbreDoc>
-                   .ToDictionary(T => T.Key, T => T.ToArray().Length);
+                   .ToDictionary(T => T.First().oType_idepot, T => T.Count());
         }
 
         /// <summary>

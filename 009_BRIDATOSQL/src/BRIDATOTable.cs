@@ -623,6 +623,8 @@ namespace BRIDATO.SQL
             {
                 using (MemoryStream copie = new MemoryStream())
                 {
+                    if (flux.CanSeek)
+                        flux.Seek(0, SeekOrigin.Begin);
                     flux.CopyTo(copie);
                     contenu = copie.ToArray();
                 }

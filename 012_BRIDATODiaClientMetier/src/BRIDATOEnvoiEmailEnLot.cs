@@ -156,6 +156,8 @@ namespace BRIDATO.DiaClient.Metier
                 }
             }
             int nbErreurs = RecupererListeErreurs().Count;
+            // l'envoi est fini avant le dernier statut : l'hôte peut relancer dès qu'il le reçoit
+            lock (verrou) filEnvoi = null;
             if (arretDemande && envoyes + nbErreurs < fichiers.Length)
                 Signaler(CodeStatut.ARRETE, "Envoi arrêté : " + envoyes + " email(s) envoyé(s), " + nbErreurs + " en erreur, "
                     + (fichiers.Length - envoyes - nbErreurs) + " non traité(s)", 0, 0);

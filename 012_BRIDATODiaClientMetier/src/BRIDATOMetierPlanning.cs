@@ -95,18 +95,55 @@ namespace BRIDATO.DiaClient.Metier
             return ics.ToString();
         }
 
+        /// <summary>Jeton Microsoft Graph déjà obtenu (sinon MSAL avec les identifiants OAUTH)</summary>
+        public string JetonAccesGraph { get; set; }
+
         /// <summary>
-        /// Lien de réunion Teams du rendez-vous : demande Microsoft Graph (réunion en ligne), non branchée ici ; err reçoit la raison
+        /// Lien de réunion Teams du rendez-vous : crée la réunion en ligne (Microsoft Graph) au nom du créateur du rendez-vous
+        /// (à défaut du collaborateur connecté), collaborateurs ayant un email en participants ; err reçoit la raison d'un échec
         /// </summary>
         public string RecupererLienTeams(long idPlanning, ref string err)
         {
-            if (RecupererPlanning(idPlanning) == null)
+            BRIDATOEnrPlanning rdv = RecupererPlanning(idPlanning);
+            if (rdv == null)
             {
                 err = "Le rendez-vous " + idPlanning + " n'existe pas";
                 return string.Empty;
             }
-            err = "La création d'une réunion Teams (Microsoft Graph) n'est pas disponible";
-            return string.Empty;
+            string organisateur = (rdv.oCollabCREATEUR?.sEmail ?? "").Trim();
+            if (organisateur == "")
+                organisateur = (cnx.collabEnCours?.sEmail ?? "").Trim();
+            if (organisateur == "")
+            {
+                err = "L'organisateur du rendez-vous n'a pas d'adresse email";
+                return string.Empty;
+            }
+            DateTime? debut = DateHeure(rdv.dDateDeb, rdv.hHeureDeb);
+            if (debut == null)
+            {
+                err = "Le rendez-vous " + idPlanning + " n'a pas de date de début";
+                return string.Empty;
+            }
+            DateTime fin = DateHeure(rdv.dDateFin, rdv.hHeureFin) ?? debut.Value;
+            if (rdv.bAllDay) fin = fin.Date.AddDays(1);
+            else if (fin <= debut.Value) fin = debut.Value.AddHours(1);
+            string[] participants = (rdv.planning_collabs ?? new BRIDATOEnrPlanning_collab[0])
+                .Select(p => (p.oCollab?.sEmail ?? "").Trim()).Where(m => m != "" && !string.Equals(m, organisateur, StringComparison.OrdinalIgnoreCase))
+                .Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+            try
+            {
+                string lien = new BRIDATOMicrosoftGraphTeams(cnx, JetonAccesGraph).CreerReunion(organisateur, rdv.sObjet,
+                    new DateTimeOffset(DateTime.SpecifyKind(debut.Value, DateTimeKind.Local)), new DateTimeOffset(DateTime.SpecifyKind(fin, DateTimeKind.Local)), participants);
+                if (lien == "") err = "Microsoft Graph n'a pas rendu de lien de réunion";
+                return lien;
+            }
+            catch (Exception e)
+            {
+                Exception interne = e is AggregateException ag && ag.InnerException != null ? ag.InnerException : e;
+                string[] codes = new BRIDATOMoteurStockageSharepoint().RecupererCodesErreurGraph(e);
+                err = "La création de la réunion Teams a échoué : " + (codes.Length > 0 ? string.Join(", ", codes) : interne.Message);
+                return string.Empty;
+            }
         }
 
         private static DateTime? DateHeure(string date, string heure)
