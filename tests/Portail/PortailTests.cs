@@ -71,6 +71,17 @@ namespace BRIDATO.Tests.Portail
         }
 
         [Fact]
+        public void Y1_regles_de_securite_iSuite_lues_et_enregistrees()
+        {
+            ProxySecurite s = new ProxySecurite(Connecter(Serveur.NouvelleBaseClient("bridato_test_portail_regles")));
+            BRIDATOReglesSecurite regles = s.RecupereReglesSecuIsuite();
+            Assert.NotNull(regles);
+            Assert.True(s.SauvegardeReglesSecuIsuite(regles), s.errmsg);
+            Assert.False(s.SauvegardeReglesSecuIsuite(null));
+            Assert.Equal("Aucune regles de securité a enregistrer", s.errmsg);
+        }
+
+        [Fact]
         public void Y2_vues_de_securite_limitees_aux_dossiers_du_collaborateur()
         {
             string nom = Serveur.NouvelleBaseClient("bridato_test_portail_secu");
