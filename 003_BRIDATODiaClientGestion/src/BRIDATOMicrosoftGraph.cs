@@ -61,6 +61,30 @@ namespace BRIDATO.DiaClient.Gestion
             }
         }
 
+        protected BRIDATOMicrosoftGraph(IACDConnexionDia cnx) : this()
+        {
+            cnxDia = cnx;
+        }
+
+        /// <summary>Envoie les requêtes de MSAL au service nommé par OAUTH/MICROSOFT_LOGIN_URL</summary>
+        private sealed class FabriqueHttpConnexion : DelegatingHandler, IMsalHttpClientFactory
+        {
+            private readonly Uri service;
+
+            public FabriqueHttpConnexion(string url) : base(new HttpClientHandler())
+            {
+                service = new Uri(url.TrimEnd('/') + "/");
+            }
+
+            public HttpClient GetHttpClient() => new HttpClient(this, false);
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                request.RequestUri = new Uri(service, request.RequestUri.PathAndQuery.TrimStart('/'));
+                return base.SendAsync(request, cancellationToken);
+            }
+        }
+
         protected BRIDATOMicrosoftGraph(IACDConnexionDia cnx, BRIDATOIdentifiantsMicrosoft identifiants, string accessToken = null)
         {
             // Vérification de la configuration
@@ -112,11 +136,15 @@ namespace BRIDATO.DiaClient.Gestion
         {
             try
             {
-                IConfidentialClientApplication clientApp = ConfidentialClientApplicationBuilder
+                ConfidentialClientApplicationBuilder constructeur = ConfidentialClientApplicationBuilder
                     .Create(idClient)
                     .WithTenantId(idLocataire)
-                    .WithClientSecret(cleSecrete)
-                    .Build();
+                    .WithClientSecret(cleSecrete);
+                // OAUTH/MICROSOFT_LOGIN_URL : service de connexion (Entra ID) joint à la place du réel
+                string urlConnexion = cnxDia?.parametresWeb?.getParam("OAUTH", "MICROSOFT_LOGIN_URL");
+                if (!string.IsNullOrWhiteSpace(urlConnexion))
+                    constructeur = constructeur.WithHttpClientFactory(new FabriqueHttpConnexion(urlConnexion));
+                IConfidentialClientApplication clientApp = constructeur.Build();
 
                 // The ".default" scope asks for every application permission granted to the app.
                 // This is the form the client-credentials flow requires.

@@ -92,8 +92,8 @@ namespace BRIDATO.DiaClient.Gestion
 
         #region Constructeurs
         public BRIDATOMoteurStockageSharepoint() { }
+        public BRIDATOMoteurStockageSharepoint(IACDConnexionDia cnxDia) : base(cnxDia) { }
         public BRIDATOMoteurStockageSharepoint(IACDConnexionDia cnxDia, BRIDATOIdentifiantsMicrosoft identifiantsMicrosoft) : base(cnxDia, identifiantsMicrosoft) { }
-        public BRIDATOMoteurStockageSharepoint(IACDConnexionDia cnxDia, BRIDATOIdentifiantsMicrosoft identifiantsMicrosoft, string accessToken) : base(cnxDia, identifiantsMicrosoft, accessToken) { }
         #endregion
 
         #region Gestion des documents

@@ -14,22 +14,16 @@ namespace BRIDATO.DiaClient.Metier
     /// Un document envoyé est rangé sous GED/{collaborateur}/{daa}/{nom.type} de la bibliothèque du site
     /// OAUTH/MICROSOFT_TENANT_NAME + OAUTH/MICROSOFT_TENANT_SITE, et réservé au collaborateur (DOC_COL_CODE_CNX) tant
     /// qu'il n'est pas rapatrié ou libéré. Identifiants de l'application : OAUTH/MICROSOFT_CLIENT_ID,
-    /// OAUTH/MICROSOFT_CLIENT_SECRET, OAUTH/MICROSOFT_TENANT_ID (jeton MSAL) ; un jeton d'accès donné au constructeur
-    /// est utilisé tel quel.
+    /// OAUTH/MICROSOFT_CLIENT_SECRET, OAUTH/MICROSOFT_TENANT_ID (jeton MSAL).
     /// </summary>
     public class BRIDATOMetierGedSharepoint
     {
         private readonly BRIDATOBddDiaClientCnx cnx;
-        private readonly string jetonAcces;
         private BRIDATOMoteurStockageSharepoint moteur;
 
-        public BRIDATOMetierGedSharepoint(BRIDATOBddDiaClientCnx cnx) : this(cnx, null) { }
-
-        /// <summary>jetonAcces : jeton Graph déjà obtenu (sinon MSAL avec les identifiants OAUTH)</summary>
-        public BRIDATOMetierGedSharepoint(BRIDATOBddDiaClientCnx cnx, string jetonAcces)
+        public BRIDATOMetierGedSharepoint(BRIDATOBddDiaClientCnx cnx)
         {
             this.cnx = cnx;
-            this.jetonAcces = jetonAcces;
         }
 
         private BRIDATOMoteurStockageSharepoint Moteur
@@ -41,7 +35,7 @@ namespace BRIDATO.DiaClient.Metier
                     if (cnx == null) throw new BRIDATOException("La connexion n'est pas ouverte");
                     var identifiants = new BRIDATOIdentifiantsMicrosoft(cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_ID"),
                         cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_SECRET"), cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_TENANT_ID"));
-                    moteur = new BRIDATOMoteurStockageSharepoint(cnx, identifiants, jetonAcces);
+                    moteur = new BRIDATOMoteurStockageSharepoint(cnx, identifiants);
                 }
                 return moteur;
             }
@@ -59,7 +53,7 @@ namespace BRIDATO.DiaClient.Metier
 
         public BRIDATOGedConfigurationSharepoint VerifierConfiguration(string idClient, string cleSecrete, string idLocataire, string nomDomaine, string nomSite)
         {
-            return new BRIDATOMoteurStockageSharepoint().VerifierConfiguration(idClient, cleSecrete, idLocataire, nomDomaine, nomSite);
+            return new BRIDATOMoteurStockageSharepoint(cnx).VerifierConfiguration(idClient, cleSecrete, idLocataire, nomDomaine, nomSite);
         }
 
         private BRIDATOEnrDoc_arbo_adr Document(long daaId)

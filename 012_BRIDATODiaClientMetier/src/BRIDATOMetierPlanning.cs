@@ -95,8 +95,6 @@ namespace BRIDATO.DiaClient.Metier
             return ics.ToString();
         }
 
-        /// <summary>Jeton Microsoft Graph déjà obtenu (sinon MSAL avec les identifiants OAUTH)</summary>
-        public string JetonAccesGraph { get; set; }
 
         /// <summary>
         /// Lien de réunion Teams du rendez-vous : crée la réunion en ligne (Microsoft Graph) au nom du créateur du rendez-vous
@@ -132,7 +130,7 @@ namespace BRIDATO.DiaClient.Metier
                 .Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
             try
             {
-                string lien = new BRIDATOMicrosoftGraphTeams(cnx, JetonAccesGraph).CreerReunion(organisateur, rdv.sObjet,
+                string lien = new BRIDATOMicrosoftGraphTeams(cnx).CreerReunion(organisateur, rdv.sObjet,
                     new DateTimeOffset(DateTime.SpecifyKind(debut.Value, DateTimeKind.Local)), new DateTimeOffset(DateTime.SpecifyKind(fin, DateTimeKind.Local)), participants);
                 if (lien == "") err = "Microsoft Graph n'a pas rendu de lien de réunion";
                 return lien;

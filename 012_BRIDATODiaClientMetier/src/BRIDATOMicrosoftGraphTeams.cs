@@ -9,13 +9,13 @@ namespace BRIDATO.DiaClient.Metier
 {
     /// <summary>
     /// Réunions Teams en ligne (Microsoft Graph POST /users/{organisateur}/onlineMeetings), avec le jeton de
-    /// l'application (identifiants OAUTH/MICROSOFT_CLIENT_ID, _CLIENT_SECRET, _TENANT_ID) ou un jeton donné.
+    /// l'application (identifiants OAUTH/MICROSOFT_CLIENT_ID, _CLIENT_SECRET, _TENANT_ID).
     /// </summary>
     internal class BRIDATOMicrosoftGraphTeams : BRIDATOMicrosoftGraph
     {
-        public BRIDATOMicrosoftGraphTeams(BRIDATOBddDiaClientCnx cnx, string jetonAcces)
+        public BRIDATOMicrosoftGraphTeams(BRIDATOBddDiaClientCnx cnx)
             : base(cnx, new BRIDATOIdentifiantsMicrosoft(cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_ID"),
-                cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_SECRET"), cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_TENANT_ID")), jetonAcces)
+                cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_SECRET"), cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_TENANT_ID")))
         {
         }
 

@@ -14,7 +14,9 @@
 //   GET  /liens/{permission} and /apercu/{item}                serve the shared file's bytes (the link opens the document)
 //   POST /$batch                                               runs each step here, answers their statuses
 //   POST /users/{user}/onlineMeetings                          stores the meeting, answers joinWebUrl = <Url>/reunions/{id}
-// Start: mono BRIDATO.Stub.Graph.exe [port] [token ...]   (in tests: new ServeurGraph(0, "jeton"))
+//   GET  /common/discovery/instance, POST /{tenant}/oauth2/v2.0/token   sign-in stand-in (OAUTH/MICROSOFT_LOGIN_URL = <Url>):
+//        client credentials of an application added by AjouterApplication give a new accepted token (401 invalid_client otherwise)
+// Start: mono BRIDATO.Stub.Graph.exe [port] [token | client:secret ...]   (in tests: new ServeurGraph(0, "jeton"))
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,6 +48,7 @@ namespace BRIDATO.Stub.Graph
         private readonly Thread fil;
         private readonly object verrou = new object();
         private readonly HashSet<string> jetons = new HashSet<string>();
+        private readonly Dictionary<string, string> applications = new Dictionary<string, string>();
         private readonly Dictionary<string, JObject> sites = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> racines = new Dictionary<string, string>();   // drive -> root item id
         private readonly Dictionary<string, Element> elements = new Dictionary<string, Element>();
@@ -71,11 +74,36 @@ namespace BRIDATO.Stub.Graph
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8765;
-            using (var s = new ServeurGraph(port, args.Skip(1).ToArray()))
+            using (var s = new ServeurGraph(port, args.Skip(1).Where(a => !a.Contains(':')).ToArray()))
             {
+                foreach (string a in args.Skip(1).Where(a => a.Contains(':')))
+                    s.AjouterApplication(a.Substring(0, a.IndexOf(':')), a.Substring(a.IndexOf(':') + 1));
                 Console.WriteLine("Microsoft Graph stand-in on " + s.UrlGraph);
                 Thread.Sleep(Timeout.Infinite);
             }
+        }
+
+        /// <summary>Declares an application (client credentials) of the sign-in stand-in</summary>
+        public void AjouterApplication(string idClient, string secret)
+        {
+            lock (verrou) applications[idClient] = secret;
+        }
+
+        /// <summary>Sign-in stand-in: instance discovery, and a token for a declared application (client credentials)</summary>
+        private Reponse Connexion(string chemin, byte[] corps)
+        {
+            if (chemin.EndsWith("/discovery/instance"))
+                return new Reponse { Json = new JObject { ["tenant_discovery_endpoint"] = Url + "/common/v2.0/.well-known/openid-configuration", ["api-version"] = "1.1",
+                    ["metadata"] = new JArray(new JObject { ["preferred_network"] = "login.microsoftonline.com", ["preferred_cache"] = "login.windows.net", ["aliases"] = new JArray("login.microsoftonline.com", "login.windows.net") }) } };
+            var form = Encoding.UTF8.GetString(corps).Split('&').Select(c => c.Split(new[] { '=' }, 2))
+                .ToDictionary(c => Uri.UnescapeDataString(c[0]), c => c.Length > 1 ? Uri.UnescapeDataString(c[1].Replace('+', ' ')) : "");
+            form.TryGetValue("client_id", out string client);
+            form.TryGetValue("client_secret", out string donne);
+            if (!form.TryGetValue("grant_type", out string type) || type != "client_credentials" || !applications.TryGetValue(client ?? "", out string secret) || secret != donne)
+                return new Reponse { Statut = 401, Json = new JObject { ["error"] = "invalid_client", ["error_description"] = "AADSTS7000215: Invalid client secret provided." } };
+            string jeton = Guid.NewGuid().ToString("N");
+            jetons.Add(jeton);
+            return new Reponse { Json = new JObject { ["token_type"] = "Bearer", ["expires_in"] = 3599, ["access_token"] = jeton } };
         }
 
         /// <summary>Declares a SharePoint team site {domain}.sharepoint.com/sites/{name} with an empty library</summary>
@@ -141,13 +169,18 @@ namespace BRIDATO.Stub.Graph
                 Reponse r;
                 lock (verrou)
                 {
-                    if (!brut.StartsWith("/upload/") && !brut.StartsWith("/liens/") && !brut.StartsWith("/apercu/"))
+                    if (brut.EndsWith("/oauth2/v2.0/token") || brut.EndsWith("/discovery/instance"))
+                        r = Connexion(brut, corps);
+                    else
                     {
-                        string auth = ctx.Request.Headers["Authorization"] ?? "";
-                        if (!auth.StartsWith("Bearer ") || !jetons.Contains(auth.Substring(7)))
-                            throw new ErreurGraph(401, "InvalidAuthenticationToken", "Access token is empty or invalid.");
+                        if (!brut.StartsWith("/upload/") && !brut.StartsWith("/liens/") && !brut.StartsWith("/apercu/"))
+                        {
+                            string auth = ctx.Request.Headers["Authorization"] ?? "";
+                            if (!auth.StartsWith("Bearer ") || !jetons.Contains(auth.Substring(7)))
+                                throw new ErreurGraph(401, "InvalidAuthenticationToken", "Access token is empty or invalid.");
+                        }
+                        r = Traiter(ctx.Request.HttpMethod, brut, corps, ctx.Request.Headers["Content-Range"]);
                     }
-                    r = Traiter(ctx.Request.HttpMethod, brut, corps, ctx.Request.Headers["Content-Range"]);
                 }
                 Ecrire(ctx, r);
             }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using BRIDATO.DiaClient.Gestion;
 using BRIDATO.DiaClient.Gestion.GED.Enum;
@@ -14,12 +13,10 @@ namespace BRIDATO.Tests.Ged
 {
     /// <summary>
     /// SharePoint (G10-G13) et réunion Teams (L2) par Microsoft Graph, contre stubs/Graph (OAUTH/MICROSOFT_GRAPH_URL) ;
-    /// le jeton d'accès est donné à l'objet métier (pas de MSAL).
+    /// la connexion MSAL (identifiants OAUTH) passe par son remplaçant (OAUTH/MICROSOFT_LOGIN_URL).
     /// </summary>
     public class SharepointTests
     {
-        private const string Jeton = "jeton-test";
-
         private static ProxyCnx Connecter(string suffixe, ServeurGraph graph) => Connecter(suffixe, graph, out _);
 
         private static ProxyCnx Connecter(string suffixe, ServeurGraph graph, out string nom)
@@ -32,7 +29,7 @@ namespace BRIDATO.Tests.Ged
                 "INSERT INTO ARBOGED (ARBOGED_ID, ARBOGED_ID_PARENT, ADR_ID, ARBOGED_LIBELLE) VALUES (1, 0, 0, 'Comptabilité')",
                 "INSERT INTO DOCUMENT (DOC_ID, DOC_NOM, DOC_TYPE, DOC_DATE_CREAT, COL_CODE) VALUES (1, 'bilan', 'txt', '202401150930', 'ADMIN')",
                 "INSERT INTO DOC_ARBO_ADR (DAA_ID, ADR_ID, ARBOGED_ID, DOCBLOB_ID, DAA_ID_VERSIONNING, DOC_ID) VALUES (1, 10, 1, 1, 0, 1)",
-                "INSERT INTO WEB_PARAMETRE (WPAR_SECTION, WPAR_ENTREE, WPAR_VAL) VALUES ('OAUTH', 'MICROSOFT_GRAPH_URL', '" + graph.UrlGraph + "'), " +
+                "INSERT INTO WEB_PARAMETRE (WPAR_SECTION, WPAR_ENTREE, WPAR_VAL) VALUES ('OAUTH', 'MICROSOFT_GRAPH_URL', '" + graph.UrlGraph + "'), ('OAUTH', 'MICROSOFT_LOGIN_URL', '" + graph.Url + "'), " +
                 "('OAUTH', 'MICROSOFT_TENANT_NAME', 'cabinet'), ('OAUTH', 'MICROSOFT_TENANT_SITE', 'ged'), ('OAUTH', 'MICROSOFT_CLIENT_ID', 'client'), " +
                 "('OAUTH', 'MICROSOFT_CLIENT_SECRET', 'secret'), ('OAUTH', 'MICROSOFT_TENANT_ID', 'locataire')");
             ProxyCnx p = new ProxyCnx();
@@ -41,14 +38,8 @@ namespace BRIDATO.Tests.Ged
             return p;
         }
 
-        /// <summary>ProxyGed comme l'hôte l'ouvre, son objet SharePoint portant le jeton</summary>
-        private static ProxyGed Ged(ProxyCnx p)
-        {
-            ProxyGed g = new ProxyGed(p);
-            typeof(ProxyGed).GetField("metierGedSharepoint", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(g, new BRIDATOMetierGedSharepoint(p.Cnx, Jeton));
-            return g;
-        }
+        /// <summary>ProxyGed comme l'hôte l'ouvre (connexion Microsoft par le remplaçant)</summary>
+        private static ProxyGed Ged(ProxyCnx p) => new ProxyGed(p);
 
         private static string Lire(ProxyCnx p)
         {
@@ -59,8 +50,9 @@ namespace BRIDATO.Tests.Ged
 
         private static ServeurGraph Graph()
         {
-            var g = new ServeurGraph(0, Jeton);
+            var g = new ServeurGraph(0);
             g.AjouterSite("cabinet", "ged");
+            g.AjouterApplication("client", "secret");
             return g;
         }
 
@@ -77,8 +69,8 @@ namespace BRIDATO.Tests.Ged
                 Assert.False(string.IsNullOrEmpty(new BRIDATOTableDoc_arbo_adr(p.Cnx).recupDocument(1, null).oDocument.sColCodeCnx));
 
                 // modifié en ligne, puis rapatrié : la GED a la nouvelle version, le dossier SharePoint est vidé
-                var metier = new BRIDATOMetierGedSharepoint(p.Cnx, Jeton);
-                new BRIDATOMoteurStockageSharepoint(p.Cnx, new BRIDATO.DiaClient.Gestion.OAuth.Modeles.BRIDATOIdentifiantsMicrosoft("c", "s", "t"), Jeton)
+                var metier = new BRIDATOMetierGedSharepoint(p.Cnx);
+                new BRIDATOMoteurStockageSharepoint(p.Cnx, new BRIDATO.DiaClient.Gestion.OAuth.Modeles.BRIDATOIdentifiantsMicrosoft("client", "secret", "locataire"))
                     .EnvoyerDocument(Fichier("bilan 2024 corrigé"), chemin);
                 Assert.True(g.RecupererDocumentEnLigne(1, false), g.errDernierMessageErreur);
                 Assert.Equal("bilan 2024 corrigé", Lire(p));
@@ -135,7 +127,7 @@ namespace BRIDATO.Tests.Ged
                 ProxyCnx p = Connecter("g12", graph);
                 ProxyGed g = Ged(p);
                 g.PartagerDocumentEnLigne(1);
-                var metier = new BRIDATOMetierGedSharepoint(p.Cnx, Jeton);
+                var metier = new BRIDATOMetierGedSharepoint(p.Cnx);
                 var ajoutees = metier.AjouterPermissions(1, new[] { "client@dupont.fr" }, BRIDATOEnumSharepointRole.Lecture, false, "à relire");
                 Assert.Equal("client@dupont.fr", ajoutees.Single().Mail.Single());
                 var lien = metier.CreerLienPartage(1, BRIDATOEnumSharepointUrlAction.Edition, BRIDATOEnumSharepointScope.Organisation, DateTime.Today.AddDays(7));
@@ -146,13 +138,15 @@ namespace BRIDATO.Tests.Ged
         }
 
         [Fact]
-        public void G13_identifiants_refuses_rapportes_dans_le_resultat()
+        public void G13_configuration_verifiee_et_identifiants_refuses_rapportes()
         {
             using (ServeurGraph graph = Graph())
             {
                 ProxyCnx p = Connecter("g13", graph);
                 ProxyGed g = new ProxyGed(p);
-                BRIDATOGedConfigurationSharepoint r = g.VerifierConfiguration("client", "", "locataire", "cabinet", "ged");
+                BRIDATOGedConfigurationSharepoint r = g.VerifierConfiguration("client", "secret", "locataire", "cabinet", "ged");
+                Assert.True(r.GenerationToken && r.VerificationTemplateSite && r.CreationDossier, r.MessageErreur);
+                r = g.VerifierConfiguration("client", "faux", "locataire", "cabinet", "ged");
                 Assert.NotNull(r);
                 Assert.False(r.GenerationToken);
                 Assert.False(string.IsNullOrEmpty(r.MessageErreur));
@@ -181,8 +175,6 @@ namespace BRIDATO.Tests.Ged
                     "INSERT INTO PLANNING (PLA_ID, PLA_OBJET, PLA_DATE_DEB, PLA_HEURE_DEB, PLA_DATE_FIN, PLA_HEURE_FIN, COL_CODE_CREATEUR, ADR_ID) VALUES (5, 'Bilan Dupont', '20250310', '1400', '20250310', '1500', 'ADMIN', 10)",
                     "INSERT INTO PLANNING_COLLAB (PLA_ID, COL_CODE) VALUES (5, 'MARIE')");
                 var proxy = new ProxyPlanning(p);
-                BRIDATOMetierPlanning metier = (BRIDATOMetierPlanning)typeof(ProxyPlanning).GetField("metierplanning", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(proxy);
-                metier.JetonAccesGraph = Jeton;
                 string lien = proxy.RecupererLienTeams(5);
                 Assert.False(string.IsNullOrEmpty(lien), proxy.errmsg);
                 var reunion = graph.Reunions.Single();
