@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using BRIDATO.DiaClient.Gestion;
 using BRIDATO.DiaClient.Gestion.GED.Enum;
-using BRIDATO.DiaClient.Gestion.OAuth.Modeles;
 using BRIDATO.Util;
 using Microsoft.Graph.Models;
 
@@ -33,9 +32,7 @@ namespace BRIDATO.DiaClient.Metier
                 if (moteur == null)
                 {
                     if (cnx == null) throw new BRIDATOException("La connexion n'est pas ouverte");
-                    var identifiants = new BRIDATOIdentifiantsMicrosoft(cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_ID"),
-                        cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_SECRET"), cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_TENANT_ID"));
-                    moteur = new BRIDATOMoteurStockageSharepoint(cnx, identifiants);
+                    moteur = new BRIDATOMoteurStockageSharepoint(cnx, BRIDATOMicrosoftGraphTeams.Identifiants(cnx));
                 }
                 return moteur;
             }

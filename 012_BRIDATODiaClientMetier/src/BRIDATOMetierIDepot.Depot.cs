@@ -230,11 +230,9 @@ namespace BRIDATO.DiaClient.Metier
                 throw new BRIDATOException("Le fichier " + fichier + " n'existe pas.");
         }
 
-        private static string RepertoireTemporaire()
+        private string RepertoireTemporaire()
         {
-            string repertoire = Path.Combine(Path.GetTempPath(), "BRIDATO.iDepot", System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(repertoire);
-            return repertoire;
+            return BRIDATOFile.RecupererRepertoireTemporaire(cnx.GenererIdentifiantBase(), Path.Combine("iDepot", System.Guid.NewGuid().ToString("N")), true).FullName;
         }
     }
 }

@@ -14,9 +14,15 @@ namespace BRIDATO.DiaClient.Metier
     internal class BRIDATOMicrosoftGraphTeams : BRIDATOMicrosoftGraph
     {
         public BRIDATOMicrosoftGraphTeams(BRIDATOBddDiaClientCnx cnx)
-            : base(cnx, new BRIDATOIdentifiantsMicrosoft(cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_ID"),
-                cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_SECRET"), cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_TENANT_ID")))
+            : base(cnx, Identifiants(cnx))
         {
+        }
+
+        /// <summary>Identifiants de l'application : OAUTH/MICROSOFT_CLIENT_ID, _CLIENT_SECRET, _TENANT_ID</summary>
+        internal static BRIDATOIdentifiantsMicrosoft Identifiants(BRIDATOBddDiaClientCnx cnx)
+        {
+            return new BRIDATOIdentifiantsMicrosoft(cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_ID"),
+                cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_CLIENT_SECRET"), cnx.parametresWeb.getParam("OAUTH", "MICROSOFT_TENANT_ID"));
         }
 
         /// <summary>Crée la réunion au nom de l'organisateur (email) et rend son lien de participation</summary>
