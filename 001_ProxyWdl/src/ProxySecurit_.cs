@@ -30,7 +30,13 @@ namespace ProxyWdl
             errmsg = "";
             try
             {
-                return new BRIDATOReglesSecurite();
+                // Sans valeur, le contrôle d'IP s'applique (BRIDATOTableWeb_identity)
+                return new BRIDATOReglesSecurite
+                {
+                    bControleIp = string.IsNullOrEmpty(cnx.parametresWeb.getParam("SECURITE", "CONTROLIP")) || cnx.parametresWeb.getParamBool("SECURITE", "CONTROLIP"),
+                    sIpAutorisees = cnx.parametresWeb.getParam("SECURITE", "IP_AUTORISE"),
+                    iExtensionAccesDistant = int.TryParse(cnx.parametresWeb.getParam("SECURITE", "EXTENSION_ACCES_DISTANT"), out int nb) ? nb : 0
+                };
             }
             catch (Exception excep)
             {
@@ -50,6 +56,9 @@ namespace ProxyWdl
                     return false;
                 }
 
+                cnx.parametresWeb.setParamBool("SECURITE", "CONTROLIP", regles.bControleIp);
+                cnx.parametresWeb.setParam("SECURITE", "IP_AUTORISE", regles.sIpAutorisees);
+                cnx.parametresWeb.setParam("SECURITE", "EXTENSION_ACCES_DISTANT", regles.iExtensionAccesDistant.ToString());
                 return true;
             }
             catch (Exception excep)
@@ -117,6 +126,15 @@ namespace ProxyWdl
         {
             
         }
+
+        /// <summary>Contrôle de l'adresse IP des sessions web (SECURITE/CONTROLIP)</summary>
+        public bool bControleIp { get; set; }
+
+        /// <summary>Adresses IP autorisées, séparées par des ';' (SECURITE/IP_AUTORISE)</summary>
+        public string sIpAutorisees { get; set; }
+
+        /// <summary>Mois d'accès distant ajoutés après la sortie (SECURITE/EXTENSION_ACCES_DISTANT)</summary>
+        public int iExtensionAccesDistant { get; set; }
 
 
     }

@@ -274,9 +274,8 @@ namespace ProxyWdl
                 var data = _metieriDepot.recupNbDocdandDossierParType(filtrePdoc);
                 if (data != null)
                 {
-                    // Only the first value of the returned dictionary is used. An empty dictionary
-                    // makes First throw, and the catch returns 0.
-                    return data.Values.First();
+                    // The counts of every deposit type are added up.
+                    return data.Values.Sum();
                 }
                 return 0;
             }

@@ -110,6 +110,7 @@ namespace BRIDATO.DiaClient.Gestion
             return text;
         }
 
+        [Serializable]
         public class BRIDATOGedConditionCritere
         {
             public string codeCritere;

@@ -483,7 +483,7 @@ namespace BRIDATO.DiaClient.Gestion
             // After the select, entries without a DOCUMENT are dropped. '_' characters in dates
             // are replaced by '0', a missing modification time becomes "0000" when a modification
             // date exists, and entries are sorted by creation date as text, newest first.
-            SQLSelectEnregistrementsAvecSecurite(conditionSQL, "", filtreGed != null ? filtreGed.getLimit() : "");
+            SQLSelectEnregistrementsAvecSecurite(conditionSQL, filtreGed != null ? filtreGed.getOrderBy() : "", filtreGed != null ? filtreGed.getLimit() : "");
             var result = enregistrements
                 .Where(x=> x.oDocument != null)
                 .Select(x =>

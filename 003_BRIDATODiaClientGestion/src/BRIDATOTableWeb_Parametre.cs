@@ -32,7 +32,7 @@ namespace BRIDATO.DiaClient.Gestion
                 " - " + (sCodeCabinet ?? string.Empty));
 
             // LIMIT 1 keeps only one row even if duplicates exist for the same key and scope.
-            base.SQLSelectEnregistrements(new BRIDATOEnrWeb_parametre[] { enrChercheParam }, string.Empty, "LIMIT 1");
+            base.SQLSelectEnregistrements(new BRIDATOEnrWeb_parametre[] { enrChercheParam }, string.Empty, "LIMIT 1", "COL_CODE", "SOC_CODE");
 
             if (this.premierEnregistrementExist())
             {
@@ -48,7 +48,7 @@ namespace BRIDATO.DiaClient.Gestion
                 enrChercheParam.sColCode = string.Empty;
                 enrChercheParam.sSocCode = string.Empty;
 
-                base.SQLSelectEnregistrements(new BRIDATOEnrWeb_parametre[] { enrChercheParam }, string.Empty, "LIMIT 1");
+                base.SQLSelectEnregistrements(new BRIDATOEnrWeb_parametre[] { enrChercheParam }, string.Empty, "LIMIT 1", "COL_CODE", "SOC_CODE");
 
                 return this.PremierEnregistrementOuNull();
             }

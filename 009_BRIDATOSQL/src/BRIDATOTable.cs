@@ -172,9 +172,11 @@ namespace BRIDATO.SQL
         }
 
         /// <summary>
-        /// Sélection par l'exemple : un enregistrement retenu vérifie toutes les rubriques modifiées d'un des exemples
+        /// Sélection par l'exemple : un enregistrement retenu vérifie toutes les rubriques modifiées d'un des exemples,
+        /// et les rubriques nommées même laissées à la valeur d'un enregistrement neuf (un setter ne note pas une valeur
+        /// inchangée, un code vide par exemple)
         /// </summary>
-        public int SQLSelectEnregistrements(T[] enrsFiltre, string sOrderBy = "", string limite = "")
+        public int SQLSelectEnregistrements(T[] enrsFiltre, string sOrderBy = "", string limite = "", params string[] rubriques)
         {
             Dictionary<string, object> parametres = new Dictionary<string, object>();
             List<string> ou = new List<string>();
@@ -182,7 +184,7 @@ namespace BRIDATO.SQL
             {
                 List<string> et = new List<string>();
                 BRIDATOEnr neuf = null;
-                foreach (BRIDATOAttributRubriqueBdd r in shema.tabRubrique.Where(r => !r.isExpression && exemple.isChampModifie(r.champ, ref neuf)))
+                foreach (BRIDATOAttributRubriqueBdd r in shema.tabRubrique.Where(r => !r.isExpression && (rubriques.Contains(r.sNomRubrique) || exemple.isChampModifie(r.champ, ref neuf))))
                 {
                     object valeur = versBase(r.champ.GetValue(exemple), r);
                     if (valeur is DBNull)

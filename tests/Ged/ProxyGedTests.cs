@@ -91,8 +91,12 @@ namespace BRIDATO.Tests.Ged
             string sql = g.getConditionSQLFiltreArbo(pdc);
             Assert.Contains("DOC_ARBO_ADR.ARBOGED_ID", sql);
             Assert.Contains("1", sql); Assert.Contains("2", sql); Assert.DoesNotContain("3", sql);
+            g.paramPDC.filtreGed.filtreAvance.filtreCritere = new BRIDATOGedFiltreCritere();
+            g.DeleteTableauDocCrit();
+            g.AjouteDocCrit(new BRIDATOGedFiltreCritere.BRIDATOGedConditionCritere("NATURE", new[] { "ACHAT" }));
             BRIDATOGedFiltre relu = ProxyGed.DeSerialize(ProxyGed.Serialize(g.paramPDC.filtreGed));
             Assert.Equal("2024", relu.sExoCode);
+            Assert.Equal("ACHAT", Assert.Single(relu.filtreAvance.filtreCritere.criteres).valeurs.Single());
         }
 
         [Fact]
@@ -166,6 +170,9 @@ namespace BRIDATO.Tests.Ged
             Assert.Equal(4, g.getListeDocuments().Length);
             BRIDATOEnrDoc_arbo_adr grandLivre = g.getListeDocuments().Single(d => d.idId == 3);
             Assert.Equal("AZURNON", g.getcriteres(grandLivre)[0].sValeur);
+            // limité aux n plus récents, dans l'ordre du filtre
+            g.paramPDC.filtreGed.nbDoc = 1;
+            Assert.Equal(2, Assert.Single(g.getListeDocuments()).idId);
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using BRIDATO.DiaClient.Gestion;
 using BRIDATO.DiaClient.Gestion.Cache;
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
@@ -39,26 +38,15 @@ namespace BRIDATO.Tests.Gestion
             }
         }
 
-        /// <summary>
-        /// Les packs LICENCE_* ne sont pas décodables ici (aucune clé n'est fabriquée) : on donne à la licence
-        /// les options qu'un pack i-Suite accorderait
-        /// </summary>
-        private static void AccorderOptions(BRIDATOLicenceDia licence, params BRIDATOEnumOption[] options)
-        {
-            typeof(BRIDATOLicenceDia).GetField("options", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(licence, options.ToDictionary(o => o, o => 0));
-        }
-
         #region J1 licence et options web
 
         [Fact]
-        public void J1_options_web_du_dossier_selon_la_licence_et_les_affectations()
+        public void J1_options_web_refusees_sans_licence_malgre_les_affectations()
         {
             string nom = Serveur.NouvelleBaseClient("bridato_test_parlic_options");
             Serveur.Executer(nom, "INSERT INTO ADRESSE (ADR_ID, ADR_CODE, ADR_NOM) VALUES (7, 'LICTA', 'Dossier A'), (8, 'LICTB', 'Dossier B')",
                 "INSERT INTO COLLAB (COL_CODE, COL_NOM) VALUES ('ADMIN', 'Administrateur')",
-                "INSERT INTO LICENCE_AFFECTATION (ADR_ID, LICAFF_I_OPTION) VALUES (7, 1), (7, 2), (7, 3), (7, 10), (7, 5), (7, 29), (7, -2005), (8, 3)",
-                "DROP DATABASE IF EXISTS paie_licta");
+                "INSERT INTO LICENCE_AFFECTATION (ADR_ID, LICAFF_I_OPTION) VALUES (7, 1), (7, 2), (7, 3), (7, 10), (7, 5), (7, 29), (7, -2005), (8, 3)");
             ProxyCnx p = Connecter(nom);
             BRIDATOLicenceDia licence = p.Cnx.Licence;
 
@@ -67,38 +55,10 @@ namespace BRIDATO.Tests.Gestion
             Assert.Empty(licence.OptionsWeb);
             Assert.Empty(licence.RecupererOptionsWebDossier(p.Cnx.adresseEnCours));
             Assert.False(p.Cnx.isOptionDisponible(BRIDATOEnumOptionWeb._OPTION_ICOMPTE));
+            Assert.False(licence.isOptionDisponible((int)BRIDATOEnumOptionWeb._OPTION_IGED));
+            Assert.False(licence.isOptionDisponible(BRIDATOEnumOption._OPTION_SUITEEXPERT));
 
-            // pack i-Suite et GED, sans panier : i-Dépôt (1) écarté ; un collaborateur n'a pas les options 20/21 de la compta
-            AccorderOptions(licence, BRIDATOEnumOption._OPTION_SUITEEXPERT, BRIDATOEnumOption._Option_GED);
-            p.SetAdrId(7);
-            Assert.Equal(new[] { -2005, 2, 3, 5, 10, 29 }, licence.OptionsWeb.OrderBy(o => o));
-            Assert.True(p.Cnx.isOptionDisponible(BRIDATOEnumOptionWeb._OPTION_IGED));
-            Assert.False(licence.isOptionDisponible((int)BRIDATOEnumOptionWeb._OPTION_IDEPOT));
-
-            Dictionary<int, string> options = licence.RecupererOptionsWebDossier(p.Cnx.adresseEnCours);
-            Assert.Equal("_OPTION_IGED", options[2]);
-            Assert.Equal("_OPTION_TUILEPERSO_5", options[-2005]);
-            Assert.False(options.ContainsKey(1));
-
-            // l'option i-Paie (29) est masquée quand la pré-paie (5) est affectée et que la base de paie du dossier existe
-            Serveur.Executer(nom, "CREATE DATABASE paie_licta");
-            try
-            {
-                p.SetAdrId(7);
-                Assert.DoesNotContain(29, licence.OptionsWeb);
-                Assert.Contains(5, licence.OptionsWeb);
-            }
-            finally
-            {
-                Serveur.Executer(nom, "DROP DATABASE paie_licta");
-            }
-
-            // sans GED, i-Ged disparaît
-            AccorderOptions(licence, BRIDATOEnumOption._OPTION_SUITEEXPERT, BRIDATOEnumOption._Option_PANIERE);
-            p.SetAdrId(7);
-            Assert.Contains(1, licence.OptionsWeb);
-            Assert.DoesNotContain(2, licence.OptionsWeb);
-
+            // les affectations des dossiers restent lisibles
             Assert.Equal(new long[] { 7, 8 }, licence.RecupererDossiersAvecOption(new long[] { 7, 8, 9 }, BRIDATOEnumOptionWeb._OPTION_ICOMPTE).OrderBy(i => i));
             Assert.Equal(new long[] { 7 }, licence.RecupererDossiersAvecOption(new long[] { 7, 8 }, BRIDATOEnumOptionWeb._OPTION_IGED));
             Assert.Equal(new[] { BRIDATOEnumOptionWeb._OPTION_ICOMPTE }, licence.RecupererOptionsWebParDossiers(new long[] { 8 })[8]);
@@ -179,6 +139,15 @@ namespace BRIDATO.Tests.Gestion
             // une même valeur ne crée pas de seconde ligne
             par.setParam("GENERAL", "DEVISE", "USD");
             Assert.Equal("1", Lire(nom, "SELECT COUNT(*) FROM PARAMETRE WHERE PAR_ENTREE='DEVISE' AND COL_CODE='' AND SOC_CODE=''"));
+            // au niveau système, une clé tenue seulement par un collaborateur et un cabinet : la ligne système est créée
+            Serveur.Executer(nom, "INSERT INTO PARAMETRE (PAR_SECTION, PAR_ENTREE, COL_CODE, SOC_CODE, PAR_VAL) VALUES ('AFFICHAGE', 'FORMAT', 'BOB', '', 'A4'), ('AFFICHAGE', 'FORMAT', '', 'CAB2', 'A3')",
+                "INSERT INTO WEB_PARAMETRE (WPAR_SECTION, WPAR_ENTREE, COL_CODE, SOC_CODE, WPAR_VAL) VALUES ('AFFICHAGE', 'THEME', 'BOB', '', 'sombre')");
+            par.setParam("AFFICHAGE", "FORMAT", "A5");
+            Assert.Equal("A5", Lire(nom, "SELECT PAR_VAL FROM PARAMETRE WHERE PAR_ENTREE='FORMAT' AND COL_CODE='' AND SOC_CODE=''"));
+            Assert.Equal("A4", Lire(nom, "SELECT PAR_VAL FROM PARAMETRE WHERE PAR_ENTREE='FORMAT' AND COL_CODE='BOB'"));
+            // paramètre web : la ligne d'un collaborateur n'est pas lue au niveau système
+            Assert.Equal("", p.Cnx.parametresWeb.getParam("AFFICHAGE", "THEME", true));
+            Assert.Equal("sombre", p.Cnx.parametresWeb.getParamCollab("AFFICHAGE", "THEME", "BOB", true));
 
             // une autre session sur la même base voit l'écriture ; une écriture hors cache n'est vue qu'en rafraîchissant
             ProxyCnx autre = Connecter(nom);

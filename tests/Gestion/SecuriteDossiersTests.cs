@@ -213,6 +213,26 @@ namespace BRIDATO.Tests.Gestion
         }
 
         [Fact]
+        public void Rubriques_parametrables_d_un_dossier_ecrites_et_relues()
+        {
+            string nom = Serveur.NouvelleBaseClient("bridato_test_secudos_chpparam");
+            Serveur.Executer(nom, "INSERT INTO SOCIETE (SOC_CODE, SOC_NOM) VALUES ('S1', 'Cabinet')",
+                "INSERT INTO GENRE (GENRE_CODE, GENRE_LIBELLE, GENRE_B_CLIENT) VALUES ('CLI', 'Client', 1)",
+                "INSERT INTO COLLAB (COL_CODE, COL_NOM, SOC_CODE) VALUES ('ADMIN', 'Administrateur', 'S1')",
+                "ALTER TABLE CHPPARAM_ADRESSE ADD CPADR_RSLICENCE VARCHAR(100) NOT NULL DEFAULT '', ADD CPADR_B_ACTIF TINYINT(1) NOT NULL DEFAULT 0",
+                "INSERT INTO STRUCTBASE_CHPPARAM (STRCHP_TABLE, STRCHP_RUBRIQUE, STRCHP_I_METATYPE) VALUES ('CHPPARAM_ADRESSE', 'CPADR_RSLICENCE', 0), ('CHPPARAM_ADRESSE', 'CPADR_B_ACTIF', 3)");
+            ProxyCnx p = Connecter(nom);
+            BRIDATOEnrAdresse dupont = new BRIDATOTableAdresse(p.Cnx).SauvegardeEnregistrement(new BRIDATOEnrAdresse { sCode = "DUPONT", sNom = "Dupont", oGenre = new BRIDATOEnrGenre { sCode = "CLI" } });
+            BRIDATOTableChpparam_adresse table = new BRIDATOTableChpparam_adresse(p.Cnx);
+            table.setValeur(dupont, "CPADR_RSLICENCE", "DUPONT SARL");
+            table.setValeur(dupont, "cpadr_b_actif", true);
+            Assert.Equal("DUPONT SARL", new BRIDATOTableChpparam_adresse(p.Cnx).getValeur(dupont, "CPADR_RSLICENCE"));
+            Assert.Equal(true, table.RecupererChpParamAdresse(dupont).Single(c => c.Key.sRubrique == "CPADR_B_ACTIF").Value);
+            Assert.Equal(dupont.idId, Assert.Single(table.RecupererParRaisonSocialeEtNumeroSerie("DUPONT SARL")).idAdr);
+            p.Quit();
+        }
+
+        [Fact]
         public void Exercice_creation_depuis_la_date_de_fin_et_controles()
         {
             string nom = Serveur.NouvelleBaseClient("bridato_test_secudos_exercice");

@@ -73,10 +73,20 @@ namespace BRIDATO.Tests.Portail
         [Fact]
         public void Y1_regles_de_securite_iSuite_lues_et_enregistrees()
         {
-            ProxySecurite s = new ProxySecurite(Connecter(Serveur.NouvelleBaseClient("bridato_test_portail_regles")));
+            string nom = Serveur.NouvelleBaseClient("bridato_test_portail_regles");
+            ProxyCnx p = Connecter(nom);
+            ProxySecurite s = new ProxySecurite(p);
+            // sans paramètre : IP contrôlée, aucune IP autorisée, pas de mois d'accès distant en plus
             BRIDATOReglesSecurite regles = s.RecupereReglesSecuIsuite();
-            Assert.NotNull(regles);
+            Assert.Equal((true, "", 0), (regles.bControleIp, regles.sIpAutorisees, regles.iExtensionAccesDistant));
+            regles.bControleIp = false;
+            regles.sIpAutorisees = "192.168.1.[10-20];203.0.113.9";
+            regles.iExtensionAccesDistant = 3;
             Assert.True(s.SauvegardeReglesSecuIsuite(regles), s.errmsg);
+            BRIDATOReglesSecurite relues = new ProxySecurite(Connecter(nom)).RecupereReglesSecuIsuite();
+            Assert.Equal((false, "192.168.1.[10-20];203.0.113.9", 3), (relues.bControleIp, relues.sIpAutorisees, relues.iExtensionAccesDistant));
+            // la vérification des sessions web lit ces mêmes règles
+            Assert.True(new BRIDATO.DiaClient.Gestion.BRIDATOTableWeb_identity(p.Cnx).VerifierJetonIpBlanche("192.168.1.15"));
             Assert.False(s.SauvegardeReglesSecuIsuite(null));
             Assert.Equal("Aucune regles de securité a enregistrer", s.errmsg);
         }

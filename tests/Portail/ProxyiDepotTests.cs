@@ -182,10 +182,11 @@ namespace BRIDATO.Tests.Portail
         public void D5_infos_de_depot_du_dossier()
         {
             ProxyiDepot d = Ouvrir("d5", out ProxyCnx p,
-                "INSERT INTO PANIERE_DOC (PDOC_ID, ADR_ID, TIDEPOT_ID, PDOC_NOM_FICHIER) VALUES (1, 10, 1, 'a.pdf'), (2, 10, 1, 'b.pdf'), (3, 10, 1, 'c.pdf'), (4, 11, 1, 'd.pdf')",
-                "INSERT INTO PANIERE_FACTUREX (PDOC_ID) VALUES (1), (2), (4)",
+                "INSERT INTO PANIERE_DOC (PDOC_ID, ADR_ID, TIDEPOT_ID, PDOC_NOM_FICHIER) VALUES (1, 10, 1, 'a.pdf'), (2, 10, 1, 'b.pdf'), (3, 10, 1, 'c.pdf'), (4, 11, 1, 'd.pdf'), (5, 10, 2, 'e.pdf')",
+                "INSERT INTO PANIERE_FACTUREX (PDOC_ID) VALUES (1), (2), (4), (5)",
                 "INSERT INTO PARAMETRE (PAR_SECTION, PAR_ENTREE, PAR_VAL, PAR_MEMO) VALUES ('IDEPOT', 'SERVICE_RECUPMAIL', '', '{\"AdresseMail\":\"depot@cabinet.test\",\"PlusAddressing\":true}')");
-            Assert.Equal(2, d.getNbFactureSaiseClient(10));
+            // toutes les factures saisies par le client, quel que soit le type de dépôt
+            Assert.Equal(3, d.getNbFactureSaiseClient(10));
             Assert.True(d.isDossierAVAC(10), d.errDernierMessageErreur);
             Assert.False(d.isDossierAVAC(11));
             Assert.Equal("[\"depot+dupont@cabinet.test\"]", d.RecupererEmailsDeDepot(10));

@@ -310,12 +310,12 @@ public class BRIDATOCacheParametres: BRIDATOCache
 
     public void setParam(string sSection, string sCle, string sValeur)
     {
-        SauvegarderParametre(sSection, sCle, null, null, sValeur);
+        SauvegarderParametre(sSection, sCle, string.Empty, string.Empty, sValeur);
     }
 
     public void setParamBool(string sSection, string sCle, bool bValeur)
     {
-        SauvegarderParametre(sSection, sCle, null, null, bValeur.ToString());
+        SauvegarderParametre(sSection, sCle, string.Empty, string.Empty, bValeur.ToString());
     }
 
     public void setParamCollab(string sSection, string sCle, string sCodeCollab, string sValeur)
