@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using ProxyWdl;
 using WL;
 
@@ -19,7 +20,18 @@ static class Hote
         // La procédure WLangage de trace de l'hôte, branchée par l'adaptateur WL
         Action<string> procedureTrace = trace => Console.WriteLine("[trace] " + trace);
 
-        using (ProxyDescriptionModele modele = new ProxyDescriptionModele(user, pass, serveur, sBase))
+        ProxyDescriptionModele modele;
+        try
+        {
+            modele = new ProxyDescriptionModele(user, pass, serveur, sBase);
+        }
+        catch (Exception e)
+        {
+            // le message du proxy porte aussi la pile de l'erreur : elle n'est pas affichée
+            Console.WriteLine(string.Join(Environment.NewLine, e.Message.Split('\n').Where(l => !l.TrimStart().StartsWith("at "))));
+            return 1;
+        }
+        using (modele)
         {
             modele.progressionInitialisationEvent += (ProxyDescriptionModele.InitialisationProgressionHandler)new CWLDelegate_void_ProxyDescriptionModele_InitialisationProgressionHandler_int { Procedure = (Action<int>)(n => Console.WriteLine("Mise à jour de la base : " + n + " étapes")) }.GetDelegate();
             foreach (string ini in new[] { "BRIDATOSQL", "BRIDATODiaClient" })

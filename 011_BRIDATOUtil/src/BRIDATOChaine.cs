@@ -112,18 +112,6 @@ namespace BRIDATO.Util
         }
 
         /// <summary>
-        /// Chaîne sans accents ni autres signes diacritiques (é -> e, ç -> c)
-        /// </summary>
-        public static string SansAccent(string texte)
-        {
-            if (string.IsNullOrEmpty(texte))
-                return texte;
-            string decompose = texte.Normalize(NormalizationForm.FormD);
-            return new string(decompose.Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark).ToArray())
-                .Normalize(NormalizationForm.FormC);
-        }
-
-        /// <summary>
         /// Couleur WinDev (entier 0xBBGGRR, comme RGB(r, g, b) = r + 256 g + 65536 b) vers "#RRGGBB" ;
         /// null si la chaîne est vide, non numérique ou négative (couleur transparente ou non définie)
         /// </summary>

@@ -30,8 +30,6 @@ namespace BRIDATO.Util
             /// <summary>AAAAMMJJ (yyyyMMdd)</summary>
             YYYYMMJJ,
             /// <summary>AAAAMMJJ (yyyyMMdd)</summary>
-            YYYYMMDD,
-            /// <summary>AAAAMMJJ (yyyyMMdd)</summary>
             _YYYYMMDD,
             /// <summary>AAAAMMJJ (yyyyMMdd)</summary>
             ANNEE4MOISJOUR,
@@ -98,13 +96,7 @@ namespace BRIDATO.Util
             /// <summary>AAAA-MM-JJ HH:MM:SS : littéral SQL d'une colonne horodatage</summary>
             bdd_310,
             /// <summary>AAAA-MM-JJ HH:MM:SS : littéral SQL d'une colonne horodatage</summary>
-            DateHeureSimple,
-            /// <summary>JJMMAAAA (ddMMyyyy) : chiffres lus sur un document</summary>
-            DD_MM_YYYY,
-            /// <summary>JJMMAA (ddMMyy) : chiffres lus sur un document</summary>
-            DD_MM_YY,
-            /// <summary>AAMMJJ (yyMMdd) : chiffres lus sur un document</summary>
-            YYMMDD
+            DateHeureSimple
         }
 
         /// <summary>
@@ -128,12 +120,6 @@ namespace BRIDATO.Util
                     return "yyyy";
                 case Format.bdd_310: case Format.DateHeureSimple:
                     return "yyyy-MM-dd HH:mm:ss";
-                case Format.DD_MM_YYYY:
-                    return "ddMMyyyy";
-                case Format.DD_MM_YY:
-                    return "ddMMyy";
-                case Format.YYMMDD:
-                    return "yyMMdd";
                 default:
                     return "yyyyMMdd";
             }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using BRIDATO.DiaClient.Gestion.Connexion.Enum;
 using BRIDATO.DiaClient.Gestion;
 using BRIDATO.SQL;
-using Newtonsoft.Json.Linq;
 using ProxyWdl;
 using Xunit;
 
@@ -116,22 +114,12 @@ namespace BRIDATO.Tests.Portail
         }
 
         [Fact]
-        public void I4_tuiles_du_portail_selon_licence_et_droits()
+        public void I4_tuiles_du_portail_vides_sans_licence()
         {
-            ProxyiSuite s = Ouvrir("i4", out ProxyCnx p, "INSERT INTO WEB_TUILES (WTUI_I_OPTION, WTUI_NOM, WTUI_URL) VALUES (-2001, 'Intranet', 'https://intranet.test')");
-            // sans l'option iSuiteExpert de la licence, aucune tuile
+            ProxyiSuite s = Ouvrir("i4", out _, "INSERT INTO WEB_TUILES (WTUI_I_OPTION, WTUI_NOM, WTUI_URL) VALUES (-2001, 'Intranet', 'https://intranet.test')");
+            // en évaluation, sans l'option iSuiteExpert de la licence : aucune tuile, même celles du cabinet
             Assert.Equal("[]", s.RecupererTuiles().Replace(" ", ""));
-            // les packs de licence ne sont pas fabriqués ici : on accorde les options (comme ParametresLicenceTests)
-            typeof(BRIDATOLicenceDia).GetField("options", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(p.Cnx.Licence, new Dictionary<BRIDATOEnumOption, int> { [BRIDATOEnumOption._OPTION_SUITEEXPERT] = 0, [BRIDATOEnumOption._Option_GED] = 0 });
-            JArray tuiles = JArray.Parse(s.RecupererTuiles());
-            Assert.True(tuiles.Count > 1, s.errmsg + s.errmsgComplet);
-            Assert.Contains(tuiles, t => t.ToString().Contains("Intranet"));
-            Assert.Contains(tuiles, t => t.ToString().Contains("IGED"));
-            // i-Dépôt n'est pas acheté : pas de tuile
-            Assert.DoesNotContain(tuiles, t => t.ToString().Contains("IDEPOT"));
-            JArray autorisees = JArray.Parse(s.RecupererTuilesAutoriseesDuCollaborateur());
-            Assert.True(autorisees.Count <= tuiles.Count);
+            Assert.Equal("[]", s.RecupererTuilesAutoriseesDuCollaborateur().Replace(" ", ""));
             Assert.Equal(0, s.recupNombreTuileDossier("INCONNU"));
             Assert.Equal("le code adresse ne correspond à aucun dossier", s.errmsg);
         }

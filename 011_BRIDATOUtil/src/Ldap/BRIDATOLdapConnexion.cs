@@ -188,17 +188,6 @@ namespace BRIDATO.Util
             Resultat(Envoyer(0x66, demande), 0x67);
         }
 
-        /// <summary>Supprime une entrée (sans enfants)</summary>
-        public void Supprimer(string dn)
-        {
-            int id = ++numero;
-            BRIDATOLdapBer message = new BRIDATOLdapBer();
-            message.Entier(id);
-            message.Primitif(0x4A, Encoding.UTF8.GetBytes(dn));
-            EnvoyerMessage(message);
-            Resultat(id, 0x6B);
-        }
-
         /// <summary>Déliaison puis fermeture de la connexion</summary>
         public void Dispose()
         {
