@@ -129,7 +129,7 @@ namespace BRIDATO.DiaClient.Gestion
                     // The slice size is kept to a multiple of 320 KiB, as Graph upload sessions
                     // expect. Here it is exactly 320 × 1024 = 327680 bytes per slice.
                     int maxSliceSize = 320 * 1024;
-                    var fileUploadTask = new LargeFileUploadTask<DriveItem>(uploadSession, stream, maxSliceSize);
+                    var fileUploadTask = new LargeFileUploadTask<DriveItem>(uploadSession, stream, maxSliceSize, GraphClient.RequestAdapter);
 
                     IProgress<long> progress = new Progress<long>();
                     // The progress object has no handler attached. The upload blocks until the
@@ -303,9 +303,9 @@ namespace BRIDATO.DiaClient.Gestion
             if (dossiers.Count < 1)
                 return;
 
-            // The id of the first child found is kept here and deleted on its own after both
-            // batches.
-            var driveItemIdentifiantDossierGed = dossiers[0].Id;
+            // The collaborator's folder (parent of the children found) is deleted on its own after
+            // both batches.
+            var driveItemIdentifiantDossierGed = dossiers[0].ParentReference.Id;
             foreach (var dossier in dossiers)
             {
                 var cheminDossiers = cheminDossier + "/" + dossier.Name;

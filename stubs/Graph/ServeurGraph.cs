@@ -3,7 +3,7 @@
 // Listens on 127.0.0.1 only, keeps everything in memory. Base URL to give the client: <Url>/v1.0
 // (PARAMETRE row OAUTH/MICROSOFT_GRAPH_URL). Every call needs "Authorization: Bearer <token>" with one of the
 // tokens it was given (401 InvalidAuthenticationToken otherwise). Errors are Graph OData errors {"error":{code,message}}.
-//   GET  /sites/{domain}.sharepoint.com:/sites/{name}          site added by AjouterSite (404 itemNotFound otherwise)
+//   GET  /sites/{domain}.sharepoint.com:/sites/{name}          site added by AjouterSite or site:{domain}/{name} (404 itemNotFound otherwise)
 //   GET  /sites/{siteId}/drive                                 its document library
 //   GET|DELETE /drives/{d}/items/{id|root}                     item (parentReference.path "/drive/root:/a/b"), delete recursively
 //   GET|POST /drives/{d}/items/{id}/children                   list, create a folder (conflictBehavior replace)
@@ -16,7 +16,8 @@
 //   POST /users/{user}/onlineMeetings                          stores the meeting, answers joinWebUrl = <Url>/reunions/{id}
 //   GET  /common/discovery/instance, POST /{tenant}/oauth2/v2.0/token   sign-in stand-in (OAUTH/MICROSOFT_LOGIN_URL = <Url>):
 //        client credentials of an application added by AjouterApplication give a new accepted token (401 invalid_client otherwise)
-// Start: mono BRIDATO.Stub.Graph.exe [port] [token | client:secret ...]   (in tests: new ServeurGraph(0, "jeton"))
+// Start: mono BRIDATO.Stub.Graph.exe [port] [token | client:secret | site:domain/name ...]   (in tests: new ServeurGraph(0, "jeton"))
+//        site:{domain}/{name} is the site of OAUTH/MICROSOFT_TENANT_NAME / MICROSOFT_TENANT_SITE, e.g. site:cabinet/ged
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,7 +78,8 @@ namespace BRIDATO.Stub.Graph
             using (var s = new ServeurGraph(port, args.Skip(1).Where(a => !a.Contains(':')).ToArray()))
             {
                 foreach (string a in args.Skip(1).Where(a => a.Contains(':')))
-                    s.AjouterApplication(a.Substring(0, a.IndexOf(':')), a.Substring(a.IndexOf(':') + 1));
+                    if (a.StartsWith("site:")) s.AjouterSite(a.Substring(5, a.IndexOf('/') - 5), a.Substring(a.IndexOf('/') + 1));
+                    else s.AjouterApplication(a.Substring(0, a.IndexOf(':')), a.Substring(a.IndexOf(':') + 1));
                 Console.WriteLine("Microsoft Graph stand-in on " + s.UrlGraph);
                 Thread.Sleep(Timeout.Infinite);
             }

@@ -87,6 +87,38 @@ namespace BRIDATO.Tests.Ged
         }
 
         [Fact]
+        public void G10_gros_document_envoye_par_tranches_et_rapatrie()
+        {
+            string gros = string.Concat(Enumerable.Range(0, 40000).Select(i => "ligne " + i + "\n"));
+            using (ServeurGraph graph = Graph())
+            {
+                ProxyCnx p = Connecter("g10gros", graph);
+                new BRIDATOTableDocblob(p.Cnx).ModifierDocumentGed(10, 1, Fichier(gros));
+                ProxyGed g = Ged(p);
+                Assert.Equal(1, g.PartagerDocumentEnLigne(1));
+                string chemin = graph.Chemins.Single(c => c.EndsWith("/1/bilan.txt"));
+                Assert.Equal(gros, Encoding.UTF8.GetString(graph.Fichier(chemin)));
+                new BRIDATOMoteurStockageSharepoint(p.Cnx, new BRIDATO.DiaClient.Gestion.OAuth.Modeles.BRIDATOIdentifiantsMicrosoft("client", "secret", "locataire"))
+                    .EnvoyerDocument(Fichier(gros + "corrigé"), chemin);
+                Assert.True(g.RecupererDocumentEnLigne(1, false), g.errDernierMessageErreur);
+                Assert.Equal(gros + "corrigé", Lire(p));
+            }
+        }
+
+        [Fact]
+        public void G10_suppression_du_dossier_du_collaborateur()
+        {
+            using (ServeurGraph graph = Graph())
+            {
+                ProxyCnx p = Connecter("g10dos", graph);
+                ProxyGed g = Ged(p);
+                Assert.Equal(1, g.PartagerDocumentEnLigne(1));
+                Assert.True(g.SupprimerDossierPartageEnLigne(), g.errDernierMessageErreur);
+                Assert.Equal(new[] { "GED" }, graph.Chemins);
+            }
+        }
+
+        [Fact]
         public void G10_liberation_garde_la_version_GED_et_nettoie()
         {
             using (ServeurGraph graph = Graph())
