@@ -203,6 +203,11 @@ namespace BRIDATO.Tests.Gestion
                 Debuts(Periodicite(BRIDATOEnumPeriodicitePeriode.Mensuelle, "2 2 2 1", new DateTime(2030, 3, 1), 3).GenererTachesSelonPeriodicite(modele)));
             Assert.Equal(new[] { "20300329", "20300426", "20300531" },
                 Debuts(Periodicite(BRIDATOEnumPeriodicitePeriode.Mensuelle, "2 5 5 1", new DateTime(2030, 3, 1), 0, new DateTime(2030, 5, 31)).GenererTachesSelonPeriodicite(modele)));
+            // le 31 de chaque mois : le jour est ramené à la fin des mois plus courts, sans dériver ; départ en avril
+            Assert.Equal(new[] { "20300131", "20300228", "20300331", "20300430" },
+                Debuts(Periodicite(BRIDATOEnumPeriodicitePeriode.Mensuelle, "1 31 1", new DateTime(2030, 1, 1), 4).GenererTachesSelonPeriodicite(modele)));
+            Assert.Equal(new[] { "20300430", "20300531", "20300630" },
+                Debuts(Periodicite(BRIDATOEnumPeriodicitePeriode.Mensuelle, "1 31 1", new DateTime(2030, 4, 1), 0, new DateTime(2030, 6, 30)).GenererTachesSelonPeriodicite(modele)));
 
             // chaque 14 juillet ; le 1er lundi de septembre
             Assert.Equal(new[] { "20300714", "20310714" },

@@ -184,23 +184,24 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
             // same span, for example 2 days for a task running from the 3rd to the 5th.
             double differenceJour = (dateFin - dateDebut).TotalDays;
 
+            // Each occurrence is counted in intervals from the start month, its day capped at the
+            // month's length: the 31st gives 31 January, 28 February, 31 March. If the chosen day
+            // has already passed in the start month, the first occurrence moves on by one
+            // interval. For example, a start on 20 March with day 15 every 2 months begins on
+            // 15 May.
+            var moisDebut = new DateTime(modele.DateDebut.Value.Year, modele.DateDebut.Value.Month, 1).AddMonths(modele.DateDebut.Value.Day > jour ? mois : 0);
+            DateTime Occurrence(int rang)
+            {
+                var m = moisDebut.AddMonths(rang * mois);
+                return m.AddDays(Math.Min(jour, DateTime.DaysInMonth(m.Year, m.Month)) - 1);
+            }
+
             switch (modele.TypeFin)
             {
                 case BRIDATOEnumPeriodiciteTypeFin.Occurence:
 
-                    // A day that does not exist in the start month, such as 31 in April, makes the
-                    // DateTime constructor throw.
-                    var debutPas2 = new DateTime(modele.DateDebut.Value.Year, modele.DateDebut.Value.Month, jour);
+                    var debutPas2 = Occurrence(0);
                     var finPas2 = debutPas2.AddDays(differenceJour);
-
-                    // If the chosen day has already passed in the start month, the first
-                    // occurrence moves on by one interval. For example, a start on 20 March with
-                    // day 15 every 2 months begins on 15 May.
-                    if (modele.DateDebut.Value.Day > jour)
-                    {
-                        debutPas2 = debutPas2.AddMonths(mois);
-                        finPas2 = finPas2.AddMonths(mois);
-                    }
 
                     for (int i = 0; i < modele.Occurences; i++)
                     {
@@ -212,24 +213,17 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
                         nouveauEnr.dDateFin = fin;
                         nouveauEnr.idRegroupement = enrPlanning.idId;
 
-                        // AddMonths clamps to the end of the month, so day 31 can become 30 and
-                        // stays 30 in later steps because each step builds on the previous date.
-                        debutPas2 = debutPas2.AddMonths(mois);
-                        finPas2 = finPas2.AddMonths(mois);
+                        debutPas2 = Occurrence(i + 1);
+                        finPas2 = debutPas2.AddDays(differenceJour);
 
                         resultat.Add(nouveauEnr);
                     }
                     break;
 
                 case BRIDATOEnumPeriodiciteTypeFin.Date:
-                    var debutPas1 = new DateTime(modele.DateDebut.Value.Year, modele.DateDebut.Value.Month, jour);
+                    int numero = 0;
+                    var debutPas1 = Occurrence(numero);
                     var finPas1 = debutPas1.AddDays(differenceJour);
-
-                    if (modele.DateDebut.Value.Day > jour)
-                    {
-                        debutPas1 = debutPas1.AddMonths(mois);
-                        finPas1 = finPas1.AddMonths(mois);
-                    }
 
                     // Occurrences are generated while their start is on or before the end date, so
                     // the end date itself is included.
@@ -243,8 +237,8 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
                         nouveauEnr.dDateFin = fin;
                         nouveauEnr.idRegroupement = enrPlanning.idId;
 
-                        debutPas1 = debutPas1.AddMonths(mois);
-                        finPas1 = finPas1.AddMonths(mois);
+                        debutPas1 = Occurrence(++numero);
+                        finPas1 = debutPas1.AddDays(differenceJour);
 
                         resultat.Add(nouveauEnr);
                     }
