@@ -193,7 +193,11 @@ namespace BRIDATO.DiaClient.Metier
 
         private static BRIDATOAvcFiltre Filtre(string debut, string fin, long[] tabadrid, BRIDATOEnumAvcTypeProduction type)
         {
-            return new BRIDATOAvcFiltre { debut = Date(debut), fin = Date(fin), tabadrid = tabadrid, type = type };
+            BRIDATOAvcFiltre filtre = new BRIDATOAvcFiltre { debut = Date(debut), fin = Date(fin), tabadrid = tabadrid, type = type };
+            // paie : l'intervalle des mois laisse de côté les lignes annuelles (mois "00"), que les périodes listent
+            if (type == BRIDATOEnumAvcTypeProduction.PAIE)
+                filtre.Periodes = filtre.RecupererToutesLesPeriodes();
+            return filtre;
         }
 
         /// <summary>

@@ -132,6 +132,28 @@ namespace BRIDATO.Tests.Metier
         }
 
         [Fact]
+        public void V1_V3_paie_la_ligne_annuelle_est_lue_d_une_periode_commencee_en_janvier()
+        {
+            ProxyCnx p = Connecter("bridato_test_b_avc_paie", DonneesAvc.Concat(new[]
+            {
+                "INSERT INTO AVCPRODUCTIONADR (ADR_ID, AVCPROD_ID, AVCPRODADR_AAAAMM, AVCPRODADR_REGROUP2, AVCPRODADR_M_REAL) VALUES (7, 4, '202400', '', 1)"
+            }).ToArray());
+            ProxyAVC avc = new ProxyAVC(p);
+            var bulletins = avc.recupValeursPeriodePaie("202401", "202403", new long[] { 7 }).Regroupement[0].tabnic[0].tabcode.Single().tabjournal[0].tabvaleur;
+            Assert.Equal(new[] { "202400", "202401", "202402", "202403" }, bulletins.Select(v => v.sAaaamm));
+            Assert.Equal(1m, bulletins[0].rReal);
+
+            // enregistrée par le proxy, la ligne annuelle 2025 se relit
+            Assert.True(avc.SauvegardeEnregistrements(new[] { new BRIDATOEnrAvcproductionadr
+            {
+                idAdr = 7, sAaaamm = "202500", rReal = 12, oAvcproduction = new BRIDATOEnrAvcproduction { sCode = "BULLETIN" }
+            } }));
+            bulletins = avc.recupValeursPeriodePaie1Dossier("202501", "202502", 7).Regroupement[0].tabnic[0].tabcode.Single().tabjournal[0].tabvaleur;
+            Assert.Equal(12m, bulletins.Single(v => v.sAaaamm == "202500").rReal);
+            p.Quit();
+        }
+
+        [Fact]
         public void V1_Temps_valorisation_aux_tarifs_en_vigueur()
         {
             ProxyCnx p = Connecter("bridato_test_temps",
