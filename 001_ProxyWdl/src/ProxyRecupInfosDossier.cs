@@ -145,12 +145,12 @@ namespace ProxyWdl
             public InfoDossier(BRIDATORecupInfoDossier.InfoDossier oSource)
             {
                 // Builds one address line from number, repetition index, expanded street type and
-                // street name, e.g. "12", "B", "AV", "FOCH" gives "12BAVENUE FOCH".
+                // street name, e.g. "12", "B", "AV", "FOCH" gives "12B AVENUE FOCH".
                 var Adr_tmp = oSource.Adr_Type ?? "";
-                // A missing number or repetition becomes a space so the pieces stay separated;
-                // Trim then removes the leading padding.
+                // A missing number becomes a space and the repetition index is followed by one, so the
+                // pieces stay separated; Trim then removes the leading padding.
                 var temp = oSource.Adr_Numero ?? " ";
-                temp += (oSource.Adr_Repetition ?? " ");
+                temp += (oSource.Adr_Repetition ?? "") + " ";
                 temp += TrouveLibLongTypeVoie(Adr_tmp) + " ";
                 temp += oSource.Adr_Libelle;
                 

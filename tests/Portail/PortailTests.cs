@@ -48,7 +48,7 @@ namespace BRIDATO.Tests.Portail
                 var r = ProxyRecupInfosDossier.RecupFromSiret("55210055400015", "cle");
                 Assert.Equal("", ProxyRecupInfosDossier.errDernierMessageErreur);
                 Assert.Equal("DUPONT MENUISERIE", Assert.Single(r).RaisonSociale);
-                Assert.Equal("12BAVENUE FOCH", r[0].Adr_1);
+                Assert.Equal("12B AVENUE FOCH", r[0].Adr_1);
                 Assert.Equal("FR" + BRIDATORecupInfoDossier.CleTva("552100554") + "552100554", r[0].Num_IntraCom);
                 Assert.Equal(2, ProxyRecupInfosDossier.RecupFromSirets(new[] { "55210055400023", "73282932000074" }, "cle").Length);
                 Assert.Equal("69002", Assert.Single(ProxyRecupInfosDossier.RecupFromSiren("552100554", null, "69002", null, "cle")).CodePostal);
