@@ -210,7 +210,7 @@ namespace BRIDATO.DiaClient.Metier
                 chiffres += "01";
             if (chiffres.Length != 8 || !DateTime.TryParseExact(chiffres, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date))
                 throw new BRIDATOException("Date de période invalide : " + s);
-            return date;
+            return new DateTime(date.Year, date.Month, 1);
         }
 
         private static long OrdreCode(BRIDATOEnrAvcproduction code)

@@ -136,12 +136,15 @@ namespace BRIDATO.Tests.Metier
         {
             ProxyCnx p = Connecter("bridato_test_b_avc_paie", DonneesAvc.Concat(new[]
             {
-                "INSERT INTO AVCPRODUCTIONADR (ADR_ID, AVCPROD_ID, AVCPRODADR_AAAAMM, AVCPRODADR_REGROUP2, AVCPRODADR_M_REAL) VALUES (7, 4, '202400', '', 1)"
+                "INSERT INTO AVCPRODUCTIONADR (ADR_ID, AVCPROD_ID, AVCPRODADR_AAAAMM, AVCPRODADR_REGROUP2, AVCPRODADR_M_REAL) VALUES (7, 4, '202400', '', 1), (7, 4, '202403', '', 9)"
             }).ToArray());
             ProxyAVC avc = new ProxyAVC(p);
             var bulletins = avc.recupValeursPeriodePaie("202401", "202403", new long[] { 7 }).Regroupement[0].tabnic[0].tabcode.Single().tabjournal[0].tabvaleur;
             Assert.Equal(new[] { "202400", "202401", "202402", "202403" }, bulletins.Select(v => v.sAaaamm));
             Assert.Equal(1m, bulletins[0].rReal);
+            // donnée au jour, jour de début après celui de fin : le dernier mois reste
+            bulletins = avc.recupValeursPeriodePaie("20240115", "20240310", new long[] { 7 }).Regroupement[0].tabnic[0].tabcode.Single().tabjournal[0].tabvaleur;
+            Assert.Equal(9m, bulletins.Single(v => v.sAaaamm == "202403").rReal);
 
             // enregistrée par le proxy, la ligne annuelle 2025 se relit
             Assert.True(avc.SauvegardeEnregistrements(new[] { new BRIDATOEnrAvcproductionadr
