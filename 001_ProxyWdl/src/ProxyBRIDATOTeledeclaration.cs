@@ -14,13 +14,17 @@ namespace ProxyWdl
     {
         public string errmsg = "";
 
-        private BRIDATOMetierTeledeclaration metierTeledeclaration;
+        private BRIDATOMetierTeledeclaration _metierTeledeclaration;
+        /// <summary>
+        /// Built on first use when no constructor built it, on the connection opened since then.
+        /// </summary>
+        private BRIDATOMetierTeledeclaration metierTeledeclaration { get => _metierTeledeclaration ??= new BRIDATOMetierTeledeclaration(cnx); set => _metierTeledeclaration = value; }
         private BRIDATOMetierDossier metierDossier;
         private BRIDATOMetierCabinet metierCabinet;
 
         /// <summary>
-        /// This constructor never creates metierTeledeclaration. Every account method then fails
-        /// with a NullReferenceException unless another path initialises it.
+        /// This constructor has no connection yet: metierTeledeclaration is built on first use,
+        /// on the connection that Connect opens.
         /// </summary>
         public ProxyBRIDATOTeledeclaration() : base()
         {}
@@ -33,7 +37,7 @@ namespace ProxyWdl
 
         public ProxyBRIDATOTeledeclaration(string psUser, string psPass, string psServeur, string psBase)
         {
-            // If connecting fails, only errmsg is set and metierTeledeclaration stays null.
+            // If connecting fails, only errmsg is set and metierTeledeclaration is not built here.
             if (!Connect(psUser, psPass, psServeur, psBase))
             {
                 errmsg = "Connexion impossible";

@@ -272,6 +272,11 @@ namespace BRIDATO.Tests.Metier
             Assert.True(p.Connect(Serveur.User, Serveur.Pass, Serveur.Hote, "bridato_test_t1"));
             Assert.Equal("dupont2", new ProxyBRIDATOTeledeclaration(p).RecupererCompteDossier(7).JeDeclare.Login);
             p.Quit();
+            // allocated without a connection, then connected, as the host does with ProxyCnx
+            ProxyBRIDATOTeledeclaration seul = new ProxyBRIDATOTeledeclaration();
+            Assert.True(seul.Connect(Serveur.User, Serveur.Pass, Serveur.Hote, "bridato_test_t1"));
+            Assert.Equal("dupont2", seul.RecupererCompteDossier(7).JeDeclare.Login);
+            seul.Quit();
         }
 
         [Fact]
