@@ -24,8 +24,8 @@ namespace ProxyWdl
         private ZalraLin sign = null;
         ZalraLinParam param = null;
         /// <summary>
-        /// Files queued by ajouteDocument and signed together by signeDocuments. The list is never
-        /// cleared here, so files already signed are sent again on the next call.
+        /// Files queued by ajouteDocument and signed together by signeDocuments. The list is
+        /// emptied once signeDocuments has signed it.
         /// </summary>
         List<BRIDATOFileSign> files = null;
 
@@ -404,6 +404,7 @@ namespace ProxyWdl
                     // Every queued file is signed with the one param built by the definiParam
                     // calls.
                     sign.signeDocuments(files.ToArray(), param);
+                    files.Clear();
                 }
                 else
                 {
