@@ -130,7 +130,7 @@ namespace BRIDATO.DiaClient.Gestion
         // id de la table liée DOC_ARBO_ADRMemo
         [BRIDATOAttributCleExterneBdd("doc_arbo_adrs", "DOC_CRIT.DAA_ID", "DOC_ARBO_ADR.DAA_ID", 1, 301)]
         BRIDATOEnrDoc_arbo_adrMemo private_oDoc_arbo_adr;
-        public override Type getTypeBRIDATOTable() { return typeof(BRIDATOTableDoc_arbo_adrMemo); }
+        public override Type getTypeBRIDATOTable() { return typeof(BRIDATOTableDoc_critMemo); }
         public new BRIDATOEnrDoc_arbo_adrMemo oDoc_arbo_adr
         {
             get
