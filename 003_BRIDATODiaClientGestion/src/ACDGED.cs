@@ -250,7 +250,7 @@ namespace BRIDATO.DiaClient.Gestion
         {
             BRIDATOChaineSQL chaineSQL = new BRIDATOChaineSQL(cnx);
             string sql = "";
-            if (filtreCritere != null)
+            if (filtreCritere != null && filtreCritere.criteres != null)
             {
                 //Spécial DIFFUEMP
                 if (filtreCritere.criteres.Length == 1 && filtreCritere.criteres[0].codeCritere == "DIFFUEMP")
