@@ -83,7 +83,7 @@ namespace BRIDATO.DiaClient.Gestion.Attribut
                         return new string[] { "v_adresse_" + connexionDia.CodeCollaborateurSecurite };
 
                     case BRIDATOSecuriteDiaClient.Collaborateur:
-                        return new string[] { "v_adresse_" + connexionDia.CodeCollaborateurSecurite };
+                        return new string[] { "v_collab_" + connexionDia.CodeCollaborateurSecurite };
                 }
             }
             return null;
