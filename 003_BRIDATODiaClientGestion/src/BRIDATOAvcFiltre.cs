@@ -89,7 +89,7 @@ namespace BRIDATO.DiaClient.Gestion
         {
             if (this._periodesComplete == null)
             {
-                var dde = _debut;
+                var dde = _debut <= this._fin ? _debut.Date.AddDays(1 - _debut.Day) : _debut;
                 this._periodesComplete = new HashSet<string>();
                 while (dde <= this._fin)
                 {
@@ -99,8 +99,8 @@ namespace BRIDATO.DiaClient.Gestion
                     }
 
                     this._periodesComplete.Add(dde.DateTimeVersDateChaine(BRIDATODate.Format.AnneeMoisTiret));
-                    // Moving month by month keeps the day from the start date, so the loop stops
-                    // once that day passes the end date.
+                    // Moving month by month from the first day of the start month, so the end
+                    // month is always reached.
                     dde = dde.AddMonths(1);
                 }
             }
