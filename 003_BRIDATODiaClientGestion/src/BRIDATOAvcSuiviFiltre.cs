@@ -41,9 +41,8 @@ namespace BRIDATO.DiaClient.Gestion
             {
                 cndWhere += @" AND " + outilSql.construitConditionEgal((decimal)iAdrId, "ADR_ID");
             }
-            // A null idInfent still passes this check and adds a condition; only the empty string
-            // skips it.
-            if (idInfent != "")
+            // A null or empty idInfent adds no condition.
+            if (!string.IsNullOrEmpty(idInfent))
             {
                 cndWhere += @" AND " + outilSql.construitConditionEgal(idInfent, "AVCPRODSUIVI_INFENT");
             }
