@@ -348,9 +348,9 @@ namespace BRIDATO.DiaClient.Gestion
         /// <returns></returns>
         private string NormaliserTelephone(string sRub, string sVal, BRIDATOChaineSQL outilSQL)
         {
-            // Spaces, dashes, dots and opening parentheses are stripped from the column before the
+            // Spaces, dashes, dots and parentheses are stripped from the column before the
             // contains match.
-            return @"REPLACE(REPLACE(REPLACE(REPLACE(" + sRub + ", '-', ''), '.', ''), ' ', ''), '(', '') LIKE " + outilSQL.Quote("%" + sVal + "%");
+            return @"REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(" + sRub + ", '-', ''), '.', ''), ' ', ''), '(', ''), ')', '') LIKE " + outilSQL.Quote("%" + sVal + "%");
         }
     }
 }
