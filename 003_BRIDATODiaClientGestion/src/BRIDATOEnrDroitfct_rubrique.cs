@@ -77,6 +77,7 @@ namespace BRIDATO.DiaClient.Gestion
 			if (cnxEncours.estUnCollaborateur && cnxEncours.collabEnCours.sCode != collabEncours)
 			{
 				collabEncours = cnxEncours.collabEnCours.sCode;
+				limitationsrubriqueCollabEnCours = null;
 				if (limitationsrubriqueCollabEnCours == null)
 				{
 					// A separate table instance is used, so loading the limits does not overwrite
