@@ -41,12 +41,12 @@ namespace BRIDATO.DiaClient.Gestion
             {
                 where += " AND " + outilSQL.construitConditionIn(Identifiants, "TEMPS.TEMPS_ID");
             }
-            // If only one bound is set, the other stays at DateTime.MinValue and is still sent as
-            // a between bound.
+            // If only one bound is set, a missing start is sent as DateTime.MinValue and a missing
+            // end as DateTime.MaxValue.
             if (Debut != DateTime.MinValue || Fin != DateTime.MinValue)
             {
                 string debut = BRIDATODate.DateTimeVersDateChaine(this.Debut, BRIDATODate.Format.dateHeure);
-                string fin = BRIDATODate.DateTimeVersDateChaine(this.Fin, BRIDATODate.Format.dateHeure);
+                string fin = BRIDATODate.DateTimeVersDateChaine(this.Fin != DateTime.MinValue ? this.Fin : DateTime.MaxValue, BRIDATODate.Format.dateHeure);
 
                 where += " AND " + outilSQL.construitConditionBetween(debut, fin, "TEMPS_DATE");
             }
