@@ -94,9 +94,9 @@ namespace BRIDATO.DiaClient.Gestion
 
 
 
-            // When portal connections are included, option 0 is appended to tuiles. This changes
-            // the property itself, so a second call adds another 0.
-            if (inclureConnexionPortail)
+            // When portal connections are included and a tile list is given, option 0 is appended
+            // to tuiles. This changes the property itself, so a second call adds another 0.
+            if (inclureConnexionPortail && tuiles != null && tuiles.Length > 0)
             {
 
                 long idpointaccueil = 0;
