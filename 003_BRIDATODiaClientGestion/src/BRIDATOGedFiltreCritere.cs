@@ -27,6 +27,10 @@ namespace BRIDATO.DiaClient.Gestion
             if (criteres.Length == 1)
             {
                 BRIDATOGedConditionCritere critere = criteres[0];
+                if (critere.valeurs.Length == 0)
+                {
+                    return text;
+                }
                 // With a single criterion the code and values are tested directly on DOC_CRIT;
                 // each value becomes one OR branch inside the parentheses.
                 text = text + " AND (DOC_CRIT.CRITGED_CODE = " + chaineSql.Quote(critere.codeCritere) + " AND (";
@@ -34,8 +38,8 @@ namespace BRIDATO.DiaClient.Gestion
                 {
                     text = text + "DOC_CRIT.DOC_CRIT_VALEUR=" + chaineSql.Quote(critere.valeurs[i]) + " OR ";
                 }
-                // Drops the trailing " OR " (4 characters). With an empty valeurs array this would
-                // instead cut into the "AND (" just appended.
+                // Drops the trailing " OR " (4 characters). The valeurs array is never empty here,
+                // so the cut never reaches the "AND (" just appended.
                 text = text.Substring(0, text.Length - 4);
                 text += ") )";
             }
