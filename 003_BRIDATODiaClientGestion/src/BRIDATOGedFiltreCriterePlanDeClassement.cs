@@ -99,8 +99,8 @@ namespace BRIDATO.DiaClient.Gestion
                 {
                     nbOk++;
                     // Removing a matched criterion stops it from counting twice further down the
-                    // same path. The list is shared between sibling subtrees, so a match in one
-                    // sibling also removes it for the next.
+                    // same path. Each child subtree receives its own copy, so a match in one
+                    // sibling does not remove it for the next.
                     criteres.Remove(critere);
                 }
             }
@@ -113,7 +113,7 @@ namespace BRIDATO.DiaClient.Gestion
                 BRIDATOEnrArboged[] fils = branche.fils;
                 foreach (BRIDATOEnrArboged filsBranche in fils)
                 {
-                    int nbFils = nbBranchesDansCritere(filsBranche, criteres, nbOk);
+                    int nbFils = nbBranchesDansCritere(filsBranche, new List<Critere>(criteres), nbOk);
                     if (testNbCriteresValide(nbFils))
                     {
                         list.Add(filsBranche);
