@@ -308,11 +308,13 @@ namespace BRIDATO.DiaClient.Gestion
                 }
                 catch
                 {
-                    if (response.Content != null)
+                    if (response?.Content != null)
                     {
                         // Read the response to make sure we catch any possible exceptions before the API caller.
                         await response.Content.ReadAsByteArrayAsync();
                     }
+
+                    throw;
                 }
                 return response;
             }
