@@ -422,7 +422,7 @@ namespace BRIDATO.DiaClient.Gestion
         /// <param name="adresse">Dossier</param>
         public BRIDATOEnrAdresse getDossierPrecedent(BRIDATOEnrAdresse adresse)
         {
-            SQLSelectEnregistrementsAvecSecurite("ADR_CODE <" + outilSQL.Quote(adresse.sCode), "ADR_CODE", "LIMIT 1");
+            SQLSelectEnregistrementsAvecSecurite("ADR_CODE <" + outilSQL.Quote(adresse.sCode), "ADR_CODE DESC", "LIMIT 1");
             if (!premierEnregistrementExist())
             {
                 // On retourne le dossier en cours s'il n'y a pas de résultat.
@@ -714,6 +714,8 @@ namespace BRIDATO.DiaClient.Gestion
                 enregistrement.sColCodeModif = sUsermaj;
             }
 
+            bool isNouveauDossier = enregistrement.idId == 0;
+
             // Si préfixe auto, le code est composé du préfixe et de l'identifiant.
             if (string.IsNullOrEmpty(enregistrement.sCode) && prefixCodeAuto)
             {
@@ -764,8 +766,6 @@ namespace BRIDATO.DiaClient.Gestion
                     sPrefPaire = Iparam.getParamSociete("COMPTA", "PREFIXE_COMPTEFOURNISSEUR", enregistrement.oSociete.sCode, false);
             }
             #endregion
-
-            bool isNouveauDossier = enregistrement.idId == 0;
 
             reponseSauvegardeEnrAdresse = base.SauvegardeEnregistrement(enregistrement);
 

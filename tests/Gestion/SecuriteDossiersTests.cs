@@ -209,6 +209,7 @@ namespace BRIDATO.Tests.Gestion
             BRIDATOEnrAdresse auto = table.SauvegardeEnregistrement(dossier(""));
             Assert.Equal(dupont.idId + 2, auto.idId);
             Assert.Equal("CLI" + auto.idId, Lire(p, "SELECT ADR_CODE FROM ADRESSE WHERE ADR_ID=" + auto.idId).Single());
+            Assert.Single(Lire(p, "SELECT ADR_ID FROM CHPPARAM_ADRESSE WHERE ADR_ID=" + auto.idId));
             p.Quit();
         }
 
