@@ -692,7 +692,7 @@ namespace BRIDATO.DiaClient.Gestion
             {
                 if (!bPDCAvecFiltre)
                 {
-                    BRIDATOGedRacineDocumentsPerdus docperdu = planDeClassement.fils.OfType<BRIDATOGedRacineDocumentsPerdus>().FirstOrDefault();
+                    BRIDATOGedRacineDocumentsPerdus docperdu = planDeClassement.fils?.OfType<BRIDATOGedRacineDocumentsPerdus>().FirstOrDefault();
                     if (docperdu != null)
                     {
                         var docsPerdus = documentsSelonFiltre.Where(d => d.oArboged == null && planDeClassementPerduOuIncorrect(d.idArboged)).OrderBy(d => d.oDocument.sNom).ToArray();
@@ -1323,6 +1323,10 @@ namespace BRIDATO.DiaClient.Gestion
                 {
                     if (genreOk(CodesGenreAFiltrer, arboged))
                     {
+                        if (arboged.idParent == 0)
+                        {
+                            return false;
+                        }
                         BRIDATOEnrArboged arbogedparent;
                         if (recupArbogedDepuisCollections(arboged.idParent, out arbogedparent))
                         {
@@ -1412,9 +1416,7 @@ namespace BRIDATO.DiaClient.Gestion
 
         /// <summary>
         /// An empty or null filter accepts every folder. A folder with no main genre code also
-        /// matches any filter. A null secondary code throws inside the lambda, and the catch turns
-        /// that into "no match", so a folder can be rejected even though a later code would have
-        /// matched.
+        /// matches any filter. A null secondary code simply does not match.
         /// </summary>
         private static bool genreOk(string[] psCodeGenreAFiltrer, BRIDATOEnrArboged arboged)
         {
@@ -1428,15 +1430,15 @@ namespace BRIDATO.DiaClient.Gestion
                 var codegenreok = psCodeGenreAFiltrer.Where(T =>
                                             string.IsNullOrEmpty(arboged.sGenreCode)
                                             || (T).ToUpper() == (arboged.sGenreCode).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode2).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode3).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode4).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode5).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode6).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode7).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode8).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode9).ToUpper()
-                                            || (T).ToUpper() == (arboged.sGenreCode10).ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode2)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode3)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode4)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode5)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode6)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode7)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode8)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode9)?.ToUpper()
+                                            || (T).ToUpper() == (arboged.sGenreCode10)?.ToUpper()
                     ).FirstOrDefault();
 
                 return codegenreok != null;
