@@ -164,13 +164,13 @@ namespace BRIDATO.DiaClient.Gestion
 
                         if (code.bRegroup)
                         {
-                            // All rows of the code and client are marked for removal, once for
-                            // each group value that has no saved row. Duplicates in
+                            // The rows of the code and client are marked for removal for each
+                            // group value that has no saved row. Duplicates in
                             // periodesToremove are harmless because List.Remove takes out one
                             // occurrence per call.
                             foreach(var regroups in listeCodeLigne.Where(T => (T.idAdr == adrid) && !String.IsNullOrEmpty(T.sRegroup) && !tempAdr.Where(x => x.sRegroup == T.sRegroup && x.idId > 0).Any()).Select(T=>T.sRegroup).Distinct())
                             {
-                                periodesToremove.AddRange(tempAdr);
+                                periodesToremove.AddRange(tempAdr.Where(x => x.sRegroup == regroups));
                             }
                             continue;
                         }
@@ -178,7 +178,7 @@ namespace BRIDATO.DiaClient.Gestion
                         {
                             foreach (var regroups in listeCodeLigne.Where(T => (T.oAvcproduction.sCode == code.sCode) && (T.idAdr == adrid) && !String.IsNullOrEmpty(T.sRegroup2) && !tempAdr.Where(x => x.sRegroup2 == T.sRegroup2 && x.idId > 0).Any()).Select(T => T.sRegroup2).Distinct())
                             {
-                                periodesToremove.AddRange(tempAdr);
+                                periodesToremove.AddRange(tempAdr.Where(x => x.sRegroup2 == regroups));
                             }
                             continue;
                         }

@@ -98,6 +98,27 @@ namespace BRIDATO.Tests.Metier
         }
 
         [Fact]
+        public void V1_lignes_vides_masquees_par_etablissement()
+        {
+            ProxyCnx p = Connecter("bridato_test_avc5",
+                "INSERT INTO AVCPRODUCTIONFAMILLE (AVCPRODFAM_CODE, AVCPRODFAM_I_ORDRE, AVCPRODFAM_I_TYPE, AVCPRODFAM_I_STYPE) VALUES ('TENUE', 1, 10, 1)",
+                "INSERT INTO AVCPRODUCTION (AVCPROD_ID, AVCPRODFAM_CODE, AVCPROD_CODE, AVCPROD_LIBELLE, AVCPROD_I_ORDRE, AVCPROD_B_VISIBLE, AVCPROD_B_REGROUP) VALUES "
+                + "(1, 'TENUE', 'SAISIE', 'Saisie', 1, 1, 1), (3, 'TENUE', 'BANQUE', 'Banque', 2, 1, 1)",
+                "INSERT INTO AVCPRODUCTIONADR (ADR_ID, AVCPROD_ID, AVCPRODADR_AAAAMM, AVCPRODADR_REGROUP, AVCPRODADR_M_REAL) VALUES (7, 1, '202401', 'NIC1', 10), (7, 3, '202401', 'NIC2', 5)");
+            var r = new ProxyAVC(p).recupValeursPeriode(new BRIDATOAvcFiltre
+            {
+                debut = new DateTime(2024, 1, 1), fin = new DateTime(2024, 1, 31), type = BRIDATOEnumAvcTypeProduction.COMPTA,
+                tabadrid = new long[] { 7 }, masqueLignesVides = true
+            });
+            // seules les lignes vides d'un établissement sans valeur enregistrée pour le code sont masquées
+            var nics = r.Regroupement.Single().tabnic.ToDictionary(n => n.sRegroup);
+            Assert.Equal(10m, nics["NIC1"].tabcode.Single().tabjournal.Single().tabvaleur.Single().rReal);
+            Assert.Equal("SAISIE", nics["NIC1"].tabcode.Single().Code.sCode);
+            Assert.Equal("BANQUE", nics["NIC2"].tabcode.Single().Code.sCode);
+            p.Quit();
+        }
+
+        [Fact]
         public void V2_tous_les_codes_de_production()
         {
             ProxyCnx p = Connecter("bridato_test_avc3", DonneesAvc);
