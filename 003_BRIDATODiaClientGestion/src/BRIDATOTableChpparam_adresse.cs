@@ -151,7 +151,7 @@ namespace BRIDATO.DiaClient.Gestion
 
 				BRIDATOEnrStructbase_chpparam structure = null;
 				// Keys not in the configured field list are skipped without notice; if none match,
-				// the statement is only the WHERE clause and fails, and the catch hides it.
+				// no statement is executed.
 				foreach (var champ in nouveauxChamps)
 				{
 					if (Champs.TryGetValue(champ.Key.ToUpper(), out structure))
@@ -167,13 +167,16 @@ namespace BRIDATO.DiaClient.Gestion
 						}
 
 						object newValue = champ.Value;
-						// Any value that parses as a decimal is written unquoted with at most two
-						// decimals, e.g. "12.345" becomes 12.35 and "007" becomes 7; anything else
+						// Any non-text value that parses as a decimal is written unquoted with at most
+						// two decimals, e.g. 12.345 becomes 12.35; text and anything else
 						// is quoted with single quotes doubled, and null becomes ''.
-						newValue = decimal.TryParse(newValue?.ToString(), out decimal d) ? d.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : $"'{newValue?.ToString().Replace("'", "''")}'";
+						newValue = !(newValue is string) && decimal.TryParse(newValue?.ToString(), out decimal d) ? d.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : $"'{newValue?.ToString().Replace("'", "''")}'";
 						requete += String.IsNullOrEmpty(requete) ? $"UPDATE {getNomTable()} SET {champ.Key} = {newValue}" : $", {champ.Key} = {newValue}";
 					}
 				}
+
+				if (String.IsNullOrEmpty(requete))
+					return;
 
 				using (ACDSQL req = new ACDSQL(cnx))
 				{
