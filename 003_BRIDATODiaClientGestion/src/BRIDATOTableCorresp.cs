@@ -114,9 +114,12 @@ namespace BRIDATO.DiaClient.Gestion
 		/// <returns>Retourne un dictionnaire avec les mêmes entrées/clés que le paramètre d'entrée, comme valeur la FileInfo de sortie. Si un fichier n'a pas pu être récupéré (non exploitable/blob est vide), c'est null qui est en valeur</returns>
 		public Dictionary<long, FileInfo> RecupererPhotos(Dictionary<long, FileInfo> clesFichiers)
 		{
+			if (clesFichiers.Count == 0)
+				return new Dictionary<long, FileInfo>();
+
 			BRIDATOChaineSQL chaine = new BRIDATOChaineSQL(cnx);
-			// An empty key set gives a null condition, replaced by "" so that the select runs
-			// without a COR_ID filter.
+			// An empty key set returns an empty result above; a null condition is replaced
+			// by "".
 			SQLSelectEnregistrements(chaine.construitConditionIn(clesFichiers.Keys.ToArray(), "COR_ID") ?? "", "", "");
 
 			Dictionary<long, FileInfo> fichiersRetour = new Dictionary<long, FileInfo>();
@@ -127,7 +130,7 @@ namespace BRIDATO.DiaClient.Gestion
 			{
 				long id = Convert.ToInt64(corresp.idId);
 				// The lookup throws KeyNotFoundException if a selected record id is not among the
-				// keys, which can happen when the condition was empty.
+				// keys.
 				fichiersRetour.Add(id, clesFichiers[id]);
 				// Only photos whose local file is older than the record are fetched; records
 				// without a date keep their current file. Ids missing from the database are absent
