@@ -111,8 +111,8 @@ namespace BRIDATO.DiaClient.Gestion
 
             
             // SQLCompte groups by ADR_ID, which is fixed by the condition, so the first value is
-            // the total. When no row matches, ElementAt(0) throws.
-            return Convert.ToInt32( SQLCompte(colonnes, conditionSQL).Values.ElementAt(0)) ;
+            // the total. When no row matches, the total is 0.
+            return Convert.ToInt32( SQLCompte(colonnes, conditionSQL).Values.FirstOrDefault()) ;
         }
 
         /// <summary>
@@ -1137,9 +1137,9 @@ namespace BRIDATO.DiaClient.Gestion
             if (daa.oDocument != null && daa.oDocument.idId > 0)
             {
                 // The DOCUMENT row is shared through DOC_ID. It is deleted, together with its logs
-                // and Factur-X data, only when the count grouped by DOC_ID for this DAA_ID is
+                // and Factur-X data, only when the count grouped by DOC_ID for this DOC_ID is
                 // below 2.
-                var res = SQLCompte(arg, "DOC_ARBO_ADR.DAA_ID=" + daaid.ToString());
+                var res = SQLCompte(arg, "DOC_ARBO_ADR.DOC_ID=" + daa.oDocument.idId.ToString());
                 if (res.Keys.Count > 0 && res.Values.First() < 2)
                 {
                     var tbd = new BRIDATOTableDocument(cnx);

@@ -152,6 +152,20 @@ namespace BRIDATO.Tests.Gestion
         }
 
         [Fact]
+        public void Suppression_d_une_entree_dont_le_document_est_partage()
+        {
+            ProxyCnx p = Ouvrir("suppression");
+            Serveur.Executer("bridato_test_ged_suppression", "INSERT INTO DOC_ARBO_ADR (DAA_ID, ADR_ID, ARBOGED_ID, DOCBLOB_ID, EXO_CODE, DAA_ID_VERSIONNING, DOC_ID) VALUES (7, 10, 1, 1, '2024', 0, 1)");
+            BRIDATOTableDoc_arbo_adr table = new BRIDATOTableDoc_arbo_adr(p.Cnx);
+            // la fiche DOCUMENT reste tant qu'une autre entrée la porte, puis part avec la dernière
+            Assert.True(table.supprimeDocument(7));
+            Assert.NotNull(new BRIDATOTableDocument(p.Cnx).SelectUnEnregistrement(1L));
+            Assert.True(table.supprimeDocument(1));
+            Assert.Null(new BRIDATOTableDocument(p.Cnx).SelectUnEnregistrement(1L));
+            p.Quit();
+        }
+
+        [Fact]
         public void Ajout_document_refuse_flux_vide_plan_hors_genre_et_exercice()
         {
             ProxyCnx p = Ouvrir("regles");
