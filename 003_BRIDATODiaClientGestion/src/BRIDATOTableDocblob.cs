@@ -892,7 +892,7 @@ namespace BRIDATO.DiaClient.Gestion
                     else
                         estBinaire = strPartage.Length > 0;
                     // Removes the prefix, e.g. "[SHAREPOINT]_abc" gives "abc".
-                    return strPartage.Substring("[SHAREPOINT]_".Length, strPartage.Length - "[SHAREPOINT]_".Length);
+                    return estBinaire ? strPartage : strPartage.Substring("[SHAREPOINT]_".Length, strPartage.Length - "[SHAREPOINT]_".Length);
                 }
                 if (!EstBasePrincipale)
                 {
