@@ -113,18 +113,18 @@ namespace BRIDATO.DiaClient.Gestion
                 if (correspondantContact == null)
                 {
                     //Si toujours pas de correspondant on affecte le tel de l'entitée
-                    evenement.sTelReponse = evenement.oAdresse.sTel1;
+                    evenement.sTelReponse = string.IsNullOrEmpty(evenement.sTelReponse) ? evenement.oAdresse.sTel1 : evenement.sTelReponse;
                     // With no contact at all, the file's second phone number serves as the mobile
                     // number.
-                    evenement.sGsmReponse = evenement.oAdresse.sTel2;
-                    evenement.sEmailReponse = evenement.oAdresse.sEmail;
+                    evenement.sGsmReponse = string.IsNullOrEmpty(evenement.sGsmReponse) ? evenement.oAdresse.sTel2 : evenement.sGsmReponse;
+                    evenement.sEmailReponse = string.IsNullOrEmpty(evenement.sEmailReponse) ? evenement.oAdresse.sEmail : evenement.sEmailReponse;
                 }
                 else
                 {
                     //Sinon on prend les coordonnées du correspondant
-                    evenement.sTelReponse = correspondantContact.Correspondant.sTel1;
-                    evenement.sGsmReponse = correspondantContact.Correspondant.sGsm;
-                    evenement.sEmailReponse = correspondantContact.Correspondant.sEmail;
+                    evenement.sTelReponse = string.IsNullOrEmpty(evenement.sTelReponse) ? correspondantContact.Correspondant.sTel1 : evenement.sTelReponse;
+                    evenement.sGsmReponse = string.IsNullOrEmpty(evenement.sGsmReponse) ? correspondantContact.Correspondant.sGsm : evenement.sGsmReponse;
+                    evenement.sEmailReponse = string.IsNullOrEmpty(evenement.sEmailReponse) ? correspondantContact.Correspondant.sEmail : evenement.sEmailReponse;
                 }
             }
 
