@@ -82,7 +82,7 @@ namespace BRIDATO.DiaClient.Gestion
         {
             // Takes the year ending strictly before the new start date, latest end first, so a
             // year ending on the start date itself is not chosen as previous.
-            this.SQLSelectEnregistrements("ADR_ID=" + dossier.idId + " AND EXO_DATE_FIN < " + BRIDATODate.DateTimeVersDateChaine(date), "EXO_DATE_FIN Desc", "LIMIT 1");
+            this.SQLSelectEnregistrements("ADR_ID=" + dossier.idId + " AND EXO_DATE_FIN < " + outilSQL.Quote(BRIDATODate.DateTimeVersDateChaine(date)), "EXO_DATE_FIN Desc", "LIMIT 1");
             if (this.premierEnregistrementExist())
             {
                 return this.enregistrements[0].sCode;
