@@ -180,9 +180,9 @@ namespace BRIDATO.DiaClient.Gestion
         public double RecupererNbHeuresJour(BRIDATOEnrCollab collab, DateTime date)
         {
             StringBuilder constrBooleen = new StringBuilder();
-            // The period filter uses today's date, not the date argument, so the schedule in force
-            // now is read for any date.
-            constrBooleen.Append("HPER_DATE <= " + outilSQL.Quote(BRIDATODate.DateTimeVersDateChaine(DateTime.Now, BRIDATODate.Format.dateIso)));
+            // The period filter uses the date argument, so the schedule in force on that date is
+            // read.
+            constrBooleen.Append("HPER_DATE <= " + outilSQL.Quote(BRIDATODate.DateTimeVersDateChaine(date, BRIDATODate.Format.dateIso)));
             constrBooleen.Append(" AND " + outilSQL.construitConditionEgal(collab.sHor, "COLLAB.HOR_CODE"));
             constrBooleen.Append(" AND " + outilSQL.construitConditionEgal(BRIDATODate.DateversJour(date), "HJOU_I_JOUR"));
             // Sorted by HPER_DATE descending so the first row is the most recent applicable
