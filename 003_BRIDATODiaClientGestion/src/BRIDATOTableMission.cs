@@ -247,13 +247,13 @@ namespace BRIDATO.DiaClient.Gestion
         /// <returns>le missions mise à jour (ou une erreur sauvegardeEnregistrementException)</returns>
         public override BRIDATOEnrMission[] SauvegardeEnregistrements(BRIDATOEnrMission[] enregistrements)
         {
-            // Each mission is validated and given its defaults by the single-record save before
-            // the batch save runs; the first failure stops the loop.
-            foreach (BRIDATOEnrMission mission in enregistrements)
+            // Each mission is validated, given its defaults and saved by the single-record save;
+            // the first failure stops the loop.
+            for (int i = 0; i < enregistrements.Length; i++)
             {
-                SauvegardeEnregistrement(mission);
+                enregistrements[i] = SauvegardeEnregistrement(enregistrements[i]);
             }
-            return (base.SauvegardeEnregistrements(enregistrements));
+            return (enregistrements);
         }
 
         /// <summary>
