@@ -100,7 +100,7 @@ namespace BRIDATO.DiaClient.Gestion
         {
             // The whole condition comes from the filter, built against this connection, and the
             // result replaces the current record set.
-            SQLSelectEnregistrements(filtre.ToSqlQuery(cnx), "", "");
+            SQLSelectEnregistrementsAvecSecurite(filtre.ToSqlQuery(cnx), "", "");
             return (enregistrements);
         }
         #endregion
