@@ -340,6 +340,7 @@ namespace BRIDATO.DiaClient.Gestion
                 // A Factur-X failure is logged and does not undo the stored document.
                 try
                 {
+                    streamSauvegarde.Seek(0, SeekOrigin.Begin);
                     BRIDATOEnrPaniere_facturex enrFacturex = new BRIDATOEnrPaniere_facturex
                     {
                         idPdoc = pdoc.idId,
@@ -756,7 +757,7 @@ namespace BRIDATO.DiaClient.Gestion
         public Dictionary<long, BRIDATOAchatVente> RecupererNombreDocumentsEnAttenteAchatEtVenteParDossier(long[] adrIds)
         {
             StringBuilder requeteBase = new StringBuilder();
-            requeteBase.AppendLine("SELECT ADR_ID, COUNT(PDOC_ID), TIDEPOT_ID, PDOC_DATE_DEPOT ");
+            requeteBase.AppendLine("SELECT ADR_ID, COUNT(PDOC_ID), TIDEPOT_ID, MIN(PDOC_DATE_DEPOT) ");
             requeteBase.AppendLine(" FROM PANIERE_DOC ");
             requeteBase.AppendLine(" WHERE PDOC_DATE_DEPOT != ''");
             string requete = requeteBase.ToString();
