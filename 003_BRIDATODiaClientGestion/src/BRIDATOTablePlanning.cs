@@ -495,6 +495,11 @@ namespace BRIDATO.DiaClient.Gestion
                 if (tabEnrPlannings.Any())
                 {
                     var tabIdsEnrPlanning = tabEnrPlannings.Select(S => S.idId).ToArray();
+
+                    foreach (var enrPlanningTest in tabEnrPlannings)
+                    {
+                        TestValiditeTache(enrPlanningTest, ActionPlanning.Suppression);
+                    }
                     // Contacts and collaborator rows are deleted in bulk before the tasks
                     // themselves; each task is then deleted through DeleteEnregistrement, which
                     // also runs the rights checks.
@@ -1172,7 +1177,7 @@ namespace BRIDATO.DiaClient.Gestion
                 var jsonCrit = enrListe.champs?.FirstOrDefault(s => s.sChamps == "PLANNING_JSON");
                 // When there is no JSON criterion or the JSON gives null, the list is built from
                 // the stored record instead.
-                var listePlanning = jsonCrit != null ? JsonConvert.DeserializeObject<BRIDATOListePlanning>(jsonCrit.sValeur) : new BRIDATOListePlanning(enrListe);
+                var listePlanning = jsonCrit?.sValeur != null ? JsonConvert.DeserializeObject<BRIDATOListePlanning>(jsonCrit.sValeur) : new BRIDATOListePlanning(enrListe);
 
                 if (listePlanning == null)
                 {
