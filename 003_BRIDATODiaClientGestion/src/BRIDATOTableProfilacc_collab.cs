@@ -88,12 +88,17 @@ namespace BRIDATO.DiaClient.Gestion
 
             // Liste finale 
             List<BRIDATOEnrProfilacc_arbo> profilsAAttribuer = new List<BRIDATOEnrProfilacc_arbo>();
+            HashSet<string> codesVus = new HashSet<string>();
 
             // Récupérations des profils dépendants
             while (dependanceAAtteindre.Count > 0)
             {
                 // Récupération du profil actuel
                 BRIDATOEnrProfilacc_arbo profil = dependanceAAtteindre.Pop();
+                if (!codesVus.Add(profil.sCode))
+                {
+                    continue;
+                }
 
                 // Ajout à la liste finale
                 profilsAAttribuer.Add(profil);
@@ -101,8 +106,8 @@ namespace BRIDATO.DiaClient.Gestion
                 // Appel récursif sur chaque profils dont il dépend
                 if (profilsSecurite.ContainsKey(profil.sCode))
                 {
-                    // Every dependency is pushed without any visited check. A profile reached by
-                    // two paths is added twice, and a cycle in the dependencies never ends.
+                    // Every dependency is pushed. A profile whose code was already reached is
+                    // skipped when popped, so it is added once and a cycle ends.
                     foreach (BRIDATOEnrProfilacc_arbo profilEnfant in profilsSecurite[profil.sCode])
                     {
                         dependanceAAtteindre.Push(profilEnfant);
