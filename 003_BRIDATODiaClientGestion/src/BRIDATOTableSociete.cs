@@ -53,10 +53,10 @@ namespace BRIDATO.DiaClient.Gestion
                                 }
                                 return T;
                             }).ToArray();
-                            // The current address's company is added even if absent from the
-                            // address table, so the list is never empty here and never falls back
-                            // to allow-all.
-                            tableCollabSociete.AjouterSociete(connexiondia.adresseEnCours.oSociete.sCode);
+                            // The current address's company (an empty code when it has none) is
+                            // added even if absent from the address table, so the list is never
+                            // empty here and never falls back to allow-all.
+                            tableCollabSociete.AjouterSociete(connexiondia.adresseEnCours.oSociete != null ? connexiondia.adresseEnCours.oSociete.sCode : string.Empty);
                             securites = tableCollabSociete;
                             break;
                         default:
