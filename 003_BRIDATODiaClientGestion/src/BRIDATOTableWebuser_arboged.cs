@@ -90,8 +90,7 @@ namespace BRIDATO.DiaClient.Gestion
         /// <param name="adrid"></param>
         public long[] recupPlanDeClassementAutorise(long webUseriD, long adrid)
         {
-            // Returns an empty array when the user is not linked to the file, but only if
-            // enregistrements is empty at that point; see getWuser_droits.
+            // Returns an empty array when the user is not linked to the file; see getWuser_droits.
             return (from T in getWuser_droits(webUseriD, adrid) select T.idArboged).ToArray();
         }
     
@@ -106,9 +105,12 @@ namespace BRIDATO.DiaClient.Gestion
             var liaison_utilisateur = tab_wuser_adresse.RecupererLiaisonUtilisateur(new BRIDATOEnrWebuser_isuite { idId = userISuiteID}, new BRIDATOEnrAdresse { idId = adrid});
             if (liaison_utilisateur != null)
             {
-                // When no link exists, no select runs and the records from the previous query on
-                // this table instance are returned unchanged.
+                // When no link exists, no select runs and an empty array is returned.
                 SQLSelectEnregistrements($"WEBUSER_ARBOGED.WUSER_ADRESSE_ID= {liaison_utilisateur.id}");
+            }
+            else
+            {
+                return new BRIDATOEnrWebuser_arboged[0];
             }
             // The returned array is the table's working set, so the next select on this instance
             // replaces it.
