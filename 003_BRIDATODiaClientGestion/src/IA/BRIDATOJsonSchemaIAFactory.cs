@@ -43,9 +43,9 @@ internal static class BRIDATOJsonSchemaIAFactory
         foreach (char c in nom)
         {
             // Every other character becomes an underscore, so "Plan IA" gives "Plan_IA". Unicode
-            // letters such as "é" pass the char.IsLetterOrDigit test even though the pattern
-            // rejects them.
-            if (char.IsLetterOrDigit(c) || c == '_' || c == '-')
+            // letters such as "é" are not ASCII, so they also become an underscore, as the pattern
+            // requires.
+            if ((c < 128 && char.IsLetterOrDigit(c)) || c == '_' || c == '-')
                 sb.Append(c);
             else
                 sb.Append('_');
