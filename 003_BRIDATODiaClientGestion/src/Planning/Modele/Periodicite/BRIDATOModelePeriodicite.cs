@@ -117,10 +117,9 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
 
             enrPlanningPeriodicite.idPlaRegroupement = IdentifiantRegroupement;
             enrPlanningPeriodicite.iTypefin = (int)TypeFin;
-            // Both dates are read with .Value, so a periodicity with no start or end date throws
-            // here instead of writing an empty field.
-            enrPlanningPeriodicite.dDateDeb = BRIDATODate.DateTimeVersDateChaine(DateDebut.Value, BRIDATODate.Format.YYYYMMJJ);
-            enrPlanningPeriodicite.dDateFin = BRIDATODate.DateTimeVersDateChaine(DateFin.Value, BRIDATODate.Format.YYYYMMJJ);
+            // A periodicity with no start or end date writes an empty field.
+            enrPlanningPeriodicite.dDateDeb = DateDebut.HasValue ? BRIDATODate.DateTimeVersDateChaine(DateDebut.Value, BRIDATODate.Format.YYYYMMJJ) : string.Empty;
+            enrPlanningPeriodicite.dDateFin = DateFin.HasValue ? BRIDATODate.DateTimeVersDateChaine(DateFin.Value, BRIDATODate.Format.YYYYMMJJ) : string.Empty;
             enrPlanningPeriodicite.iNboccurrence = Occurences;
             enrPlanningPeriodicite.iPeriode = (int)Periode;
 
@@ -209,8 +208,8 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
 
             // The option settings are compared through their exported text, so two models are
             // equal only when they give the same configuration string.
-            var configurationActive = modelePeriodiciteActive.ExporterConfiguration();
-            var configurationActiveExterne = modelePeriodiciteActiveExterne.ExporterConfiguration();
+            var configurationActive = modelePeriodiciteActive?.ExporterConfiguration();
+            var configurationActiveExterne = modelePeriodiciteActiveExterne?.ExporterConfiguration();
 
             if(configurationActive != configurationActiveExterne)
             {
@@ -238,7 +237,7 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
             var modeleConfigurationActive = RecupererConfigurationActive();
             // The active option model builds the occurrences; a null result is passed back to the
             // caller unchanged.
-            var tachesGenerees = modeleConfigurationActive.GenererTaches(this, enrPlanning);
+            var tachesGenerees = modeleConfigurationActive?.GenererTaches(this, enrPlanning);
 
             if(tachesGenerees != null)
             {
