@@ -211,6 +211,7 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
             var recurrence = RechercherValeur(BRIDATOEnumPeriodiciteAnnuelleValeur.OptionDeuxRecurrence) as BRIDATOEnumPeriodiciteRecurrence?;
             var jour = RechercherValeur(BRIDATOEnumPeriodiciteAnnuelleValeur.OptionDeuxJour) as BRIDATOEnumPeriodiciteJour?;
             var mois = RechercherValeur(BRIDATOEnumPeriodiciteAnnuelleValeur.OptionDeuxMois) as BRIDATOEnumPeriodiciteMois?;
+            if (recurrence == null) return enrs;
 
             // Maps the planning weekdays to the framework DayOfWeek for the date helpers.
             var dicoEnumJour = new Dictionary<BRIDATOEnumPeriodiciteJour, DayOfWeek>()
@@ -241,8 +242,8 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
                         var i = 0; 
                         while (i < modele.Occurences)
                         {
-                            // Placeholder when recurrence is null; the current time then stands in
-                            // as the occurrence date.
+                            // Placeholder; recurrence is known here, so the switch below always
+                            // replaces it.
                             var resultat = DateTime.Now;
 
                             if(recurrence != null)
