@@ -135,10 +135,11 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
                         debut = modele.DateDebut.Value; 
                         fin = debut.AddDays(totalJours);
                         var occurence = 0;
-                        // If no day is active this loop never ends, since occurence only grows on
-                        // active days.
+                        // occurence only grows on active days, so the loop stops when no day is
+                        // active.
                         while(occurence < modele.Occurences)
                         { 
+                            if (!jours.ContainsValue(true)) break;
                             dicoDayOfWeek.TryGetValue(debut.DayOfWeek, out BRIDATOEnumPeriodiciteJour periodiciteJour); 
                             if(!(jours.TryGetValue(periodiciteJour, out Boolean actif) && actif))
                             {
