@@ -56,7 +56,8 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
         {
             if (string.IsNullOrEmpty(option)) return default(T);
 
-            if (int.TryParse(option, out int conversion) && Enum.IsDefined(typeof(T), conversion)) return (T)(Object)conversion;
+            var typeEnum = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            if (int.TryParse(option, out int conversion) && Enum.IsDefined(typeEnum, conversion)) return (T)Enum.ToObject(typeEnum, conversion);
             return default(T);
         }
 
@@ -93,12 +94,12 @@ namespace BRIDATO.DiaClient.Gestion.Planning.Modele.Periodicite
         }
 
         /// <summary>
-        /// Reads the attribute on the first public member of T, not on the given value, so the
-        /// argument is never used.
+        /// Reads the attribute on the member of T named by the given value.
         /// </summary>
         public Type RecupererTypeValeur<T>(T recherche)
         {
-            var valeurs = typeof(T).GetMembers()[0];
+            var membres = typeof(T).GetMember(recherche?.ToString() ?? string.Empty);
+            var valeurs = membres.Length > 0 ? membres[0] : null;
             var type = valeurs?.GetCustomAttribute<BRIDATOAttributPeriodiciteType>(false);
             if (type == null) return null;
 
