@@ -77,7 +77,13 @@ namespace BRIDATO.DiaClient.Gestion.Securite
         public void ViderPourCollaborateur(string codeCollaborateur)
         {
             cacheProfilsParCollab.TryRemove(codeCollaborateur, out _);
-            cacheDroitsParCollab.TryRemove(codeCollaborateur, out _);
+            cacheDroitsParCollab.TryRemove(CleDroits(codeCollaborateur, false), out _);
+            cacheDroitsParCollab.TryRemove(CleDroits(codeCollaborateur, true), out _);
+        }
+
+        private static string CleDroits(string codeCollaborateur, bool connexionNomade)
+        {
+            return codeCollaborateur + "|" + connexionNomade;
         }
 
         private IReadOnlyDictionary<string, BRIDATOEnrProfilfct_arbo> RecupererProfilsDuCollaborateur(BRIDATOTableProfilfct_collab tableProfilCollaborateur, string codeCollaborateur)
@@ -87,9 +93,9 @@ namespace BRIDATO.DiaClient.Gestion.Securite
 
         private IEnumerable<BRIDATOEnrProfilfct_droit> RecupererProfilsDroitsDuCollaborateur(BRIDATOTableProfilfct_collab tableProfilCollab, string codeCollaborateur, bool connexionNomade)
         {
-            // The cached rights depend on connexionNomade, but the key is only the staff member
-            // code, so the first call's mode is kept until the entry is cleared.
-            return cacheDroitsParCollab.GetOrAdd(codeCollaborateur, cc => GenererProfilsDroitsDuCollaborateur(tableProfilCollab, cc, connexionNomade));
+            // The cached rights depend on connexionNomade, so the key holds both the staff member
+            // code and the connection mode.
+            return cacheDroitsParCollab.GetOrAdd(CleDroits(codeCollaborateur, connexionNomade), _ => GenererProfilsDroitsDuCollaborateur(tableProfilCollab, codeCollaborateur, connexionNomade));
         }
 
         private IReadOnlyDictionary<string, BRIDATOEnrProfilfct_arbo> RecupererProfilsDuCollaborateurEnBdd(BRIDATOTableProfilfct_collab tableProfilCollab, string codeCollaborateur)
