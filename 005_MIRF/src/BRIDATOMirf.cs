@@ -29,7 +29,7 @@ namespace MIRF
                         if (tiersencours != null && typeRecherche != typeMontantRecherche.Unknow)
                         {
                             
-                            if (tiersencours.intelligence.directionTTC != directionRecherche.Aucunes || tiersencours.intelligence.directionHT != directionRecherche.Aucunes || tiersencours.intelligence.directionTVA != directionRecherche.Aucunes)
+                            if ((typeRecherche == typeMontantRecherche.TTC && tiersencours.intelligence.directionTTC != directionRecherche.Aucunes) || (typeRecherche == typeMontantRecherche.HT && tiersencours.intelligence.directionHT != directionRecherche.Aucunes) || (typeRecherche == typeMontantRecherche.TVA && tiersencours.intelligence.directionTVA != directionRecherche.Aucunes))
                             {
                                 foreach (var p in caract)
                                 {
@@ -467,7 +467,7 @@ namespace MIRF
                     // text.
                     if (toSave.nbocrdebut == 0 || isEspace(caracts[toSave.nbocrdebut - 1]))
                     {
-                        if (toSave.nbocrfin == caracts.Count || isEspace(caracts[toSave.nbocrfin + 1]))
+                        if (toSave.nbocrfin + 1 >= caracts.Count || isEspace(caracts[toSave.nbocrfin + 1]))
                         {
                             // Any overlap with a recognised phone number, or the same text as one,
                             // rejects the candidate so digits of a phone number are not taken for
@@ -669,7 +669,7 @@ namespace MIRF
                         {
                             this.dates = datetemp.Where(T => T.text == dateAppriseepurée.text).ToList();
                         }
-                        if (this.dates == null)
+                        if (dateAppriseepurée == null)
                         {
                             this.dates = datetemp.OrderBy(T => T.top).ToList();
                         }
