@@ -203,7 +203,7 @@ namespace BRIDATO.iPaie.Gestion
 
         /// <summary>
         /// Sets bLignebullValide on every listed activity and saves them together. Exceptions from
-        /// the loop or the save are caught and dropped, so the caller is never told of a failure.
+        /// the loop or the save are passed on to the caller.
         /// </summary>
         public void valideActivites(long[] actid, bool bValide)
         {
@@ -221,6 +221,7 @@ namespace BRIDATO.iPaie.Gestion
             }
             catch (Exception)
             {
+                throw;
 
             }
         }
