@@ -375,8 +375,9 @@ namespace BRIDATO.SQL
 
                 oProcess.ErrorDataReceived += new DataReceivedEventHandler((sender, e) =>
                 {
-                    // Unlike the backup, any stderr line, warnings included, is collected here.
-                    if (e.Data != null)
+                    // As for the backup, lines starting with WARNING are logged but not counted as
+                    // errors; any other stderr text makes the restore fail after the process exits.
+                    if ((e.Data != null) && (!e.Data.ToUpper().StartsWith("WARNING", StringComparison.Ordinal)))
                     {
                         sErreur += e.Data;
                     }
@@ -385,6 +386,7 @@ namespace BRIDATO.SQL
                 });
                 oProcess.WaitForExit();
                 oFichierTraitement.Delete();
+                if (sErreur != "") throw new BRIDATOBddMySQLCnx.BRIDATOMySQLException("Erreur lors de la restauration : " + sErreur);
                 // The wait file is deleted right after it is created, so the File.Exists check
                 // below only finds it if something else recreated it.
                 oFichierTraitement = new FileInfo(sFichattente);
