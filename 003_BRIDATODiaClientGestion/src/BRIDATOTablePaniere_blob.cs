@@ -39,40 +39,40 @@ namespace BRIDATO.DiaClient.Gestion
     {
       // Points the shared schema at this client file's table; every path must restore
       // "paniere_blob" afterwards, or the next call on this instance would use the wrong table.
-      this.prepareblob(string.Format("paniere_blob_{0}", (object) idDossier));
+      this.prepareblob(string.Format("paniere_blob_{0}", idDossier));
       try
       {
         if (dechiffrer)
         {
-          FileInfo f = (FileInfo) null;
-          Stream stream1 = (Stream) null;
+          FileInfo f = null;
+          Stream blob = null;
           try
           {
             // Blobs up to 16777216 bytes (16 MiB) are read into memory; larger ones may spill to
             // the temporary file returned in f, which the finally block deletes.
-            if (!this.getBlobToMemoryOrFile((object) idBlob, "PDOCBLOB_BLOB", out stream1, out f, 16777216))
+            if (!this.getBlobToMemoryOrFile(idBlob, "PDOCBLOB_BLOB", out blob, out f, 16777216))
               throw new BRIDATOException("L'archive ne semble pas exister ou est corrompue.");
             try
             {
               // Rewinds the stream after the read, because the decoding starts from its current
               // position.
-              stream1.Seek(0L, SeekOrigin.Begin);
-              using (FileStream stream2 = fichierResultat.Create())
-                BRIDATOCryptographie.BRIDATODecompressDecrypteDocument(stream1, (Stream) stream2);
+              blob.Seek(0L, SeekOrigin.Begin);
+              using (FileStream sortie = fichierResultat.Create())
+                BRIDATOCryptographie.BRIDATODecompressDecrypteDocument(blob, sortie);
             }
             catch
             {
               // If the first decoding fails, the stream is rewound and the file re-created, so the
               // second format starts from byte zero and no partial output from the first attempt
               // survives.
-              stream1.Seek(0L, SeekOrigin.Begin);
-              using (FileStream stream3 = fichierResultat.Create())
-                BRIDATOCryptographie.BRIDATODecrypteDezipDocumentGed(stream1, (Stream) stream3);
+              blob.Seek(0L, SeekOrigin.Begin);
+              using (FileStream sortie = fichierResultat.Create())
+                BRIDATOCryptographie.BRIDATODecrypteDezipDocumentGed(blob, sortie);
             }
           }
           finally
           {
-            stream1?.Dispose();
+            blob?.Dispose();
             // Refresh is needed because FileInfo caches Exists; without it a file created after f
             // was built could be reported missing and left on disk.
             if (f != null)
@@ -83,7 +83,7 @@ namespace BRIDATO.DiaClient.Gestion
             }
           }
         }
-        else if (!this.getBlobToFile((object) idBlob, "PDOCBLOB_BLOB", fichierResultat))
+        else if (!this.getBlobToFile(idBlob, "PDOCBLOB_BLOB", fichierResultat))
           throw new BRIDATOException("L'archive ne semble pas exister ou est corrompue.");
       }
       finally
@@ -108,20 +108,20 @@ namespace BRIDATO.DiaClient.Gestion
     internal void AjouterBlob(long idDossier, long idBlob, FileInfo fichier, bool chiffrer = true)
     {
       using (FileStream stream = fichier.OpenRead())
-        this.AjouterBlob(idDossier, idBlob, (Stream) stream, chiffrer);
+        this.AjouterBlob(idDossier, idBlob, stream, chiffrer);
     }
 
     internal void AjouterBlob(long idDossier, long idBlob, Stream stream, bool chiffrer = true)
     {
-      BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Ajout blob paniere - Adr_id {0} identifiant {1}", (object) idDossier, (object) idBlob));
+      BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Ajout blob paniere - Adr_id {0} identifiant {1}", idDossier, idBlob));
       // The server's max_allowed_packet caps one statement. A zero or negative value skips the
       // check. Example: 16777216 gives the message value 16777216 / 1024² = 16.00 Mo.
-      long num = Convert.ToInt64(((BRIDATOBddMySQLCnx) this.cnx).getVariable("max_allowed_packet"));
+      long tailleMaxPaquet = Convert.ToInt64(((BRIDATOBddMySQLCnx) this.cnx).getVariable("max_allowed_packet"));
       // Compares the source length, not the encrypted output; the check runs before prepareblob,
       // so a rejection leaves the table name untouched.
-      if (num > 0L && num < stream.Length)
-        throw new BRIDATOException(string.Format("La taille du fichier est supérieure à la taille maximale autorisée ({0:0.00} Mo).", (object) ((double) num / Math.Pow(1024.0, 2.0))));
-      this.prepareblob(string.Format("paniere_blob_{0}", (object) idDossier));
+      if (tailleMaxPaquet > 0L && tailleMaxPaquet < stream.Length)
+        throw new BRIDATOException(string.Format("La taille du fichier est supérieure à la taille maximale autorisée ({0:0.00} Mo).", tailleMaxPaquet / Math.Pow(1024.0, 2.0)));
+      this.prepareblob(string.Format("paniere_blob_{0}", idDossier));
       try
       {
         if (chiffrer)
@@ -133,12 +133,12 @@ namespace BRIDATO.DiaClient.Gestion
             FileInfo fichierTemporaire = BRIDATOFile.getFichierTemporaire();
             try
             {
-              using (FileStream stream1 = fichierTemporaire.Create())
+              using (FileStream fluxChiffre = fichierTemporaire.Create())
               {
-                BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, (Stream) stream1);
+                BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, fluxChiffre);
                 // The blob is written inside the using block, while the temporary file is still
                 // open.
-                this.addBlob((object) idBlob, "PDOCBLOB_BLOB", (Stream) stream1);
+                this.addBlob(idBlob, "PDOCBLOB_BLOB", fluxChiffre);
               }
             }
             finally
@@ -153,17 +153,17 @@ namespace BRIDATO.DiaClient.Gestion
           {
             using (MemoryStream memoryStream = new MemoryStream())
             {
-              BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, (Stream) memoryStream);
-              this.addBlob((object) idBlob, "PDOCBLOB_BLOB", (Stream) memoryStream);
+              BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, memoryStream);
+              this.addBlob(idBlob, "PDOCBLOB_BLOB", memoryStream);
             }
           }
         }
         else
-          this.addBlob((object) idBlob, "PDOCBLOB_BLOB", stream);
+          this.addBlob(idBlob, "PDOCBLOB_BLOB", stream);
       }
       catch (Exception ex)
       {
-        BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Erreur lors de l'ajout du blob {0}", (object) idBlob));
+        BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Erreur lors de l'ajout du blob {0}", idBlob));
         // "throw ex" resets the stack trace, so the log line above carries the blob id for tracing
         // the failure.
         throw ex;
@@ -191,17 +191,17 @@ namespace BRIDATO.DiaClient.Gestion
     {
       FileInfo fileInfo = new FileInfo(cheminFichier);
       using (FileStream stream = fileInfo.OpenRead())
-        this.ModifierBlob(idDossier, idBlob, (Stream) stream, chiffrer);
+        this.ModifierBlob(idDossier, idBlob, stream, chiffrer);
     }
 
     internal void ModifierBlob(long idDossier, long idBlob, Stream stream, bool chiffrer = true)
     {
-      BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Mise a jour Blob paniere - Adr_id {0} identifiant {1}", (object) idDossier, (object) idBlob));
+      BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Mise a jour Blob paniere - Adr_id {0} identifiant {1}", idDossier, idBlob));
       // Same size rule as AjouterBlob, using the server's max_allowed_packet.
-      long num = Convert.ToInt64(((BRIDATOBddMySQLCnx) this.cnx).getVariable("max_allowed_packet"));
-      if (num > 0L && num < stream.Length)
-        throw new BRIDATOException(string.Format("La taille du fichier est supérieure à la taille maximale autorisée ({0:0.00} Mo).", (object) ((double) num / Math.Pow(1024.0, 2.0))));
-      this.prepareblob(string.Format("paniere_blob_{0}", (object) idDossier));
+      long tailleMaxPaquet = Convert.ToInt64(((BRIDATOBddMySQLCnx) this.cnx).getVariable("max_allowed_packet"));
+      if (tailleMaxPaquet > 0L && tailleMaxPaquet < stream.Length)
+        throw new BRIDATOException(string.Format("La taille du fichier est supérieure à la taille maximale autorisée ({0:0.00} Mo).", tailleMaxPaquet / Math.Pow(1024.0, 2.0)));
+      this.prepareblob(string.Format("paniere_blob_{0}", idDossier));
       try
       {
         if (chiffrer)
@@ -212,11 +212,11 @@ namespace BRIDATO.DiaClient.Gestion
             FileInfo fichierTemporaire = BRIDATOFile.getFichierTemporaire();
             try
             {
-              using (FileStream stream1 = fichierTemporaire.Create())
+              using (FileStream fluxChiffre = fichierTemporaire.Create())
               {
-                BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, (Stream) stream1);
+                BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, fluxChiffre);
                 // setBlob overwrites the existing row, where AjouterBlob uses addBlob to insert.
-                this.setBlob((object) idBlob, "PDOCBLOB_BLOB", (Stream) stream1);
+                this.setBlob(idBlob, "PDOCBLOB_BLOB", fluxChiffre);
               }
             }
             finally
@@ -230,17 +230,17 @@ namespace BRIDATO.DiaClient.Gestion
           {
             using (MemoryStream memoryStream = new MemoryStream())
             {
-              BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, (Stream) memoryStream);
-              this.setBlob((object) idBlob, "PDOCBLOB_BLOB", (Stream) memoryStream);
+              BRIDATOCryptographie.BRIDATOCompressCrypteDocument(stream, memoryStream);
+              this.setBlob(idBlob, "PDOCBLOB_BLOB", memoryStream);
             }
           }
         }
         else
-          this.setBlob((object) idBlob, "PDOCBLOB_BLOB", stream);
+          this.setBlob(idBlob, "PDOCBLOB_BLOB", stream);
       }
       catch (Exception ex)
       {
-        BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Erreur lors de la mise a jour du blob {0}", (object) idBlob));
+        BRIDATOLog.Log(BRIDATOEnumLogMetier.ACDLOGMETIER_BASEDEDONNEE, BRIDATOEnumLogClasse.ACDLOGCLASS_TECH, string.Format("Erreur lors de la mise a jour du blob {0}", idBlob));
         throw ex;
       }
       finally
@@ -256,7 +256,7 @@ namespace BRIDATO.DiaClient.Gestion
 
     internal bool SupprimerBlob(long idDossier, long idPaniereBlob)
     {
-      this.prepareblob(string.Format("paniere_blob_{0}", (object) idDossier));
+      this.prepareblob(string.Format("paniere_blob_{0}", idDossier));
       // Not wrapped in try/finally, so if delBlob throws, the schema keeps the client file's table
       // name.
       this.delBlob(idPaniereBlob);
@@ -306,7 +306,7 @@ namespace BRIDATO.DiaClient.Gestion
     public void AjouterDocumentPaniere(long idDossier, long idBlob, FileInfo fichier, bool chiffrer = true)
     {
       using (FileStream stream = fichier.OpenRead())
-        this.AjouterDocumentPaniere(idDossier, idBlob, (Stream) stream, chiffrer);
+        this.AjouterDocumentPaniere(idDossier, idBlob, stream, chiffrer);
     }
 
     public void AjouterDocumentPaniere(
@@ -345,7 +345,7 @@ namespace BRIDATO.DiaClient.Gestion
     {
       FileInfo fileInfo = new FileInfo(cheminFichier);
       using (FileStream stream = fileInfo.OpenRead())
-        this.ModifierDocumentPaniere(idDossier, idBlob, (Stream) stream, chiffrer);
+        this.ModifierDocumentPaniere(idDossier, idBlob, stream, chiffrer);
     }
 
     public void ModifierDocumentPaniere(long idDossier, long idBlob, Stream stream, bool chiffrer = true)
@@ -394,7 +394,7 @@ namespace BRIDATO.DiaClient.Gestion
       if (!string.IsNullOrEmpty(this.ServeurPBlob) && !new BRIDATOMoteurStockagePaniere((IACDConnexionDia) this.cnx, this.ServeurPBlob).SupprimerTousLesBlobsDuDossier(idAdr))
         return false;
       using (BRIDATO.SQL.ACDSQL acdsql = new BRIDATO.SQL.ACDSQL(this.cnx))
-        acdsql.ExecClose(string.Format("DROP TABLE IF EXISTS `PANIERE_BLOB_{0}`", (object) idAdr));
+        acdsql.ExecClose(string.Format("DROP TABLE IF EXISTS `PANIERE_BLOB_{0}`", idAdr));
       return true;
     }
 
