@@ -36,30 +36,30 @@ namespace BRIDATO.DiaClient.Gestion
 
             // Starting with "1" lets every condition below be added as " AND ...", and with no
             // filter set the clause stays "1" and selects every invoice.
-            StringBuilder stringBuilder = new StringBuilder("1");
+            StringBuilder clauseWhere = new StringBuilder("1");
             if( this.CodesDossiers != null && this.CodesDossiers.Length > 0 )
             {
                 string condition = bridatoChaineSql.construitConditionIn(this.CodesDossiers, "ADFACT.ADR_CODE");
 
                 // Client files are matched through their address code, so invoices are kept when
                 // their ADR_ID belongs to any address with one of the given codes.
-                stringBuilder.AppendFormat(" AND FACTURE.ADR_ID IN (SELECT ADFACT.ADR_ID FROM adresse AS ADFACT WHERE {0})", condition);
+                clauseWhere.AppendFormat(" AND FACTURE.ADR_ID IN (SELECT ADFACT.ADR_ID FROM adresse AS ADFACT WHERE {0})", condition);
             }
 
             if( this.CodesCabinets != null && this.CodesCabinets.Length > 0 )
             {
-                stringBuilder.AppendFormat(" AND {0}", bridatoChaineSql.construitConditionIn(this.CodesCabinets, "FACTURE.SOC_CODE"));
+                clauseWhere.AppendFormat(" AND {0}", bridatoChaineSql.construitConditionIn(this.CodesCabinets, "FACTURE.SOC_CODE"));
             }
 
             if( this.CodesExercices != null && this.CodesExercices.Length > 0 )
             {
-                stringBuilder.AppendFormat(" AND {0}", bridatoChaineSql.construitConditionIn(this.CodesExercices, "FACTURE.EXO_CODE"));
+                clauseWhere.AppendFormat(" AND {0}", bridatoChaineSql.construitConditionIn(this.CodesExercices, "FACTURE.EXO_CODE"));
             }
 
             // Drafts have an empty FACT_NUM, so they are excluded unless AvecProjets is set.
             if( !this.AvecProjets )
             {
-                stringBuilder.Append(" AND FACTURE.FACT_NUM <> ''");
+                clauseWhere.Append(" AND FACTURE.FACT_NUM <> ''");
             }
 
 
@@ -67,19 +67,19 @@ namespace BRIDATO.DiaClient.Gestion
             // Fin must use the date format the database accepts.
             if( !String.IsNullOrEmpty(this.Debut) )
             {
-                stringBuilder.AppendFormat(" AND FACT_DATE >= '{0}'", EchappeLitteral(this.Debut));
+                clauseWhere.AppendFormat(" AND FACT_DATE >= '{0}'", EchappeLitteral(this.Debut));
             }
 
 
             if( !String.IsNullOrEmpty(this.Fin) )
             {
-                stringBuilder.AppendFormat(" AND FACT_DATE <= '{0}'", EchappeLitteral(this.Fin));
+                clauseWhere.AppendFormat(" AND FACT_DATE <= '{0}'", EchappeLitteral(this.Fin));
             }
 
 
             if (this.Diffusable != null)
             {
-                stringBuilder.AppendFormat(" AND DOC_B_DIFFUSABLE = {0}", (bool)this.Diffusable ? "1" : "0");
+                clauseWhere.AppendFormat(" AND DOC_B_DIFFUSABLE = {0}", (bool)this.Diffusable ? "1" : "0");
             }
 
             // A null Manuel applies no filter; false keeps every origin except 2, and rows with a
@@ -88,11 +88,11 @@ namespace BRIDATO.DiaClient.Gestion
             {
                 if( Manuel.HasValue && (bool)Manuel)
                 {
-                    stringBuilder.Append(" AND FACT_I_ORIGINE = 2");
+                    clauseWhere.Append(" AND FACT_I_ORIGINE = 2");
                 }
                 else if( Manuel.HasValue && !(bool)Manuel )
                 {
-                    stringBuilder.Append(" AND FACT_I_ORIGINE <> 2");
+                    clauseWhere.Append(" AND FACT_I_ORIGINE <> 2");
                 }
             }
 
@@ -100,12 +100,12 @@ namespace BRIDATO.DiaClient.Gestion
             // unsent or untransferred invoices.
             if( this.Envoyee )
             {
-                stringBuilder.Append(" AND (FACT_B_ENVOI = 1 OR FACT_I_ETAT_CHORUS = 1)");
+                clauseWhere.Append(" AND (FACT_B_ENVOI = 1 OR FACT_I_ETAT_CHORUS = 1)");
             }
 
             if( this.Transferee )
             {
-                stringBuilder.Append(" AND FACT_B_TRANSFERE = 1");
+                clauseWhere.Append(" AND FACT_B_TRANSFERE = 1");
             }
 
             // A false Signee also drops rows whose DOC_I_TYPE_SIGNATURE is NULL.
@@ -113,15 +113,15 @@ namespace BRIDATO.DiaClient.Gestion
             {
                 if( (bool)this.Signee )
                 {
-                    stringBuilder.Append(" AND DOC_I_TYPE_SIGNATURE = 1");
+                    clauseWhere.Append(" AND DOC_I_TYPE_SIGNATURE = 1");
                 }
                 else
                 {
-                    stringBuilder.Append(" AND DOC_I_TYPE_SIGNATURE != 1");
+                    clauseWhere.Append(" AND DOC_I_TYPE_SIGNATURE != 1");
                 }
             }
 
-            return stringBuilder.ToString();
+            return clauseWhere.ToString();
         }
 
         private static string EchappeLitteral(string valeur)

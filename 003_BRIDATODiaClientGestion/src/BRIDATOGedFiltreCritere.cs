@@ -19,55 +19,55 @@ namespace BRIDATO.DiaClient.Gestion
         internal string getConditionSQL(BRIDATOBddCnx cnx)
         {
             BRIDATOChaineSQL chaineSql = new BRIDATOChaineSQL(cnx);
-            string text = "";
+            string sql = "";
             if (criteres.Length == 0)
             {
-                return text;
+                return sql;
             }
             if (criteres.Length == 1)
             {
                 BRIDATOGedConditionCritere critere = criteres[0];
                 if (critere.valeurs.Length == 0)
                 {
-                    return text;
+                    return sql;
                 }
                 // With a single criterion the code and values are tested directly on DOC_CRIT;
                 // each value becomes one OR branch inside the parentheses.
-                text = text + " AND (DOC_CRIT.CRITGED_CODE = " + chaineSql.Quote(critere.codeCritere) + " AND (";
+                sql = sql + " AND (DOC_CRIT.CRITGED_CODE = " + chaineSql.Quote(critere.codeCritere) + " AND (";
                 for (int i = 0; i < critere.valeurs.Length; i++)
                 {
-                    text = text + "DOC_CRIT.DOC_CRIT_VALEUR=" + chaineSql.Quote(critere.valeurs[i]) + " OR ";
+                    sql = sql + "DOC_CRIT.DOC_CRIT_VALEUR=" + chaineSql.Quote(critere.valeurs[i]) + " OR ";
                 }
                 // Drops the trailing " OR " (4 characters). The valeurs array is never empty here,
                 // so the cut never reaches the "AND (" just appended.
-                text = text.Substring(0, text.Length - 4);
-                text += ") )";
+                sql = sql.Substring(0, sql.Length - 4);
+                sql += ") )";
             }
             else
             {
                 // With several criteria, a subquery finds the DAA_ID values that satisfy every
                 // criterion at once, one self-join of DOC_CRIT per criterion.
-                StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append("SELECT DISTINCT T1.DAA_ID FROM DOC_CRIT AS T1");
+                StringBuilder sousRequete = new StringBuilder();
+                sousRequete.Append("SELECT DISTINCT T1.DAA_ID FROM DOC_CRIT AS T1");
                 if (AdrId > 0)
                 {
-                    stringBuilder.Append(" INNER JOIN DOC_ARBO_ADR AS T2 ON T1.DAA_ID = T2.DAA_ID");
+                    sousRequete.Append(" INNER JOIN DOC_ARBO_ADR AS T2 ON T1.DAA_ID = T2.DAA_ID");
                 }
                 for (int j = 0; j < criteres.Length; j++)
                 {
                     // Aliases start at T3 because T1 is the base table and T2 is reserved for
                     // DOC_ARBO_ADR; every join is on T1.DAA_ID. For two criteria: T3 and T4.
-                    stringBuilder.AppendFormat(" INNER JOIN DOC_CRIT AS T{0} ON T{1}.DAA_ID = T{0}.DAA_ID", j + 3, 1);
+                    sousRequete.AppendFormat(" INNER JOIN DOC_CRIT AS T{0} ON T{1}.DAA_ID = T{0}.DAA_ID", j + 3, 1);
                 }
                 // "WHERE 1" lets every following condition be appended with a uniform " AND ".
-                stringBuilder.Append(" WHERE 1");
+                sousRequete.Append(" WHERE 1");
                 for (int k = 0; k < criteres.Length; k++)
                 {
                     // A criterion with an empty valeurs array gets no condition, so its join only
                     // requires some DOC_CRIT row for the document.
                     if (criteres[k].valeurs.Length == 1)
                     {
-                        stringBuilder.AppendFormat(" AND T{0}.CRITGED_CODE = {1} AND T{0}.DOC_CRIT_VALEUR = {2}", new object[]
+                        sousRequete.AppendFormat(" AND T{0}.CRITGED_CODE = {1} AND T{0}.DOC_CRIT_VALEUR = {2}", new object[]
                         {
                             k + 3,
                             chaineSql.Quote(criteres[k].codeCritere),
@@ -77,18 +77,18 @@ namespace BRIDATO.DiaClient.Gestion
                     else if (criteres[k].valeurs.Length > 1)
                     {
                         string condition = chaineSql.construitConditionIn(criteres[k].valeurs, "DOC_CRIT_VALEUR");
-                        stringBuilder.AppendFormat(" AND T{0}.CRITGED_CODE = {1} AND T{0}.{2}", k + 3, chaineSql.Quote(criteres[k].codeCritere), condition);
+                        sousRequete.AppendFormat(" AND T{0}.CRITGED_CODE = {1} AND T{0}.{2}", k + 3, chaineSql.Quote(criteres[k].codeCritere), condition);
                     }
                 }
                 // Limits the subquery to documents linked to this address; T2 is joined only when
                 // AdrId is positive.
                 if (AdrId > 0)
                 {
-                    stringBuilder.AppendFormat(" AND T2.ADR_ID = {0}", AdrId);
+                    sousRequete.AppendFormat(" AND T2.ADR_ID = {0}", AdrId);
                 }
-                text = text + " AND " + chaineSql.construitConditionIn(stringBuilder.ToString(), "DOC_CRIT.DAA_ID");
+                sql = sql + " AND " + chaineSql.construitConditionIn(sousRequete.ToString(), "DOC_CRIT.DAA_ID");
             }
-            return text;
+            return sql;
         }
 
         /// <summary>
@@ -96,22 +96,21 @@ namespace BRIDATO.DiaClient.Gestion
         /// </summary>
         internal string calculLibelle()
         {
-            string text = "";
-            BRIDATOGedConditionCritere[] array = criteres;
-            for (int i = 0; i < array.Length; i++)
+            string libelle = "";
+            for (int i = 0; i < criteres.Length; i++)
             {
-                BRIDATOGedConditionCritere critere = array[i];
-                text = text + critere.codeCritere + "=";
+                BRIDATOGedConditionCritere critere = criteres[i];
+                libelle = libelle + critere.codeCritere + "=";
                 for (int j = 0; j < critere.valeurs.Length; j++)
                 {
-                    text = text + critere.valeurs[j] + " ou ";
+                    libelle = libelle + critere.valeurs[j] + " ou ";
                 }
                 // Removes the trailing " ou " (4 characters); with no values it would remove part
                 // of "CODE=" instead.
-                text = text.Substring(0, text.Length - 4);
-                text += ",";
+                libelle = libelle.Substring(0, libelle.Length - 4);
+                libelle += ",";
             }
-            return text;
+            return libelle;
         }
 
         [Serializable]

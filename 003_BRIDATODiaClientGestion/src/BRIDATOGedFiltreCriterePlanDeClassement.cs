@@ -33,22 +33,21 @@ namespace BRIDATO.DiaClient.Gestion
         {
             if (criteres != null && Enumerable.Count(criteres) > 0)
             {
-                string text = "";
-                Critere[] array = criteres;
-                foreach (Critere critere in array)
+                string libelle = "";
+                foreach (Critere critere in criteres)
                 {
-                    text = text + critere.sCode + "=" + critere.sValeur;
+                    libelle = libelle + critere.sCode + "=" + critere.sValeur;
                     if (mode == MODECRITERE.MODE_AND)
                     {
-                        text += " ET ";
+                        libelle += " ET ";
                     }
                     else
                     {
-                        text += " OU ";
+                        libelle += " OU ";
                     }
                 }
                 // Strips the last " ET " or " OU " separator, both 4 characters long.
-                return text.Substring(0, text.Length - 4);
+                return libelle.Substring(0, libelle.Length - 4);
             }
             return "aucun filtre";
         }

@@ -84,7 +84,7 @@ namespace BRIDATO.DiaClient.Gestion
         internal string getConditionSQL(BRIDATOBddCnx cnx)
         {
             BRIDATOChaineSQL chaineSql = new BRIDATOChaineSQL(cnx);
-            string text = "";
+            string condition = "";
             // bExerciceTous disables the filter entirely and returns an empty string.
             if (!bExerciceTous)
             {
@@ -92,7 +92,7 @@ namespace BRIDATO.DiaClient.Gestion
                 BRIDATOEnrExercice[] listeExercices = tableExercice.getListeExercices(iAdrId, false);
                 // "(0" is a false seed, so every option can be appended as " OR ...". If no option
                 // applies, the result is "AND (0 )", which matches nothing.
-                text = " AND (0 ";
+                condition = " AND (0 ";
                 if (CodesExercices != null && CodesExercices.Length > 0)
                 {
                     // Keeps only the requested codes that exist among this address's fiscal years,
@@ -100,7 +100,7 @@ namespace BRIDATO.DiaClient.Gestion
                     string[] codes = listeExercices?.Where((BRIDATOEnrExercice T) => CodesExercices.Contains(T.sCode))?.Select((BRIDATOEnrExercice T) => T.sCode)?.ToArray();
                     if (codes != null && codes.Length > 0)
                     {
-                        text = text + "OR " + chaineSql.construitConditionIn(codes, "DOC_ARBO_ADR.EXO_CODE");
+                        condition = condition + "OR " + chaineSql.construitConditionIn(codes, "DOC_ARBO_ADR.EXO_CODE");
                     }
                 }
                 else
@@ -147,30 +147,30 @@ namespace BRIDATO.DiaClient.Gestion
                         }
                         if (bExerciceN_Plus1 && exerciceN_Plus1 != null)
                         {
-                            text = text + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN_Plus1.sCode);
+                            condition = condition + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN_Plus1.sCode);
                         }
                         if (bExerciceN)
                         {
-                            text = text + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN.sCode);
+                            condition = condition + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN.sCode);
                         }
                         if (bExerciceN_Moins1 && exerciceN_Moins1 != null)
                         {
-                            text = text + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN_Moins1.sCode);
+                            condition = condition + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN_Moins1.sCode);
                         }
                         if (bExerciceN_Moins2 && exerciceN_Moins2 != null)
                         {
-                            text = text + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN_Moins2.sCode);
+                            condition = condition + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote(exerciceN_Moins2.sCode);
                         }
                     }
                 }
                 if (bSansExercice)
                 {
                     // Documents with no fiscal year are stored with an empty EXO_CODE.
-                    text = text + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote("");
+                    condition = condition + " OR DOC_ARBO_ADR.EXO_CODE = " + chaineSql.Quote("");
                 }
-                text += ")";
+                condition += ")";
             }
-            return text;
+            return condition;
         }
 
         /// <summary>
@@ -179,31 +179,31 @@ namespace BRIDATO.DiaClient.Gestion
         /// </summary>
         internal string calculLibelle()
         {
-            string text = "";
+            string libelle = "";
             if (!bExerciceTous)
             {
                 if (bExerciceN_Plus1)
                 {
-                    text += " Exercice N+1,";
+                    libelle += " Exercice N+1,";
                 }
                 if (bExerciceN)
                 {
-                    text += " Exercice N,";
+                    libelle += " Exercice N,";
                 }
                 if (bExerciceN_Moins1)
                 {
-                    text += " Exercice N-1,";
+                    libelle += " Exercice N-1,";
                 }
                 if (bExerciceN_Moins2)
                 {
-                    text += " Exercice N-2,";
+                    libelle += " Exercice N-2,";
                 }
                 if (bSansExercice)
                 {
-                    text += " Sans Exercice,";
+                    libelle += " Sans Exercice,";
                 }
             }
-            return text;
+            return libelle;
         }
     }
 }
