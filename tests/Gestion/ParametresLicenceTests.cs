@@ -185,6 +185,11 @@ namespace BRIDATO.Tests.Gestion
             Assert.Equal("Cordialement,\r\nLe cabinet", p.Cnx.parametres.getParamMemo("MAIL", "SIGNATURE"));
             Assert.Equal("Bien à vous", p.Cnx.parametres.getParamMemo("MAIL", "SIGNATURE", "ADMIN"));
             Assert.Equal("1", Lire(nom, "SELECT COUNT(*) FROM PARAMETRE WHERE PAR_SECTION='MAIL' AND COL_CODE=''"));
+            // un mémo inchangé laisse la valeur du paramètre en cache
+            p.Cnx.parametres.setParam("MAIL", "COPIE", "oui");
+            p.Cnx.parametres.setParamMemo("MAIL", "COPIE", "copie au cabinet");
+            p.Cnx.parametres.setParamMemo("MAIL", "COPIE", "copie au cabinet");
+            Assert.Equal("oui", p.Cnx.parametres.getParam("MAIL", "COPIE"));
             p.Quit();
         }
 

@@ -330,19 +330,16 @@ public class BRIDATOCacheParametres: BRIDATOCache
 
     public void setParamMemo(string section, string cle, string memo, string codeCollaborateur = null, string codeSociete = null)
     {
-        // The stored memo is compared first so that an unchanged memo causes no write and no API
-        // notification. The cache is updated in both cases.
+        // The stored memo is compared first so that an unchanged memo causes no write, no API
+        // notification and no change to the cache.
         bool corrStocke = tableParametre.RecupererParametreMemo(section, cle, codeCollaborateur, codeSociete) != memo;
         IACDEnrParametre param = ConvertirEnIACDEnrParametre(section, cle, codeCollaborateur, codeSociete, String.Empty, memo);
         if (corrStocke)
         {
             param = tableParametre.SauvegarderParametreMemo(section, cle, memo, codeCollaborateur, codeSociete);
             NotifierAPIEvenementParametre(param, false);
+            ModifierParametreEnCache(param);
         }
-        
-        // On the unchanged path, the cache receives a fresh record with an empty value, which
-        // replaces any cached value for that key.
-        ModifierParametreEnCache(param);
     }
 
     public void SupprimerParametre(string section, string cle, string? codeCollab = null, string? codeSociete = null)
