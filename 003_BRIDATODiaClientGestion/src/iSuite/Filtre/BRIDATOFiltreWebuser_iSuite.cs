@@ -33,7 +33,7 @@ namespace BRIDATO.DiaClient.Gestion.iSuite.Filtre
                 sql += " AND WUSER_ID=" + chainesql.Quote(Id);
 
             if (AdrId.HasValue)
-                sql += " AND WUSER_ID=" + chainesql.Quote(AdrId);
+                sql += " AND ADR_ID=" + chainesql.Quote(AdrId);
 
             if (!string.IsNullOrEmpty(NomPrenom))
                 sql += " AND WUSER_NOMPRENOM=" + chainesql.Quote(NomPrenom);
