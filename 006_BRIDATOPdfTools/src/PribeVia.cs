@@ -412,7 +412,7 @@ namespace BRIDATO.PdfTools
 
             if (alreadySigned(file)) { throw new PDFisSigned("Traitement impossible, le fichier est signé"); }
 
-            if (isSecure(file)) { throw new PDFisSecure("Traitement impossible, le fichier est protégé"); }
+            if (isSecure(file, password)) { throw new PDFisSecure("Traitement impossible, le fichier est protégé"); }
 
             if (param == null) { throw new BRIDATOException("Aucun paramettre de traitement n'est difini"); }
 

@@ -202,6 +202,10 @@ namespace BRIDATO.Tests.PDF
             Assert.Equal(0, _proxy.getNbPage(signe));
             Assert.Empty(_proxy.decoupeDocumentenunepage(signe));
             Assert.Equal("Erreur lors du decoupage du document", _proxy.errmsg);
+
+            // avec son mot de passe, le document protégé est traité
+            Assert.Equal(Chemin("protege_traite.pdf"), _proxy.traiteDocument(profil, protege, Chemin("protege_traite.pdf"), "secret"));
+            Assert.Equal(2, _proxy.getNbPage(Chemin("protege_traite.pdf")));
         }
 
         [Fact]
