@@ -361,7 +361,7 @@ namespace BRIDATO.DiaClient.Gestion
         }
 
         /// <summary>
-        /// Dictionary.Add throws if a client has more than one row for this code.
+        /// A client with rows for this code in several periods gets the value of its latest period.
         /// </summary>
         public Dictionary<long, int> RecupererNombreCompteSuspens(long[] listeDossiers, int code)
         {
@@ -375,11 +375,11 @@ namespace BRIDATO.DiaClient.Gestion
                 req.AppendLine("FROM AVCPRODUCTIONADR as A ");
                 req.AppendLine("WHERE AVCPROD_ID = '" + code.ToString() + "'");
                 req.AppendLine("AND "+chsql.construitConditionIn(listeDossiers,"A.ADR_ID"));
-                req.AppendLine("ORDER BY ADR_ID");
+                req.AppendLine("ORDER BY ADR_ID, AVCPRODADR_AAAAMM");
                 sql.Exec(req.ToString());
                 while(sql.Suivant())
                 {
-                    listMontantDossier.Add(sql.ColInt(0),sql.ColInt(1));
+                    listMontantDossier[sql.ColInt(0)] = sql.ColInt(1);
                 }
             }
             return listMontantDossier;
