@@ -39,9 +39,8 @@ namespace BRIDATO.DiaClient.Gestion
         /// <param name="critereId">Identifiant de la table des critères auquel appartient la liste</param>
         public BRIDATOEnrCritged_liste setValeursCritereDossier(string value, long adrid, string critereCode, int ordre, long critereId)
         {
-            // critereId is stored as the row id, so a given id overwrites that row instead of
-            // adding one.
-            BRIDATOEnrCritged_liste liste = new BRIDATOEnrCritged_liste { idAdr = adrid, sValeur = value, sCritgedCode = critereCode, iOrdre = ordre, idId = critereId };
+            // Each call adds a row; the table has no column for critereId, which is not the row's id.
+            BRIDATOEnrCritged_liste liste = new BRIDATOEnrCritged_liste { idAdr = adrid, sValeur = value, sCritgedCode = critereCode, iOrdre = ordre };
             return base.SauvegardeEnregistrement(liste);
         }
 

@@ -148,6 +148,13 @@ namespace BRIDATO.Tests.Gestion
             BRIDATOEnrDoc_arbo_adr diffusable = NouveauDocument(1);
             table.AjouterDocument(diffusable, new MemoryStream(contenu));
             Assert.True(diffusable.oDocument.bDiffusable);
+            // un critère de mode dossier repris d'un autre document ajoute sa valeur à la liste du dossier
+            Serveur.Executer("bridato_test_ged_ajout", "INSERT INTO CRITGED (CRITGED_CODE, CRITGED_LIBELLE, CRITGED_I_MODE) VALUES ('MISSION', 'Mission', 4)",
+                "INSERT INTO CRITGED_LISTE (CRITGEDL_ID, CRITGED_CODE, CRITGEDL_VALEUR, ADR_ID) VALUES (1, 'MISSION', 'AUDIT', 11)");
+            BRIDATOEnrDoc_arbo_adr mission = NouveauDocument(2);
+            mission.criteres = new[] { new BRIDATOEnrDoc_crit { idId = 1, oCritged = new BRIDATOEnrCritged { sCode = "MISSION" }, sValeur = "REVISION" } };
+            table.AjouterDocument(mission, new MemoryStream(contenu));
+            Assert.Equal(new[] { "11=AUDIT", "10=REVISION" }, new BRIDATOTableCritged_liste(p.Cnx).recupererCritereListeAvecAdrid(10, 11).OrderBy(l => l.idId).Select(l => l.idAdr + "=" + l.sValeur).ToArray());
             p.Quit();
         }
 
