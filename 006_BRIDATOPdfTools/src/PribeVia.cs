@@ -1472,7 +1472,7 @@ namespace BRIDATO.PdfTools
                         singleDecoupagePdf = BRIDATOFile.getFichierTemporaire(directoryTemp).FullName + ".PDF";
                         using (OutDoc outDoc = new OutDoc())
                         {
-                            if (!outDoc.Create(singleDecoupagePdf, password, "", Pdftools.Pdf.PDFPermission.DEFAULT)) { throw new BRIDATOException(outDoc.ErrorCode + " " + outDoc.ErrorMessage); }
+                            if (!outDoc.Create(singleDecoupagePdf, "", "", Pdftools.Pdf.PDFPermission.DEFAULT)) { throw new BRIDATOException(outDoc.ErrorCode + " " + outDoc.ErrorMessage); }
                             if (!outDoc.CopyPages2(in_doc, id, id, Pdftools.Pdf.PDFCopyOptions.LINKS)) { throw new BRIDATOException(outDoc.ErrorCode + " " + outDoc.ErrorMessage); }
                             listDecoupagePdf.Add(singleDecoupagePdf);
                         }

@@ -203,7 +203,9 @@ namespace BRIDATO.Tests.PDF
             Assert.Empty(_proxy.decoupeDocumentenunepage(signe));
             Assert.Equal("Erreur lors du decoupage du document", _proxy.errmsg);
 
-            // avec son mot de passe, le document protégé est traité
+            // avec son mot de passe, le document protégé se découpe en lots, puis est traité
+            string[] lots = new PribeVia().DecoupeMultiple(protege, new[] { new[] { 2 }, new[] { 1, 2 } }, "secret");
+            Assert.Equal(new[] { 1, 2 }, lots.Select(l => _proxy.getNbPage(l)).ToArray());
             Assert.Equal(Chemin("protege_traite.pdf"), _proxy.traiteDocument(profil, protege, Chemin("protege_traite.pdf"), "secret"));
             Assert.Equal(2, _proxy.getNbPage(Chemin("protege_traite.pdf")));
         }
