@@ -460,7 +460,7 @@ namespace ProxyWdl
 
         public BRIDATOEnrDoc_arbo_adr[] getdocPDC(BRIDATOEnrArboged planDeClassement)
         {
-            List<BRIDATOEnrDoc_arbo_adr> listdoc = new List<BRIDATOEnrDoc_arbo_adr>(planDeClassement.documents);
+            List<BRIDATOEnrDoc_arbo_adr> listdoc = new List<BRIDATOEnrDoc_arbo_adr>(planDeClassement.documents ?? new BRIDATOEnrDoc_arbo_adr[0]);
             if (planDeClassement.fils != null)
             {
                 foreach (BRIDATOEnrArboged cPDC in planDeClassement.fils)
@@ -1255,6 +1255,7 @@ namespace ProxyWdl
                     if (((BRIDATOEnrArboged)branche.data).idId != piarbogedid)
                     {
                         idBrancheParent = "";
+                        branche = null;
                     }
                 }
                 if (pidaaid != 0)
@@ -1290,6 +1291,7 @@ namespace ProxyWdl
                     if (((BRIDATOGedPlanDeClassementCritere)branche.data).arboged.idId != piarbogedid)
                     {
                         idBrancheParent = "";
+                        branche = null;
                     }
                 }
                 if (pidaaid != 0)

@@ -152,6 +152,9 @@ namespace BRIDATO.Tests.Ged
             Assert.Equal(2, g.arbreWindev.branches.Length);
             g.getListeDossierCompletavecPdcPropresAuxDossiers();
             Assert.Contains(g.arbreWindev.branches, b => b.sLibelle.StartsWith("Notes du dossier"));
+            // un plan chargé sans ses documents n'en liste aucun
+            g.paramPDC.bAvecDocuments = true;
+            Assert.Empty(g.getListeDocuments());
         }
 
         [Fact]
@@ -231,6 +234,8 @@ namespace BRIDATO.Tests.Ged
             Assert.Equal(new[] { "*" + idDoc }, ev);
             Assert.Equal(idDoc, g.brancheencours.id);
             Assert.EndsWith("Factures (2)\\facture janvier", g.GetCheminArbre(2, 1));
+            // une branche parente d'un autre plan est écartée : la branche du plan demandé est rendue
+            Assert.EndsWith("\\Factures (2)", g.GetCheminArbre(2, 0, Branche(g, "Comptabilité (1)").id));
             Assert.Equal(2, g.getArbogedIdFromLibelle("Comptabilité\\Factures", 10));
             Assert.Equal(4, g.getArbogedIdFromLibelle("Notes du dossier", 10));
             Assert.Equal(0, g.getArbogedIdFromLibelle("Comptabilité\\Absent", 10));
