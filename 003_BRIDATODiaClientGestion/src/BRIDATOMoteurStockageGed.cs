@@ -553,9 +553,8 @@ namespace BRIDATO.DiaClient.Gestion
                 var rep = (FtpWebResponse)req.GetResponse();
 
                 Stream reader = rep.GetResponseStream();
-                // With FileMode.OpenOrCreate, an existing longer file is not truncated, so old
-                // trailing bytes can remain after the data that is written.
-                FileStream strResult = new FileStream(fichierResultat.FullName, FileMode.OpenOrCreate);
+                // An existing result file is replaced.
+                FileStream strResult = new FileStream(fichierResultat.FullName, FileMode.Create);
 
                 byte[] buffer = new byte[1024];
                 while (true)
@@ -665,7 +664,7 @@ namespace BRIDATO.DiaClient.Gestion
                 if (bytesRead > 10)
                     return string.Empty;
                 else
-                    return System.Text.Encoding.UTF8.GetString(buffer);
+                    return System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
             }
 
             public void ChangerDelocalisation(long idAdr, long idDocBlob, string codeNouvelleDeloc)
@@ -906,7 +905,7 @@ namespace BRIDATO.DiaClient.Gestion
                 if (bytesRead > 10)
                     return string.Empty;
                 else
-                    return System.Text.Encoding.UTF8.GetString(buffer);
+                    return System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
             }
 
             public void ChangerDelocalisation(long idAdr, long idDocBlob, string codeNouvelleDeloc)

@@ -115,6 +115,10 @@ namespace BRIDATO.Tests.Ged
             File.Copy(rechiffre, fichier, true);
             Assert.Equal("bilan 2024 corrigé", Lire(t, 10, 1));
 
+            // un fichier court du partage porte le code d'une localisation
+            File.WriteAllText(Path.Combine(partage, "10", "2"), "UNC2");
+            Assert.Equal("UNC2", new BRIDATOMoteurStockageGed(new BRIDATOTableLocalisation(p.Cnx).RecupererLocalisation("UNC1")).RecupererCodeDelocalisation(10, 2));
+
             t.ModifierDocumentGed(10, 1, Flux("bilan 2025"));
             Assert.Equal("bilan 2025", Lire(t, 10, 1));
 
@@ -161,6 +165,16 @@ namespace BRIDATO.Tests.Ged
             t.AjouterDocumentGed(10, 1, Flux("déclaration TVA"), "FTP1");
             Assert.Equal(1, Compter(nom, "SELECT COUNT(*) FROM docblob_10 WHERE DOCBLOB_ID=1 AND DOCBLOB_BLOB='FTP1'"));
             Assert.Equal("déclaration TVA", Lire(t, 10, 1));
+
+            // un fichier résultat plus long déjà présent est remplacé
+            FileInfo resultat = new FileInfo(Path.GetTempFileName());
+            File.WriteAllText(resultat.FullName, new string('x', 5000));
+            t.RecupererDocumentGed(10, 1, resultat);
+            Assert.Equal("déclaration TVA", File.ReadAllText(resultat.FullName));
+            // un fichier court du FTP porte le code d'une localisation
+            BRIDATOMoteurStockageGed ftp = new BRIDATOMoteurStockageGed(new BRIDATOTableLocalisation(t.cnx).RecupererLocalisation("FTP1"));
+            ftp.AjouterDocumentGed(10, 2, Flux("FTP2"), false);
+            Assert.Equal("FTP2", ftp.RecupererCodeDelocalisation(10, 2));
 
             // un document remplacé sur le FTP reste lisible
             t.ModifierDocumentGed(10, 1, Flux("déclaration TVA rectifiée"));
