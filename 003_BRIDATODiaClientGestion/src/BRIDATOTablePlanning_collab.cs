@@ -114,7 +114,7 @@ namespace BRIDATO.DiaClient.Gestion
 
 				ssListeAdresses += $"{enrPlanningCollab.oPlanning.dDateDeb} ";
 				ssListeAdresses += $"{enrPlanningCollab.oPlanning.hHeureDeb} > ";
-				ssListeAdresses += $"{enrPlanningCollab.oPlanning.dDateFin.DateChaineVersDateTime(BRIDATODate.Format.AAAAMMJJ).ToShortDateString()} ";
+				ssListeAdresses += $"{enrPlanningCollab.oPlanning.dDateFin} ";
 				ssListeAdresses += $"{enrPlanningCollab.oPlanning.hHeureFin}";
 			}
 			// The log is written before the delete so the sync side still receives the identifier
