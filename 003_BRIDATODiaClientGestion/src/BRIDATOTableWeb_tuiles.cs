@@ -148,11 +148,6 @@ namespace BRIDATO.DiaClient.Gestion
                             chechsum = xmlchecksumenbase,
                             tuiles = enrWebTuiles
                         };
-                        XmlSerializer ser = new XmlSerializer(typeof(BRIDATOModeleWebTuilesSwap));
-                        using (StreamWriter writer = new StreamWriter(xmlTuilesEnBaseLocal.FullName))
-                        {
-                            ser.Serialize(writer, tuilesEnBase);
-                        }
                         // recupération des images
                         dossierTuileschemin = BRIDATOFile.RecupererRepertoireTemporaire(cnx.GenererIdentifiantBase(), string.Empty, true)?.FullName;
                         DirectoryInfo dossierTuiles = new DirectoryInfo(dossierTuileschemin);
@@ -197,6 +192,13 @@ namespace BRIDATO.DiaClient.Gestion
                             tc.RecupererBlob(enrTuile, BRIDATOTableWeb_tuiles.RubriqueImageBandeauGauche, fichierResultat);
                             fichierResultat = new FileInfo(chemincomplet + "_BD.png");
                             tc.RecupererBlob(enrTuile, BRIDATOTableWeb_tuiles.RubriqueImageBandeauDroite, fichierResultat);
+                        }
+                        // The XML with the checksum is written once every image is there, so a failed
+                        // download is retried by the next run.
+                        XmlSerializer ser = new XmlSerializer(typeof(BRIDATOModeleWebTuilesSwap));
+                        using (StreamWriter writer = new StreamWriter(xmlTuilesEnBaseLocal.FullName))
+                        {
+                            ser.Serialize(writer, tuilesEnBase);
                         }
                     }
                     // ToDictionary throws on a duplicate option, and the catch below then leaves
