@@ -126,8 +126,9 @@ namespace Pdftools.PdfRepair
                 foreach (Constat c in Analyse.Analyser(octets, _motDePasse))
                     journal.AppendLine(c.Code + ": " + c.Message);
                 PdfDocument document = Documents.Ouvrir(octets, _motDePasse, true);
+                int pages = document.PageCount;
                 Documents.Enregistrer(document, sortie, "", "");
-                journal.AppendLine("The document was rewritten (" + document.PageCount + " pages).");
+                journal.AppendLine("The document was rewritten (" + pages + " pages).");
                 return Reussite();
             }
             catch (Exception ex)
