@@ -703,6 +703,10 @@ namespace BRIDATO.PdfTools
                             throw new BRIDATOException(err.ErrorCode.ToString() + " " + err.Message);
                         }
                     }
+                    if (!success)
+                    {
+                        throw new BRIDATOException(r.ErrorCode.ToString() + " " + r.ErrorMessage);
+                    }
 
                     _fileTemp.CopyTo(fileOut.FullName, true);
                     r.Close();
