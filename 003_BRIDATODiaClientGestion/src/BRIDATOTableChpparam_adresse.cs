@@ -107,7 +107,7 @@ namespace BRIDATO.DiaClient.Gestion
 					// si il faut sortir une boolean, ajouter en DB un '1' ou '0' à la place de 'true' ou 'false'
 					if (structure.iMetatype == 3)
 					{
-						if (valeur.ToString().ToUpper() == "TRUE")
+						if (Convert.ToString(valeur).ToUpper() == "TRUE")
 							valeur = "1";
 						else
 							valeur = "0";
@@ -131,7 +131,7 @@ namespace BRIDATO.DiaClient.Gestion
 					}
 				}
 			}
-			catch { }
+			catch (Exception e) { throw new BRIDATO.Util.BRIDATOException("Erreur lors de l'enregistrement de la rubrique " + nomRubrique, e.Message); }
 		}
 
 		/// <summary>
@@ -186,7 +186,7 @@ namespace BRIDATO.DiaClient.Gestion
 					req.ExecClose(requete);
 				}
 			}
-			catch { }
+			catch (Exception e) { throw new BRIDATO.Util.BRIDATOException("Erreur lors de l'enregistrement des rubriques de l'adresse " + adresse.idId, e.Message); }
 		}
 
 		/// <summary>

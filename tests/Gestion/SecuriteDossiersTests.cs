@@ -230,6 +230,11 @@ namespace BRIDATO.Tests.Gestion
             Assert.Equal("DUPONT SARL", new BRIDATOTableChpparam_adresse(p.Cnx).getValeur(dupont, "CPADR_RSLICENCE"));
             Assert.Equal(true, table.RecupererChpParamAdresse(dupont).Single(c => c.Key.sRubrique == "CPADR_B_ACTIF").Value);
             Assert.Equal(dupont.idId, Assert.Single(table.RecupererParRaisonSocialeEtNumeroSerie("DUPONT SARL")).idAdr);
+            // sans valeur, une case est décochée ; une écriture qui échoue est signalée
+            table.setValeur(dupont, "CPADR_B_ACTIF", null);
+            Assert.Equal(false, table.RecupererChpParamAdresse(dupont).Single(c => c.Key.sRubrique == "CPADR_B_ACTIF").Value);
+            Serveur.Executer(nom, "INSERT INTO STRUCTBASE_CHPPARAM (STRCHP_TABLE, STRCHP_RUBRIQUE, STRCHP_I_METATYPE) VALUES ('CHPPARAM_ADRESSE', 'CPADR_ABSENTE', 0)");
+            Assert.StartsWith("Erreur lors de l'enregistrement de la rubrique CPADR_ABSENTE", Assert.ThrowsAny<BRIDATOException>(() => new BRIDATOTableChpparam_adresse(p.Cnx).setValeur(dupont, "CPADR_ABSENTE", "x")).Message);
             p.Quit();
         }
 
