@@ -174,12 +174,12 @@ namespace ProxyWdl
         public void definiParamEmpreinte(String empreinte)
         {
             // definiParamEmpreinte must be called before any other definiParam method, because it
-            // replaces param with a new object and drops every setting made before it.
+            // replaces param with a new object and drops every setting made before it. A call that
+            // finds no certificate leaves no parameters, so nothing is signed with an earlier one.
             raz();            
+            param = null;
             try
             {
-                // With a null or empty thumbprint nothing happens and no error is set, so param
-                // keeps its earlier value, or stays null.
                 if (!string.IsNullOrEmpty(empreinte))
                 {
                     BRIDATOCertificate certificate = sign.getCertificates().Where(T => T.thumbprint == empreinte).FirstOrDefault();
@@ -193,6 +193,10 @@ namespace ProxyWdl
                     {
                         errmsg = "Erreur lors de la definition du parametre d'empreinte, une empreinte est obligatoire pour éffectuer une signature";
                     }
+                }
+                else
+                {
+                    errmsg = "Erreur lors de la definition du parametre d'empreinte, une empreinte est obligatoire pour éffectuer une signature";
                 }
             }
             catch (Exception e)

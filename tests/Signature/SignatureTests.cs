@@ -226,6 +226,14 @@ namespace BRIDATO.Tests.Signature
             proxy.signeDocuments();
             Assert.Equal("Erreur lors de la signature du document", proxy.errmsg);
             Assert.False(File.Exists(Path.Combine(_dossier.FullName, "b.pdf")));
+
+            // une empreinte vide après une empreinte connue est refusée, et l'ancien certificat n'est pas repris
+            proxy.definiParamEmpreinte(_f.Logiciel.Thumbprint);
+            proxy.definiParamEmpreinte("");
+            Assert.NotEqual("", proxy.errmsg);
+            proxy.ajouteDocument(NouveauPdf("c.pdf"), Path.Combine(_dossier.FullName, "d.pdf"));
+            proxy.signeDocuments();
+            Assert.False(File.Exists(Path.Combine(_dossier.FullName, "d.pdf")));
         }
 
         [Fact]
