@@ -333,10 +333,9 @@ public class BRIDATOCacheParametres: BRIDATOCache
         // The stored memo is compared first so that an unchanged memo causes no write, no API
         // notification and no change to the cache.
         bool corrStocke = tableParametre.RecupererParametreMemo(section, cle, codeCollaborateur, codeSociete) != memo;
-        IACDEnrParametre param = ConvertirEnIACDEnrParametre(section, cle, codeCollaborateur, codeSociete, String.Empty, memo);
         if (corrStocke)
         {
-            param = tableParametre.SauvegarderParametreMemo(section, cle, memo, codeCollaborateur, codeSociete);
+            IACDEnrParametre param = tableParametre.SauvegarderParametreMemo(section, cle, memo, codeCollaborateur, codeSociete);
             NotifierAPIEvenementParametre(param, false);
             ModifierParametreEnCache(param);
         }
