@@ -180,19 +180,13 @@ namespace ProxyWdl
             param = null;
             try
             {
-                if (!string.IsNullOrEmpty(empreinte))
+                // A null or empty thumbprint finds no certificate.
+                BRIDATOCertificate certificate = string.IsNullOrEmpty(empreinte) ? null : sign.getCertificates().Where(T => T.thumbprint == empreinte).FirstOrDefault();
+                if (certificate != null)
                 {
-                    BRIDATOCertificate certificate = sign.getCertificates().Where(T => T.thumbprint == empreinte).FirstOrDefault();
-                    if (certificate != null)
-                    {
-                        // Each successful call builds a fresh parameter set tied to this
-                        // certificate.
-                        param = new ZalraLinParam(certificate);
-                    }
-                    else
-                    {
-                        errmsg = "Erreur lors de la definition du parametre d'empreinte, une empreinte est obligatoire pour éffectuer une signature";
-                    }
+                    // Each successful call builds a fresh parameter set tied to this
+                    // certificate.
+                    param = new ZalraLinParam(certificate);
                 }
                 else
                 {
